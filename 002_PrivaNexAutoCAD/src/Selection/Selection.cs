@@ -1,0 +1,55 @@
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Runtime;
+
+using System;
+
+namespace PrivaNex.AutoCAD.Selection
+{
+    /// <summary>
+    /// Entity selection helpers.
+    /// </summary>
+    public class Selection
+    {
+        /// <summary>
+        /// Gets the entity.
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <param name="prompt">The prompt.</param>
+        /// <param name="rejectMessage">The reject message.</param>
+        /// <returns>PromptEntityResult.</returns>
+        public static PromptEntityResult GetEntity(Type type, string prompt, string rejectMessage)
+        {
+            // Stays null if the editor throws, so callers must check for null as well as the
+            // prompt status.
+            PromptEntityResult peo = null;
+            // The document is locked so the prompt also works when called from a modeless window
+            // or dialog.
+            using (Active.Document.LockDocument())
+            {
+                using (Transaction tr = Active.Database.TransactionManager.StartTransaction())
+                {
+                    try
+                    {
+                        PromptEntityOptions peo2 = new PromptEntityOptions(prompt);
+                        // AllowNone lets Enter end the prompt with status None instead of
+                        // re-prompting.
+                        peo2.AllowNone = true;
+                        peo2.SetRejectMessage(rejectMessage);
+                        // false means exact class only; subclasses of type are rejected with
+                        // rejectMessage.
+                        peo2.AddAllowedClass(type, false);
+                        peo = Active.Editor.GetEntity(peo2);
+                        tr.Commit();
+                    }
+                    catch (Autodesk.AutoCAD.Runtime.Exception e)
+                    {
+                        Active.Editor.WriteMessage("\n" + e.Message);
+                        tr.Abort();
+                    }
+                }
+            }
+            return peo;
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using AutoCAD = PrivaNex.AutoCAD;
+using Civil3D = PrivaNex.Civil3D;
+using Objects = PrivaNex.Civil3D.PointTable.Objects;
+using Settings = PrivaNex.Civil3D.PointTable.Settings;
+
+namespace PrivaNex.Civil3D.PointTable
+{
+    public partial class Model
+    {
+        /// <summary>
+        /// Holds the stored command settings in a named dictionary of the drawing so the choices
+        /// persist between runs.
+        /// </summary>
+        private AutoCAD.Dictionary.SettingsDictionary _settingsDictionary;
+        public Settings.CommandSettings CommandSettings { get; protected set; }
+        public long PointCount { get { return Points.Count; } }
+        public Objects.PointGroups PointGroups { get; set; }
+        public string PointGroup { get; set; }
+        public Civil3D.Objects.AlignmentBase AlignmentBase { get; set; }
+    
+        /// <summary>
+        /// Settings are read first, and the points are given the same PointGroups instance so group
+        /// selections in the dialog drive which points are collected.
+        /// </summary>
+        public Model()
+        {
+            readSettings();
+            
+            PointGroups = new Objects.PointGroups();
+
+            // Setup the points, passing Point Groups by reference
+            Points = new Objects.Points(PointGroups);
+        }
+
+        /// <summary>
+        /// Missing data or data that fails to deserialize both fall back to default settings, so
+        /// CommandSettings is non-null after a plain read. A stored object of another type would
+        /// still give null through the cast.
+        /// </summary>
+        private void readSettings()
+        {
+            _settingsDictionary = new AutoCAD.Dictionary.SettingsDictionary("EVDETIX_SETTINGS", "POINT_TABLE_COMMAND_SETTINGS");
+
+            Autodesk.AutoCAD.DatabaseServices.ResultBuffer resultBuffer = _settingsDictionary.Data;
+
+            if (!(resultBuffer == null))
+            {
+                try
+                {
+                    CommandSettings = AutoCAD.Dictionary.Serialization.DeSerializeXrecordData(resultBuffer) as Settings.CommandSettings;
+                }
+                catch
+                {
+                    // Error reading settings, reinitialize settings.
+                    CommandSettings = new Settings.CommandSettings();
+                }
+            }
+            else
+            {
+                CommandSettings = new Settings.CommandSettings();
+            }
+        }
+
+        /// <summary>
+        /// Overwrites the stored settings with the current choices, including the alignment
+        /// selection.
+        /// </summary>
+        public void WriteSettings()
+        {
+            _settingsDictionary.Data = AutoCAD.Dictionary.Serialization.SerializeXrecordData(CommandSettings);
+        }
+
+        /// <summary>
+        /// Based on selection in Point Group, select the associated Points
+        /// </summary>
+        public void SelectOnScreen()
+        {
+            Points.Select();
+        }
+
+        /// <summary>
+        /// Export to Excel Button Click
+        /// </summary>
+        public void ExportToExcel()
+        {
+            getPointData();
+
+            new Support.ExportToExcel(Points);
+        }
+
+        /// <summary>
+        /// OK Button Click
+        /// </summary>
+        public void Proceed()
+        {
+            getPointData();
+
+            new Objects.Table(Points);
+        }
+
+        /// <summary>
+        /// AlignmentSelection 0 means a single alignment, picked here; 1 and 2 need no pick.
+        /// </summary>
+        private void getPointData()
+        {
+            if (CommandSettings.AlignmentSelection == 0)
+            {
+                // User selected to use a single Alignment
+                AlignmentBase = Support.Support.SelectAlignment();
+
+                // On escape no point data is gathered, but the caller still goes on to build the
+                // table or export from the points as they stand.
+                if (AlignmentBase == null) return; // Escape was pressed
+            }
+
+            // Get point data
+            Points.GetPointData(CommandSettings.AlignmentSelection, AlignmentBase);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.Civil.ApplicationServices;
+
+namespace PrivaNex.EvdeTix.Styles.TreeView
+{
+    public static class Command
+    {
+        /// <summary>
+        /// Builds the style data for the active document and shows the tree modally; on OK the view
+        /// model writes ticks back into that style data.
+        /// </summary>
+        public static void StyleReflection()
+        {
+            Civil3D.Styles.Data.Drawing drawing = new Civil3D.Styles.Data.Drawing(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument, CivilApplication.ActiveDocument);
+
+            TreeViewView treeView = new TreeViewView();
+
+            CategoriesViewModel viewmodel = new CategoriesViewModel(drawing);
+            treeView.DataContext = viewmodel;
+
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowModalWindow(treeView);
+        }
+    }
+}
