@@ -1,0 +1,10 @@
+namespace PrivaNex.WPF
+{
+    /// <summary>
+    /// An item that knows its place in an ordered collection.
+    /// </summary>
+    public interface ISequencedObject
+    {
+        int SequenceNumber { get; set; }
+    }
+}
