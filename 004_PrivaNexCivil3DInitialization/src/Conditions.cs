@@ -2,6 +2,7 @@ using PrivaNex.Licensing;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.DatabaseServices;
+using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace PrivaNex.Civil3D.Initialization
 {

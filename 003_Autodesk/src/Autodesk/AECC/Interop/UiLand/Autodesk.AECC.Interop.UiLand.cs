@@ -36,4 +36,14 @@ namespace Autodesk.AECC.Interop.UiLand
         [DispId(196608)]
         void Init([In()] [MarshalAs(UnmanagedType.Interface)] Autodesk.AutoCAD.Interop.IAcadApplication AcadApplicationObject);
     }
+
+    /// <summary>
+    /// Local declaration of the coclass interface that COM.Load casts the created application to.
+    /// </summary>
+    [Guid("E9330002-0086-4186-8DF9-3D5372B7DC57")]
+    [TypeIdentifier]
+    [ComImport()]
+    public interface AeccApplication : IAeccApplication
+    {
+    }
 }
