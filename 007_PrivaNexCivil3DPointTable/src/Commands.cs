@@ -21,12 +21,18 @@ namespace PrivaNex.Civil3D.PointTable
             // so a failed run leaves the session usable.
             try
             {
+                if (!COM.COM.Load())
+                    return;
                 Entry entry = new Entry();
                 entry.Run();
             }
             catch (System.Exception exception)
             {
                 Active.WriteMessage("\nCALTANOR Tools Error: {0}", exception.Message);
+            }
+            finally
+            {
+                COM.COM.CleanUp();
             }
         }
         
@@ -49,12 +55,18 @@ namespace PrivaNex.Civil3D.PointTable
         {
             try
             {
+                if (!COM.COM.Load())
+                    return;
                 Entry entry = new Entry();
                 entry.Update();
             }
             catch (System.Exception exception)
             {
                 Active.WriteMessage("\nCALTANOR Tools Error: {0}", exception.Message);
+            }
+            finally
+            {
+                COM.COM.CleanUp();
             }
         }
     }

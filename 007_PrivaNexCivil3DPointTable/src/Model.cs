@@ -14,6 +14,7 @@ namespace PrivaNex.Civil3D.PointTable
         private AutoCAD.Dictionary.SettingsDictionary _settingsDictionary;
         public Settings.CommandSettings CommandSettings { get; protected set; }
         public long PointCount { get { return Points.Count; } }
+        public Objects.Points Points { get; set; }
         public Objects.PointGroups PointGroups { get; set; }
         public string PointGroup { get; set; }
         public Civil3D.Objects.AlignmentBase AlignmentBase { get; set; }
@@ -83,7 +84,7 @@ namespace PrivaNex.Civil3D.PointTable
         /// </summary>
         public void ExportToExcel()
         {
-            getPointData();
+            if (!getPointData()) return;
 
             new Support.ExportToExcel(Points);
         }
@@ -93,28 +94,28 @@ namespace PrivaNex.Civil3D.PointTable
         /// </summary>
         public void Proceed()
         {
-            getPointData();
+            if (!getPointData()) return;
 
             new Objects.Table(Points);
         }
 
         /// <summary>
         /// AlignmentSelection 0 means a single alignment, picked here; 1 and 2 need no pick.
+        /// Returns false on escape at the pick, so the caller builds nothing.
         /// </summary>
-        private void getPointData()
+        private bool getPointData()
         {
             if (CommandSettings.AlignmentSelection == 0)
             {
                 // User selected to use a single Alignment
                 AlignmentBase = Support.Support.SelectAlignment();
 
-                // On escape no point data is gathered, but the caller still goes on to build the
-                // table or export from the points as they stand.
-                if (AlignmentBase == null) return; // Escape was pressed
+                if (AlignmentBase == null) return false; // Escape was pressed
             }
 
             // Get point data
             Points.GetPointData(CommandSettings.AlignmentSelection, AlignmentBase);
+            return true;
         }
     }
 }

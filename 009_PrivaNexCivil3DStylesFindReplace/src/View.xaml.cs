@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Civ = Autodesk.Civil;
@@ -12,6 +13,15 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
         public View()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// DataGrid.SelectedItems cannot be bound, so the rows chosen are handed to the view model
+        /// here for Replace Selected.
+        /// </summary>
+        private void dgStyleSearch_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ((ViewModel)DataContext).SelectedPropertyRecords = dgStyleSearch.SelectedItems.Cast<Records.Property>().ToList();
         }
     }
 }

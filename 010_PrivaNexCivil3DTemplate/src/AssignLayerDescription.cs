@@ -3,7 +3,7 @@ using System.IO;
 using System.Reflection;
 using Autodesk.AutoCAD.DatabaseServices;
 using PrivaNex.AutoCAD.Objects;
-using PrivaNex.AutoCAD.Utility;
+using PrivaNex.AutoCAD.Utilities;
 using Autodesk.AutoCAD.Runtime;
 
 namespace PrivaNex.Civil3D.Template

@@ -266,7 +266,7 @@ namespace PrivaNex.EvdeTix
             {
                 if (!Conditions.Check())
                     return;
-                new PrivaNex.Civil3D.LabelMultiple.LabelMultiple(PrivaNex.Civil3D.LabelMultiple.LabelMultiple.LabelingType.LinesNested);
+                new PrivaNex.Civil3D.LabelMultiple.LabelMultiple(PrivaNex.Civil3D.LabelMultiple.LabelMultiple.LabelingType.NestedLines);
             }
             catch (System.Exception ex)
             {
@@ -450,6 +450,36 @@ namespace PrivaNex.EvdeTix
             }
         }
 
+        [CommandMethod("caltanor_cpfl")]
+        public static void CreateProfileLinks()
+        {
+            try
+            {
+                if (!Conditions.Check())
+                    return;
+                PrivaNex.EvdeTix.ProfileUtilities.ProfileLinks.Commands.CreateProfileLinks();
+            }
+            catch (System.Exception ex)
+            {
+                Active.WriteMessage("\nCALTANOR Tools Error: " + ex.Message);
+            }
+        }
+
+        [CommandMethod("caltanor_dpfl")]
+        public static void DeleteProfileLinks()
+        {
+            try
+            {
+                if (!Conditions.Check())
+                    return;
+                PrivaNex.EvdeTix.ProfileUtilities.ProfileLinks.Commands.DeleteProfileLinks();
+            }
+            catch (System.Exception ex)
+            {
+                Active.WriteMessage("\nCALTANOR Tools Error: " + ex.Message);
+            }
+        }
+
         [CommandMethod("caltanor_frst", CommandFlags.Session)]
         public static void RunFindReplaceStyles()
         {
@@ -494,6 +524,21 @@ namespace PrivaNex.EvdeTix
                 if (!Conditions.Check())
                     return;
                 PrivaNex.EvdeTix.Styles.GlobalEditing.Commands.RunEditStylesTable();
+            }
+            catch (System.Exception ex)
+            {
+                Active.WriteMessage("\nCALTANOR Tools Error: " + ex.Message);
+            }
+        }
+
+        [CommandMethod("caltanor_strf", CommandFlags.Session)]
+        public static void RunStyleReflection()
+        {
+            try
+            {
+                if (!Conditions.Check())
+                    return;
+                PrivaNex.EvdeTix.Styles.TreeView.Command.StyleReflection();
             }
             catch (System.Exception ex)
             {

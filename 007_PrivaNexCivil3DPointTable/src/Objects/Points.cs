@@ -12,6 +12,18 @@ namespace PrivaNex.Civil3D.PointTable.Objects
 {
     public partial class Points : List<Point>
     {
+        private readonly List<AlignmentBase> _alignments;
+        private readonly List<ProfileBase> _profiles;
+        private int _alignmentSelection;
+        private AlignmentBase _alignmentBase;
+        public List<PointGroup> PointGroups { get; set; }
+        public SelectionSet SelectionSet { get; set; }
+        /// <summary>
+        /// A field, not a property, because SortPoints passes it by ref to be replaced by the
+        /// sorted list.
+        /// </summary>
+        public List<Point> SortedPoints;
+
         /// <summary>
         /// Loads every point in the drawing, with no alignment assigned.
         /// </summary>

@@ -23,6 +23,7 @@ namespace PrivaNex.Civil3D.PointTable.Objects
         private readonly TextStyles _textStyles;
         private readonly TableStyles _tableStyles;
         private PrivaNex.AutoCAD.Objects.TableStyle _tableStyle;
+        private readonly Points _points;
 
         public Table(Points points)
         {
@@ -235,7 +236,7 @@ namespace PrivaNex.Civil3D.PointTable.Objects
                 cell.ToolTip = columnSetting.Contents;
                 // Records which property filled this column, so the cell's source stays tied to
                 // the table.
-                cell.SetCustomData("CMI_POINTTABLE", columnSetting.Contents);
+                cell.SetCustomData("CALTANOR_POINTTABLE", columnSetting.Contents);
             }
 
             // A content slot must be added before Contents[0] can be set.

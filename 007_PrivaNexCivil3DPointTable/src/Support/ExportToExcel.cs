@@ -10,6 +10,7 @@ namespace PrivaNex.Civil3D.PointTable.Support
     public partial class ExportToExcel
     {
         private readonly Settings.Settings _settings;
+        private readonly Points _points;
 
         #region CONSTRUCTOR
 

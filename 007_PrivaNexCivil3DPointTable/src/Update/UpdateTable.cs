@@ -28,6 +28,7 @@ namespace PrivaNex.Civil3D.PointTable.Update
         /// matched.
         /// </summary>
         private readonly Civil3D.Objects.Alignments _alignments;
+        private readonly Objects.Points _points;
         private readonly List<Settings.ColumnSetting> _columnSettings;
         private Settings.ColumnSetting _columnSettingKey;
         /// <summary>
@@ -237,8 +238,9 @@ namespace PrivaNex.Civil3D.PointTable.Update
         }
 
         /// <summary>
-        /// Matches the key text against the point's number as a string, or its name; returns null,
-        /// and reports it, when the key is blank or matches no point.
+        /// Matches the key text against the point's number as a string, or its name upper-cased as
+        /// the table writes it; returns null, and reports it, when the key is blank or matches no
+        /// point.
         /// </summary>
         private Civil3D.Objects.Point findPoint(int rowNumber)
         {
@@ -254,7 +256,7 @@ namespace PrivaNex.Civil3D.PointTable.Update
 
             // Number keys compare as strings, so a cell holding text such as "05" will not match
             // point 5.
-            Civil3D.Objects.Point returnPoint = _columnSettingKey.Contents == "Number" ? _points.Find(p => p.Number.ToString() == key) : _points.Find(p => p.Name == key);
+            Civil3D.Objects.Point returnPoint = _columnSettingKey.Contents == "Number" ? _points.Find(p => p.Number.ToString() == key) : _points.Find(p => Civil3D.PointTable.Objects.Points.GetPointProperty("Name", p) == key);
             if (returnPoint == null)
             {
                 AutoCAD.Active.WriteMessage("\nNo point can be found for key value of '{0}'.", key);

@@ -52,8 +52,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
             int       param1 = (int)Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Station.Precision.Value;
             obj.SelectedAlignment.Text = al.Name;
 
-            // The unrounded limits are kept so the OK check compares against real alignment
-            // values, not the rounded text.
+            // The unrounded limits are kept; the OK check rounds them and the typed values to the
+            // same precision, so the prefilled text passes.
             InitStartStation = al.Alignment.StartingStation;
             obj.BeginningStation.Text = Math.Round( al.Alignment.StartingStation, param1 ).ToString( );
 
@@ -85,7 +85,9 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
             int param2 = (int)Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Station.Precision.Value;
 
             if( BeginningStation.Text.Contains( " " )
-             || Convert.ToDouble( BeginningStation.Text ) < InitStartStation
+             || Math.Round( Convert.ToDouble( BeginningStation.Text ),
+                            param2 ) < Math.Round( InitStartStation,
+                                                   param2 )
              || EndingStation.Text.Contains( " " )
              || Math.Round( Convert.ToDouble( EndingStation.Text ),
                             param2 ) > Math.Round( InitEndStation,

@@ -3,7 +3,6 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
 
-using PrivaNex.Civil3D.Styles.Management;
 using PrivaNex.Civil3D.Template;
 
 [assembly: ExtensionApplication(typeof(PrivaNex.EvdeTix.Initialization.Initialization))]

@@ -113,10 +113,10 @@ namespace PrivaNex.EvdeTix.PointUtilities
                             }
 
                             //check the first pair when the loop stopped before it
-                            if (i == 0 && PointNumbers.Count > 2 && (PointNumbers[1] - PointNumbers[0]) != 1)
+                            if (i == 0 && (PointNumbers[1] - PointNumbers[0]) != 1)
                             {
                                 // Covers the gap between the two lowest numbers when the loop
-                                // stopped at index 0 without checking it.
+                                // stopped at index 0 without checking it, as with two points.
                                 if ((PointNumbers[1] - PointNumbers[0]) == 2)
                                     str = (PointNumbers[0] + 1).ToString() + ", " + str;
                                 else
@@ -133,14 +133,6 @@ namespace PrivaNex.EvdeTix.PointUtilities
                             {
                                 // Everything from 1 up to one below the lowest point is free; with
                                 // a lowest point of 7 this gives "1-6".
-                                str = "1-" + (PointNumbers[0] - 1).ToString() + ", " + str;
-                            }
-                            else if(PointNumbers.Count == 2 && (!PointNumbers.Contains(1) || !PointNumbers.Contains(2))) // handle two original points
-                            {
-                                str = (PointNumbers[0] + 1).ToString() + "-" + (PointNumbers[1] - 1).ToString() + ", " + str;
-                            }
-                            else if(PointNumbers.Count == 1) // handle single point
-                            {
                                 str = "1-" + (PointNumbers[0] - 1).ToString() + ", " + str;
                             }
 

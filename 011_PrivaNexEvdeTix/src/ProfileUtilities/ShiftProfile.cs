@@ -225,7 +225,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities
                         break;
                     case 4:
                         var vc1 = (ProfileParabolaAsymmetric)profile.Profile.PVIs[lowerPVI - 1].VerticalCurve;
-                        station2 = profile.Profile.PVIs[lowerPVI - 1].Station + vc1.AsymmetricLength1;
+                        station2 = profile.Profile.PVIs[lowerPVI - 1].Station + vc1.AsymmetricLength2;
                         break;
                     case 2:
                         var vc2 = (ProfileCircular)profile.Profile.PVIs[lowerPVI - 1].VerticalCurve;

@@ -362,7 +362,6 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                 if (Convert.ToInt32(Settings[1].Value) == 1 && !SetPoints(LabelPt, Settings[13].Value.ToString(), Elev)) { return; } 
                 
             }
-            ed.WriteMessage("\nProblem creating label.");
         }
 
         /// <summary>

@@ -334,7 +334,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Stakeout {
                 if( settings.AtCenter ) {
                     try {
                         AlignmentBase.Alignment.PointLocation( pt.Station,
-                                                               0.0,
+                                                               settings.CenterSoffset,
                                                                ref x,
                                                                ref y );
                         // The centre point gets an adjustment only when ApplyCenterDiff is set.

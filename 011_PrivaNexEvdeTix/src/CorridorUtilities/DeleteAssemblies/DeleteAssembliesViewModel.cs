@@ -14,8 +14,8 @@ namespace PrivaNex.EvdeTix.CorridorUtilities.DeleteAssemblies {
 
       public AssemblyViewModels AssemblyViewModels { get; set; }
       /// <summary>
-      /// Starts empty, so Check All and Check None change only assemblies placed in this
-      /// collection.
+      /// Filled by the view with the grid's selected rows, so Check All and Check None change only
+      /// the selected assemblies.
       /// </summary>
       public ObservableCollection<AssemblyViewModel> SelectedAssemblyViewModels { get; set; }
 

@@ -16,8 +16,8 @@ namespace PrivaNex.EvdeTix.CorridorUtilities.RenameSubassemblies {
 
       public AssemblyViewModels AssemblyViewModels { get; set; }
       /// <summary>
-      /// Starts empty and nothing shown here fills it, so Check All and Check None act only on what
-      /// is added to it.
+      /// Filled by the view with the grid's selected rows, so Check All and Check None act only on
+      /// the selected assemblies.
       /// </summary>
       public ObservableCollection<AssemblyViewModel> SelectedAssemblyViewModels { get; set; }
 

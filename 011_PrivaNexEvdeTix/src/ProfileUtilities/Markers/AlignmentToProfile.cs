@@ -89,7 +89,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
 
                 // A point that can't be given a station and offset on the alignment ends the
                 // command. It is not treated as a retry.
-                if (!marker.GetStationOffset(marker.AlignmentBase, out marker.Station1, out marker.Offset1))
+                if (!marker.GetStationOffset(marker.AlignmentBase, ref marker.Station1, ref marker.Offset1))
                     return;
 
                 //Get Predicted Elevation from Alignment

@@ -11,6 +11,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using TableStyle = Autodesk.Civil.DatabaseServices.Styles.TableStyle;
 
 namespace PrivaNex.EvdeTix.Styles.GlobalEditing
 {
@@ -105,7 +106,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             cbRepeatColumnHeaders.Checked = defaultTableStyle.RepeatHeaderInSplitTables;
             cbMaintainViewOrient.Checked = defaultTableStyle.MaintainViewOrientation;
             componentDisplay.ComponentDisplayTables = PopulateDataTables(defaultTableStyle);
-            drawingStyleSelection.Initialize(StyleType.Tables);
+            drawingStyleSelection.Initialize(StyleType.Table);
         }
 
         private void cbEditTextSettings_CheckedChanged(object sender, EventArgs e)
@@ -519,7 +520,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             this.btnOkay = new System.Windows.Forms.Button();
             this.tcEditTableStyles = new System.Windows.Forms.TabControl();
             this.DrawingandStyleSelection = new System.Windows.Forms.TabPage();
-            this.drawingStyleSelection = new PrivaNex.Civil3D.Styles.DrawingStyleSelection();
+            this.drawingStyleSelection = new PrivaNex.EvdeTix.Styles.GlobalEditing.DrawingStyleSelection();
             this.DataProperties = new System.Windows.Forms.TabPage();
             this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
             this.editStylePrefixSuffix = new PrivaNex.EvdeTix.Styles.GlobalEditing.EditStylePrefixSuffix();
