@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 
 namespace Autodesk.AutoCAD.Runtime
 {
-    public enum ErrorStatus { NullObjectId, UnknownHandle, WasErased, KeyNotFound, DuplicateRecordName, NoActiveTransactions }
+    public enum ErrorStatus { NullObjectId, UnknownHandle, WasErased, KeyNotFound, DuplicateRecordName, NoActiveTransactions, FileNotFound }
 
     public partial class Exception : System.Exception
     {

@@ -10,7 +10,7 @@ using Exception = Autodesk.AutoCAD.Runtime.Exception;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum DxfCode { Start = 0, Text = 1, BinaryChunk = 310 }
+    public enum DxfCode { Start = 0, Text = 1, Elevation = 38, Thickness = 39, Real = 40, BinaryChunk = 310, ArbitraryHandle = 320 }
 
     public partial struct TypedValue
     {
@@ -61,7 +61,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal string KeyOf(ObjectId id) => entries.FirstOrDefault(e => e.Value == id).Key;
 
-        public IEnumerator<DBDictionaryEntry> GetEnumerator() => entries.Select(e => new DBDictionaryEntry(e.Key, e.Value)).GetEnumerator();
+        /// <summary>Enumerates the entries as they were when it began, so that entries can be removed meanwhile.</summary>
+        public DbDictionaryEnumerator GetEnumerator() => new DbDictionaryEnumerator(entries.Select(e => new DBDictionaryEntry(e.Key, e.Value)).ToList());
+        IEnumerator<DBDictionaryEntry> IEnumerable<DBDictionaryEntry>.GetEnumerator() => GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 

@@ -1,7 +1,8 @@
 // Stands in for the host (AutoCAD): transactions, with only the members the project calls.
 // A transaction keeps a snapshot of every object it opens for write (or that a stand-in method
 // changes) and the objects added while it is open; Abort, or Dispose without Commit, restores the
-// snapshots and drops the added objects. A committed inner transaction hands both to its outer one.
+// snapshots and drops the added objects. A committed inner transaction hands both to its outer one;
+// the outermost raises Modified on each object it kept a snapshot of.
 // Objects stay readable after their transaction ends.
 using System;
 using System.Collections.Generic;
@@ -68,7 +69,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ended = true;
             manager.End(this);
             Transaction outer = manager.TopTransaction;
-            if (outer == null) return;
+            if (outer == null)
+            {
+                foreach (DBObject obj in saved.Keys) obj.OnModified();
+                return;
+            }
             foreach (var snapshot in saved)
                 if (!outer.saved.ContainsKey(snapshot.Key)) outer.saved.Add(snapshot.Key, snapshot.Value);
             foreach (DBObject obj in added) outer.AddNewlyCreatedDBObject(obj, true);
