@@ -9,7 +9,6 @@ using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.DatabaseServices;
 using PrivaNex.AutoCAD.Objects;
 using Autodesk.AutoCAD.Geometry;
-using Autodesk.AutoCAD.GraphicsInterface;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.DatabaseServices.Styles;
 using Autodesk.AECC.Interop.Land;
