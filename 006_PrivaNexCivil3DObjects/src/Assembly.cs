@@ -66,11 +66,9 @@ namespace PrivaNex.Civil3D.Objects
                                     {
                                         foreach (AppliedAssembly appliedAssembly in baselineRegion.AppliedAssemblies)
                                         {
-                                            // The break sits outside the if, so only the first
-                                            // applied assembly of each region is compared with
-                                            // this id.
+                                            // Stops at the first applied assembly with this id.
                                             if (appliedAssembly.AssemblyId == ObjectId) inUse = true;
-                                            break;
+                                            if (inUse) break;
                                         }
                                         // Stops the outer loops once a match is found.
                                         if(inUse) break;

@@ -1,8 +1,8 @@
 // Stands in for the host (AutoCAD with Civil 3D): acad.exe, its command line. `acad.exe SCRIPT`
 // opens one new civil drawing and reads the script as the host reads a script file, one item a
 // line: a command name runs that command and the lines after it answer its prompts (an empty line
-// is Enter). NETLOAD loads an add-in; -LAYER, POINT and LINE make input objects; LIST prints the
-// drawing. Prompts, answers and every message go to stdout.
+// is Enter). NETLOAD loads an add-in; -LAYER, POINT and LINE, and the civil commands of Civil.cs,
+// make input objects; LIST prints the drawing. Prompts, answers and every message go to stdout.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,7 +18,7 @@ using Exception = System.Exception;
 
 namespace Host
 {
-    internal static class Program
+    internal static partial class Program
     {
         private static readonly Dictionary<string, Action> commands = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase)
         {
@@ -27,6 +27,13 @@ namespace Host
             ["-LAYER"] = layer,
             ["POINT"] = point,
             ["LINE"] = line,
+            ["COGOPOINT"] = cogoPoint,
+            ["ALIGNMENT"] = alignment,
+            ["PROFILE"] = profile,
+            ["PROFILEVIEW"] = profileView,
+            ["TINSURFACE"] = tinSurface,
+            ["ASSEMBLY"] = assembly,
+            ["CORRIDOR"] = corridor,
         };
         private static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
 

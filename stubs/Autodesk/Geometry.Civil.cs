@@ -1,0 +1,22 @@
+// Stands in for the host (AutoCAD): the 2D point and the point collection of its geometry, and the
+// intersection mode, with only the members the project (and the civil objects) call.
+using System;
+using System.Collections.Generic;
+
+namespace Autodesk.AutoCAD.Geometry
+{
+    public partial struct Point2d
+    {
+        public Point2d(double x, double y) { X = x; Y = y; }
+        public double X { get; }
+        public double Y { get; }
+        public double this[int i] => i == 0 ? X : i == 1 ? Y : throw new IndexOutOfRangeException();
+    }
+
+    public partial class Point3dCollection : List<Point3d> { }
+}
+
+namespace Autodesk.AutoCAD.DatabaseServices
+{
+    public enum Intersect { OnBothOperands }
+}
