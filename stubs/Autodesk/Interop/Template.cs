@@ -78,7 +78,6 @@ namespace Autodesk.AECC.Interop.Land
 
     public partial interface AeccPoint
     {
-        string RawDescription { get; set; }
         void set_Style(AeccPointStyle style);
     }
 }
@@ -111,8 +110,6 @@ namespace Autodesk.Civil.DatabaseServices
     /// <summary>A COGO point in model space, as the COM point collection adds it.</summary>
     public partial class CogoPoint : Entity, AeccPoint
     {
-        public Point3d Location { get; internal set; }
-        public string RawDescription { get; set; }
         public ObjectId StyleId { get; private set; }
         public void set_Style(AeccPointStyle style) => StyleId = ((DBObject)style).ObjectId;
     }
@@ -146,7 +143,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             public AeccPoint Add(object location)
             {
                 var xyz = (double[])location;
-                var point = new CogoPoint { Location = new Point3d(xyz[0], xyz[1], xyz[2]) };
+                var point = new CogoPoint(CogoPoint.NextNumber(database), new Point3d(xyz[0], xyz[1], xyz[2]), "");
                 ((BlockTableRecord)database.CurrentSpaceId.Object).AppendEntity(point);
                 return point;
             }
