@@ -1,7 +1,7 @@
 // Stands in for the host (AutoCAD): its colour type, with only the members the project calls.
 namespace Autodesk.AutoCAD.Colors
 {
-    public enum ColorMethod { ByLayer, ByBlock, ByAci }
+    public enum ColorMethod { ByLayer, ByBlock, ByAci, ByColor }
 
     public partial class Color
     {

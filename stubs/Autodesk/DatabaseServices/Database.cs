@@ -132,6 +132,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             plotStyles.SetAt("Normal", new PlaceHolder());
             // The civil root: what makes this a civil drawing.
             nod.SetAt("Root", new DBDictionary());
+            Autodesk.Civil.DatabaseServices.Styles.StylesRoot.AddStandardStyles(this);
             Variables["TEXTSTYLE"] = "Standard";
             Variables["TEXTSIZE"] = 0.2;
         }
