@@ -1,5 +1,5 @@
 using System;
-using System.Windows;
+using System.Windows.Forms;
 
 using Acad = Autodesk.AutoCAD;
 using Civ = Autodesk.Civil;
@@ -29,7 +29,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
             }
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
-                MessageBox.Show(string.Format("Error: {0}", ex.Message), "Find Replace Styles Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show(string.Format("Error: {0}", ex.Message), "Find Replace Styles Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -48,7 +48,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
             }
             catch (Autodesk.AutoCAD.Runtime.Exception ex)
             {
-                MessageBox.Show(string.Format("Error: {0}", ex.Message), "Background Mask Toggle Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show(string.Format("Error: {0}", ex.Message), "Background Mask Toggle Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -84,7 +84,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                     }
                     catch (Exception ex)
                     {
-                        System.Windows.MessageBox.Show(ex.Message);
+                        MessageBox.Show(ex.Message);
                     }
 
                     // Committing a read-only transaction is cheaper than aborting and keeps the

@@ -2,7 +2,6 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 {
 	using Autodesk.AutoCAD.DatabaseServices;
 	using Autodesk.AutoCAD.EditorInput;
-	using Autodesk.AutoCAD.GraphicsInterface;
 	using Autodesk.Civil.DatabaseServices.Styles;
 	using PrivaNex.AutoCAD;
 

@@ -18,7 +18,7 @@ using Exception = System.Exception;
 
 namespace Host
 {
-    internal static class Program
+    internal static partial class Program
     {
         private static readonly Dictionary<string, Action> commands = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase)
         {
@@ -27,6 +27,7 @@ namespace Host
             ["-LAYER"] = layer,
             ["POINT"] = point,
             ["LINE"] = line,
+            ["PIPELABELSTYLE"] = pipeLabelStyle,
         };
         private static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
 
@@ -75,7 +76,7 @@ namespace Host
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
             foreach (Type type in types.Where(t => t.IsPublic))
                 foreach (MethodInfo method in type.GetMethods())
-                    foreach (CommandMethodAttribute attribute in method.GetCustomAttributes(typeof(CommandMethodAttribute), false))
+                    foreach (CommandMethodAttribute attribute in commandMethods(method))
                         commands[attribute.GlobalName] = () => method.Invoke(method.IsStatic ? null : instance(type), null);
         }
 
