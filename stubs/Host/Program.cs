@@ -34,6 +34,7 @@ namespace Host
             ["TINSURFACE"] = tinSurface,
             ["ASSEMBLY"] = assembly,
             ["CORRIDOR"] = corridor,
+            ["PIPELABELSTYLE"] = pipeLabelStyle,
         };
         private static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
 
@@ -82,7 +83,7 @@ namespace Host
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
             foreach (Type type in types.Where(t => t.IsPublic))
                 foreach (MethodInfo method in type.GetMethods())
-                    foreach (CommandMethodAttribute attribute in method.GetCustomAttributes(typeof(CommandMethodAttribute), false))
+                    foreach (CommandMethodAttribute attribute in commandMethods(method))
                         commands[attribute.GlobalName] = () => method.Invoke(method.IsStatic ? null : instance(type), null);
         }
 

@@ -129,10 +129,10 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
         private class PointStyles : AeccPointStyles
         {
-            private readonly PointStyleCollection styles;
-            internal PointStyles(PointStyleCollection styles) { this.styles = styles; }
+            private readonly StyleCollectionBase styles;
+            internal PointStyles(StyleCollectionBase styles) { this.styles = styles; }
             public AeccPointStyle this[string name] => (PointStyle)styles[name].Object;
-            public IEnumerator GetEnumerator() => styles.Styles.GetEnumerator();
+            public IEnumerator GetEnumerator() => styles.Select(id => id.Object).GetEnumerator();
         }
 
         private class Points : AeccPoints
