@@ -134,6 +134,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             nod.SetAt("Root", new DBDictionary());
             Variables["TEXTSTYLE"] = "Standard";
             Variables["TEXTSIZE"] = 0.2;
+            Variables["VIEWTWIST"] = 0.0;
         }
 
         /// <summary>

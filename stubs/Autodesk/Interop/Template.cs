@@ -135,7 +135,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             public IEnumerator GetEnumerator() => styles.Styles.GetEnumerator();
         }
 
-        private class Points : AeccPoints
+        private partial class Points : AeccPoints
         {
             private readonly Database database;
             internal Points(Database database) { this.database = database; }
