@@ -135,6 +135,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             Autodesk.Civil.DatabaseServices.Styles.StylesRoot.AddStandardStyles(this);
             Variables["TEXTSTYLE"] = "Standard";
             Variables["TEXTSIZE"] = 0.2;
+            Variables["VIEWTWIST"] = 0.0;
         }
 
         /// <summary>

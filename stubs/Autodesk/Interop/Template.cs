@@ -135,7 +135,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             public IEnumerator GetEnumerator() => styles.Select(id => id.Object).GetEnumerator();
         }
 
-        private class Points : AeccPoints
+        private partial class Points : AeccPoints
         {
             private readonly Database database;
             internal Points(Database database) { this.database = database; }
