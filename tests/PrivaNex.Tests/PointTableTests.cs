@@ -81,6 +81,18 @@ namespace PrivaNex.Tests
             Assert.Empty(tables());
         }
 
+        [Fact]
+        public void ExportWithoutExcelSaysSoAndBuildsNothing()
+        {
+            drawing();
+            var model = new Model();
+            model.PointGroups[0].IsSelected = true;
+            var viewModel = new ViewModel(model) { NoAlignment = true };
+
+            Assert.Equal(1, Drawing.ClosingForms(() => viewModel.ExportToExcel.Execute(null)));
+            Assert.Empty(tables());
+        }
+
         /// <summary>A table of group "All" (points 3, 1, 2) with no alignment, placed at 10,20.</summary>
         private static Table groupTable(out CogoPoint[] points)
         {

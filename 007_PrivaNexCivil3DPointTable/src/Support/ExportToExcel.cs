@@ -1,4 +1,4 @@
-using System.Windows;
+using System.Windows.Forms;
 using PrivaNex.Civil3D.Objects;
 using PrivaNex.Civil3D.PointTable.Objects;
 using PrivaNex.Civil3D.PointTable.Settings;
@@ -36,7 +36,7 @@ namespace PrivaNex.Civil3D.PointTable.Support
             // written.
             if (app.Application == null)
             {
-                MessageBox.Show("\nUnable to connect to Excel.", "Excel Connection", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                MessageBox.Show("\nUnable to connect to Excel.", "Excel Connection", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
