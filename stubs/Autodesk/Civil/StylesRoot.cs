@@ -70,7 +70,7 @@ namespace Autodesk.Civil.DatabaseServices.Styles
         public StyleCollectionBase AlignmentDesignCheckSets => Plain();
         public StyleCollectionBase ProfileStyles => Plain();
         public StyleCollectionBase ProfileDesignCheckSets => Plain();
-        public StyleCollectionBase ProfileViewStyles => Plain();
+        public StyleCollectionBase ProfileViewStyles => Styles(() => new ProfileViewStyle());
         public StyleCollectionBase ProfileViewBandSetStyles => Plain();
         public StyleCollectionBase SuperelevationViewStyles => Plain();
         public StyleCollectionBase CantViewStyles => Plain();
