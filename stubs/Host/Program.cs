@@ -35,6 +35,8 @@ namespace Host
             ["ASSEMBLY"] = assembly,
             ["CORRIDOR"] = corridor,
             ["PIPELABELSTYLE"] = pipeLabelStyle,
+            ["BLOCK"] = block,
+            ["INSERT"] = insert,
         };
         private static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
 

@@ -18,7 +18,7 @@ namespace Autodesk.Civil
 
 namespace Autodesk.Civil.DatabaseServices.Styles
 {
-    public enum LabelStyleComponentType { Text }
+    public enum LabelStyleComponentType { Text, ReferencingTextComponent }
 
     public partial class LabelStyleBase : StyleBase
     {

@@ -116,7 +116,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public partial class Polyline : Entity
+    public partial class Polyline : Curve
     {
         private readonly List<Point2d> vertices = new List<Point2d>();
 

@@ -17,11 +17,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal override string DxfName => "POINT";
     }
 
-    public partial class Line : Entity
+    public partial class Line : Curve
     {
         public Line() { }
         public Line(Point3d pointer1, Point3d pointer2) { StartPoint = pointer1; EndPoint = pointer2; }
-        public Point3d StartPoint { get; set; }
-        public Point3d EndPoint { get; set; }
     }
 }
