@@ -81,6 +81,24 @@ namespace PrivaNex.Tests
             Assert.Equal(new object[] { "Standard", 60.0, false }, new object[] { read.LabelStyle.Name, read.CorridorWidth, read.IsNull });
         }
 
+        [Fact]
+        public void CreateMakesTheStationElevationStyleOnceThenTakesTheOneThere()
+        {
+            Drawing.New();
+            var settings = new Settings();
+
+            Assert.Equal(0, Drawing.ClosingForms(settings.CreateLabelStyle));
+            Assert.Equal(1, Drawing.ClosingForms(settings.CreateLabelStyle));
+
+            Assert.Equal("CALTANOR Station Elevation", settings.LabelStyle.Name);
+            Assert.Single(settings.LabelStyleCollection, s => s.Name == settings.LabelStyleName);
+            using (Transaction tr = settings.LabelStyle.ObjectId.Database.TransactionManager.StartTransaction())
+            {
+                var style = (LabelStyle)tr.GetObject(settings.LabelStyle.ObjectId, OpenMode.ForRead);
+                Assert.Equal(new[] { 1, 1 }, new[] { LabelStyleComponentType.Text, LabelStyleComponentType.ReferencingTextComponent }.Select(t => style.GetComponents(t).Count));
+            }
+        }
+
         private static string road;
 
         /// <summary>A new drawing with the road alignment, a label style with a reference text, settings saved as the settings model saves them, and the answers.</summary>

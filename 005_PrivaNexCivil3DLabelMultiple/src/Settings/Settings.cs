@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows;
+using System.Windows.Forms;
 using Autodesk.Civil;
 using Autodesk.Civil.DatabaseServices.Styles;
 using PrivaNex.WPF.ViewModel;
@@ -172,7 +172,7 @@ namespace PrivaNex.Civil3D.LabelMultiple.Settings
             if (LabelStyleCollection.Exists(s => s.Name == LabelStyleName))
             {
                 var str = string.Format("Label style '{0}' already exists.", LabelStyleName);
-                MessageBox.Show(str, "Label Style Already Exists", MessageBoxButton.OK, MessageBoxImage.Information);
+                MessageBox.Show(str, "Label Style Already Exists", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 LabelStyle = LabelStyleCollection.Find(s => s.Name == LabelStyleName);
 
             }
