@@ -38,7 +38,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         private readonly SortedDictionary<string, ObjectId> entries = new SortedDictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
 
-        public bool Contains(string entryName) => entries.ContainsKey(entryName);
+        /// <summary>An erased entry no longer counts.</summary>
+        public bool Contains(string entryName) => entries.TryGetValue(entryName, out ObjectId id) && !id.IsErased;
 
         public ObjectId GetAt(string entryName) => entries.TryGetValue(entryName, out ObjectId id) ? id : throw new Exception(ErrorStatus.KeyNotFound);
 
