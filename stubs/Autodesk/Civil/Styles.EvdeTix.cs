@@ -42,6 +42,9 @@ namespace Autodesk.Civil.DatabaseServices.Styles
             }
             target.Touch();
             foreach (var value in Values) target.Values[value.Key] = value.Value;
+            // The settings of its own kind (a table style's text, sorting and table settings), not its ids of this drawing's objects.
+            foreach (var field in Fields(GetType(), false).Where(f => f.DeclaringType != typeof(StyleBase) && (f.FieldType == typeof(string) || f.FieldType.IsValueType && f.FieldType != typeof(ObjectId))))
+                field.SetValue(target, field.GetValue(this));
             target.Description = Description;
             target.CreateBy = CreateBy;
         }

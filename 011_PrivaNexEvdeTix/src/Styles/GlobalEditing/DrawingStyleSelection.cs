@@ -94,6 +94,8 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             {
                 DataGridViewCheckBoxCell cell = (DataGridViewCheckBoxCell)gvDrawingStyleSelection.Rows[e.RowIndex].Cells["Include"];
                 DataGridViewTextBoxCell DrawingNameCell = (DataGridViewTextBoxCell)gvDrawingStyleSelection.Rows[e.RowIndex].Cells["DrawingName"];
+                // Mono's grid (unlike the host's) raises this while Rows.Add fills the row, before its name is set.
+                if (DrawingNameCell.Value == null) return;
                 Civil3D.Styles.Data.Drawing drawing = Drawings.Find(c => c.Name == DrawingNameCell.Value.ToString());
 
                 if ((bool)cell.Value == false) drawing.Include = false;

@@ -188,6 +188,8 @@ namespace PrivaNex.EvdeTix.Styles.Import
             {
                 var includeCell = (DataGridViewCheckBoxCell)gvDrawingStyleSelection.Rows[e.RowIndex].Cells["Include"];
                 var drawingNameCell = (DataGridViewTextBoxCell)gvDrawingStyleSelection.Rows[e.RowIndex].Cells["DrawingName"];
+                // Mono's grid (unlike the host's) raises this while Rows.Add fills the row, before its name is set.
+                if (drawingNameCell.Value == null) return;
 
                 // Rows hold only file names, so the Drawing is found by comparing its file name
                 // with the row text.
