@@ -25,6 +25,12 @@ namespace PrivaNex.Civil3D.Objects.GetProfile
                 Active.Editor.WriteMessage(xMsg);
                 return;
             }
+            getProfileFromList(alignmentBase);
+        }
+
+        // The window has its own method, as in GetAlignment, so the constructor runs without WPF.
+        void getProfileFromList(AlignmentBase alignmentBase)
+        {
             var getProfileView = new GetProfileView();
             var getProfileViewModel = new GetProfileViewModel(alignmentBase, null);
             getProfileView.DataContext = getProfileViewModel;

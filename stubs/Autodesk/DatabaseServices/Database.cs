@@ -134,6 +134,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             nod.SetAt("Root", new DBDictionary());
             Autodesk.Civil.DatabaseServices.Styles.StylesRoot.AddStandardStyles(this);
             Variables["TEXTSTYLE"] = "Standard";
+            Variables["DIMSTYLE"] = "Standard";
             Variables["TEXTSIZE"] = 0.2;
             Variables["VIEWTWIST"] = 0.0;
         }
