@@ -21,6 +21,17 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.OffsetProfile
     }
 
     /// <summary>
+    /// The selected rows are the ones Check All, Check None and the adjustments act on.
+    /// </summary>
+    private void dgPVIs_SelectionChanged(object sender, SelectionChangedEventArgs e)
+    {
+      var viewModel = (OffsetProfileViewModel)this.DataContext;
+      viewModel.SelectedOffsetPVIViewModels.Clear();
+      foreach (OffsetPVIViewModel pviViewModel in dgPVIs.SelectedItems)
+      { viewModel.SelectedOffsetPVIViewModels.Add(pviViewModel); }
+    }
+
+    /// <summary>
     /// Clicking an Offset Alignment or Offset Profile cell opens a picker; matching is by column
     /// header text, so renaming a header in the XAML disables it.
     /// </summary>
