@@ -191,7 +191,8 @@ namespace Autodesk.Civil.DatabaseServices
         public double StationStart { get; }
         public double StationEnd { get; }
         public double ElevationMin { get; }
-        public double VerticalExaggeration { get; } = 10;
+        /// <summary>As its style's graph sets it.</summary>
+        public double VerticalExaggeration => ((Styles.ProfileViewStyle)StyleId.Object).GraphStyle.VerticalExaggeration;
 
         /// <summary>False for a station outside the view.</summary>
         public bool FindXYAtStationAndElevation(double station, double elevation, ref double x, ref double y)
