@@ -40,9 +40,6 @@ namespace Autodesk.Civil.DatabaseServices
         public double EndingStation => Vertices.Count == 0 ? 0 : Vertices.Last().Station;
         public ProfilePVICollection PVIs => new ProfilePVICollection(this);
 
-        /// <summary>Raised after each change of the profile's PVIs.</summary>
-        public event EventHandler Modified;
-
         /// <summary>A new layout profile, without PVIs, of the named alignment; style and label set are not kept.</summary>
         public static ObjectId CreateByLayout(string profileName, CivilDocument civilDocument, string alignmentName, string layerName, string styleName, string labelSetName)
         {
@@ -63,11 +60,11 @@ namespace Autodesk.Civil.DatabaseServices
             return grade;
         }
 
+        /// <summary>A change of the PVIs; Modified is raised when the transaction that made it commits.</summary>
         internal void Change(Action change)
         {
             Touch();
             change();
-            Modified?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>On the tangent between the PVIs either side, unless the vertical curve of one of them spans the station.</summary>

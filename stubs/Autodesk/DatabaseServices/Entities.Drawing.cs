@@ -1,5 +1,5 @@
 // Stands in for the host (AutoCAD): more drawing entities (text, leaders, polylines, circles, block
-// references, 3d polylines) and entity intersection, with only the members the project calls.
+// references, 3d polylines), with only the members the project calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,30 +16,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         /// <summary>Takes the current layer of the entity's drawing, or of the active drawing while it is in none.</summary>
         public void SetDatabaseDefaults() =>
             Layer = ((LayerTableRecord)(Database ?? Application.DocumentManager.MdiActiveDocument.Database).Clayer.Object).Name;
-
-        /// <summary>The entity's path in plan as straight pieces from point to point; a class overrides it where it has one.</summary>
-        internal virtual IList<Point3d> PlanPath => new Point3d[0];
-
-        /// <summary>Adds the points where the two paths cross in plan, at this path's elevation.</summary>
-        public void IntersectWith(Entity entityPointer, Intersect intersectType, Point3dCollection points, IntPtr thisGraphicSystemMarker, IntPtr otherGraphicSystemMarker)
-        {
-            IList<Point3d> a = PlanPath, b = entityPointer.PlanPath;
-            for (int i = 1; i < a.Count; i++)
-                for (int j = 1; j < b.Count; j++)
-                {
-                    Vector3d r = a[i] - a[i - 1], s = b[j] - b[j - 1], q = b[j - 1] - a[i - 1];
-                    double d = r.X * s.Y - r.Y * s.X;
-                    if (d == 0) continue;
-                    double t = (q.X * s.Y - q.Y * s.X) / d, u = (q.X * r.Y - q.Y * r.X) / d;
-                    var point = new Point3d(a[i - 1].X + t * r.X, a[i - 1].Y + t * r.Y, a[i - 1].Z + t * r.Z);
-                    if (t >= 0 && t <= 1 && u >= 0 && u <= 1 && !points.Any(p => (p - point).DotProduct(p - point) < 1e-16)) points.Add(point);
-                }
-        }
-    }
-
-    public partial class Line
-    {
-        internal override IList<Point3d> PlanPath => new[] { StartPoint, EndPoint };
     }
 
     public enum AttachmentPoint { TopLeft = 1, TopCenter, TopRight, MiddleLeft, MiddleCenter, MiddleRight, BottomLeft, BottomCenter, BottomRight }
