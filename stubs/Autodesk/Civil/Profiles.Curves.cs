@@ -36,10 +36,9 @@ namespace Autodesk.Civil.DatabaseServices
                 EndStation = Vertex.Station + Vertex.Length2;
                 return;
             }
-            // The circle's tangents are equal along the grades (Profile.onCurve).
-            double t1 = Math.Atan(g1), t2 = Math.Atan(g2), tangent = (Vertex.Length1 + Vertex.Length2) / (Math.Cos(t1) + Math.Cos(t2));
-            StartStation = Vertex.Station - tangent * Math.Cos(t1);
-            EndStation = Vertex.Station + tangent * Math.Cos(t2);
+            Profile.CircleEnds(Vertex, g1, g2, out double start, out double end);
+            StartStation = start;
+            EndStation = end;
         }
 
         public ProfileEntityType EntityType => Vertex.Type;

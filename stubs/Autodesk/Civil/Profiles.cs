@@ -79,6 +79,15 @@ namespace Autodesk.Civil.DatabaseServices
                 onCurve(k, station, ref elevation, ref grade);
         }
 
+        /// <summary>Where a circular curve between the two grades starts and ends, its tangents equal along them; returns the tangent length.</summary>
+        internal static double CircleEnds(Vertex v, double g1, double g2, out double start, out double end)
+        {
+            double t1 = Math.Atan(g1), t2 = Math.Atan(g2), tangent = (v.Length1 + v.Length2) / (Math.Cos(t1) + Math.Cos(t2));
+            start = v.Station - tangent * Math.Cos(t1);
+            end = v.Station + tangent * Math.Cos(t2);
+            return tangent;
+        }
+
         private void onCurve(int k, double station, ref double elevation, ref double grade)
         {
             Vertex v = Vertices[k], before = Vertices[k - 1], after = Vertices[k + 1];
@@ -87,9 +96,8 @@ namespace Autodesk.Civil.DatabaseServices
             {
                 // A circle tangent to both grades, its tangents equal along them; side 1 for a sag (centre above).
                 double t1 = Math.Atan(g1), t2 = Math.Atan(g2), side = g2 > g1 ? 1 : -1;
-                double tangent = (v.Length1 + v.Length2) / (Math.Cos(t1) + Math.Cos(t2)), radius = tangent / Math.Tan(Math.Abs(t2 - t1) / 2);
-                double start = v.Station - tangent * Math.Cos(t1);
-                if (station < start || station > v.Station + tangent * Math.Cos(t2)) return;
+                double tangent = CircleEnds(v, g1, g2, out double start, out double end), radius = tangent / Math.Tan(Math.Abs(t2 - t1) / 2);
+                if (station < start || station > end) return;
                 double centerStation = start - side * radius * Math.Sin(t1);
                 double centerElevation = v.Elevation - tangent * Math.Sin(t1) + side * radius * Math.Cos(t1);
                 double rise = Math.Sqrt(radius * radius - (station - centerStation) * (station - centerStation));
