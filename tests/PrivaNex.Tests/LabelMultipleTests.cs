@@ -38,11 +38,15 @@ namespace PrivaNex.Tests
             Database database = start();
             string near = Drawing.Add(new Line(new Point3d(20, 5, 0), new Point3d(20, 30, 0)));
             string far = Drawing.Add(new Line(new Point3d(70, -40, 0), new Point3d(60, -5, 0)));
-            Drawing.Answer(road + "\n" + near + " " + far);
+            var polyline = new Polyline();
+            polyline.AddVertexAt(0, new Point2d(30, 5), 0, 0, 0);
+            polyline.AddVertexAt(1, new Point2d(30, 30), 0, 0, 0);
+            string segment = Drawing.Add(new ParcelSegment { StartPoint = new Point3d(40, 5, 0), EndPoint = new Point3d(40, 30, 0) });
+            Drawing.Answer(road + "\n" + near + " " + far + " " + Drawing.Add(polyline) + " " + segment);
 
             new LabelMultiple(LabelMultiple.LabelingType.Lines);
 
-            Assert.Equal(new[] { "(20,5,0) 90", "(60,-5,0) 286" }, labels(database).Select(l => l.Location + " " + Math.Round(l.RotationAngle * 180 / Math.PI)));
+            Assert.Equal(new[] { "(20,5,0) 90", "(60,-5,0) 286", "(30,5,0) 90", "(40,5,0) 90" }, labels(database).Select(l => l.Location + " " + Math.Round(l.RotationAngle * 180 / Math.PI)));
         }
 
         [Fact]

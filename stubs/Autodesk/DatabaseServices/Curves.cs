@@ -16,10 +16,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public override Point3d StartPoint => new Point3d(vertices[0].X, vertices[0].Y, 0);
         public override Point3d EndPoint => new Point3d(vertices.Last().X, vertices.Last().Y, 0);
+        internal override string DxfName => "LWPOLYLINE";
     }
 }
 
 namespace Autodesk.Civil.DatabaseServices
 {
-    public partial class ParcelSegment : Autodesk.AutoCAD.DatabaseServices.Curve { }
+    public partial class ParcelSegment : Autodesk.AutoCAD.DatabaseServices.Curve
+    {
+        internal override string DxfName => "AECC_PARCEL_SEGMENT";
+    }
 }
