@@ -3,6 +3,7 @@
 // line: a command name runs that command and the lines after it answer its prompts (an empty line
 // is Enter). NETLOAD loads an add-in; -LAYER, POINT and LINE, and the civil commands of Civil.cs,
 // make input objects; LIST prints the drawing. Prompts, answers and every message go to stdout.
+// A modeless window is served between commands, and after the script until it is closed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -15,6 +16,7 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
 using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 using Exception = System.Exception;
+using Forms = System.Windows.Forms;
 
 namespace Host
 {
@@ -68,8 +70,16 @@ namespace Host
                 if (words.Length > 1) script.Push(words[1]);
                 try { command(); }
                 catch (Exception e) { Console.Out.Write("\n" + ((e as TargetInvocationException)?.InnerException ?? e)); }
+                // A modeless window a command showed is drawn and answers between commands.
+                if (Forms.Application.OpenForms.Count > 0) Forms.Application.DoEvents();
             }
             Console.Out.WriteLine();
+            // The host stays open while a modeless window is: it ends when the user has closed them all.
+            while (Forms.Application.OpenForms.Count > 0)
+            {
+                Forms.Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         /// <summary>Creates the add-in's ExtensionApplication and registers its public [CommandMethod]s.</summary>
