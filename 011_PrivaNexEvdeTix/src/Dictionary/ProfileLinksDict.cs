@@ -284,11 +284,13 @@ namespace PrivaNex.EvdeTix.Dictionary
         }
 
         /// <summary>
-        /// Erases the whole dictionary. Afterwards every method that calls GetAt on it fails until
+        /// Takes the Modified handler off every master profile, then erases the whole dictionary.
+        /// Afterwards every method that calls GetAt on it fails until
         /// CreateDictionary runs again.
         /// </summary>
         public static void DeleteProfileLinks()
         {
+            RemoveProfileEvents();
             using (Transaction tx = db.TransactionManager.StartTransaction())
             {
                 using (doc.LockDocument())
