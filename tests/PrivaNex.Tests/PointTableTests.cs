@@ -43,6 +43,23 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void ClosestAlignmentWithAProfileColumnLeavesThePointOnNoAlignmentBlank()
+        {
+            drawing("0,0");
+            Drawing.Add(new Alignment("Road", new[] { new Point2d(15, 0), new Point2d(100, 0) }, new double[2]));
+            var settings = new SettingsModel();
+            settings.Columns.Add(new PrivaNex.Civil3D.PointTable.Settings.Column(new ColumnSetting { Contents = "ProfileElevation", Title = "PROFILE" }));
+            settings.WriteSettings();
+            var model = new Model();
+            model.PointGroups[0].IsSelected = true;
+
+            new ViewModel(model) { ClosestAlignment = true }.OKCommand.Execute(null);
+
+            Table table = tables().Single();
+            Assert.Equal(new[] { "", "", "", "", "0+05.00" }, new[] { 5, 6, 7, 8 }.Select(c => table.Cells[2, c].TextString).Append(table.Cells[3, 5].TextString));
+        }
+
+        [Fact]
         public void UpdateRewritesOnlyTheCellOfThePointMoved()
         {
             Table table = groupTable(out CogoPoint[] points);

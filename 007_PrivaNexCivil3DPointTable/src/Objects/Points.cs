@@ -214,8 +214,8 @@ namespace PrivaNex.Civil3D.PointTable.Objects
                 // find closest alignment
                 point.AlignmentBase = FindClosestAlignment(point);
                 // Distinct alignments are collected so each profile is looked up once, not once
-                // per point.
-                if (!_alignments.Contains(point.AlignmentBase))
+                // per point; a point on no alignment adds none.
+                if (point.AlignmentBase != null && !_alignments.Contains(point.AlignmentBase))
                     _alignments.Add(point.AlignmentBase);
             }
         }
