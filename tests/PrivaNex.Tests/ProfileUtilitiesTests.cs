@@ -61,6 +61,17 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void NeighbouringAlignmentHeadsTheSameWayWhenTheBearingsAreWithinAQuarterTurnAcrossNorth()
+        {
+            Drawing.New();
+            var road = new AlignmentBase(alignment("Road", 0, 0, 200, 200 * Math.Tan(0.05)).ObjectId);
+            bool same(params double[] xy) =>
+                new Marker(new Settings(), new Point3d(), road) { AlignmentBaseNeighbor = new AlignmentBase(alignment("Next", xy).ObjectId), Station1 = 50, Station2 = 50 }.SameDirection;
+
+            Assert.Equal(new[] { true, false }, new[] { same(0, 20, 200, 20 - 200 * Math.Tan(0.05)), same(200, 20 - 200 * Math.Tan(0.05), 0, 20) });
+        }
+
+        [Fact]
         public void CrossingProfileTakesAPviWhereEachOtherAlignmentCrosses()
         {
             Drawing.New();
@@ -151,15 +162,21 @@ namespace PrivaNex.Tests
             Assert.Equal(new object[] { 50.0, true, 0.5, master.Handle }, new object[] { link.PVIStation, link.Link, link.Elevation, link.MasterProfileHandle });
             Assert.Equal(100.5, linked.PVIs[1].Elevation, 6);
 
-            using (Transaction tr = master.Database.TransactionManager.StartTransaction())
+            void change(double elevation)
             {
-                ((Profile)tr.GetObject(master.ObjectId, OpenMode.ForWrite)).PVIs[1].Elevation = 130;
-                tr.Commit();
+                using (Transaction tr = master.Database.TransactionManager.StartTransaction())
+                {
+                    ((Profile)tr.GetObject(master.ObjectId, OpenMode.ForWrite)).PVIs[1].Elevation = elevation;
+                    tr.Commit();
+                }
             }
+            change(130);
             Assert.Equal(110.5, linked.PVIs[1].Elevation, 6);
 
             Links.Commands.DeleteProfileLinks();
             Assert.False(ProfileLinksDict.Exists());
+            change(140);
+            Assert.Equal(110.5, linked.PVIs[1].Elevation, 6);
         }
 
         /// <summary>Runs the job up to its name window (WPF, which cannot open here), then makes the profile from the PVIs it kept, named as the window's model names it.</summary>

@@ -41,14 +41,14 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
         }
 
         /// <summary>
-        /// True when the two bearings differ by at most 90°, for example 0.3 and 1.5 rad differ by
-        /// 1.2, which is within 1.571.
+        /// True when the angle between the two bearings, folded into 0..pi, is at most 90°: 0.3 and
+        /// 1.5 rad are 1.2 apart, and 0.05 and 6.23 rad 0.1 apart, both within 1.571.
         /// </summary>
         public bool SameDirection
         {
             get
             {
-                return Math.Abs(Direction1 - Direction2) <= Math.PI / 2;
+                return Math.Abs(Math.IEEERemainder(Direction1 - Direction2, 2 * Math.PI)) <= Math.PI / 2;
             }
         }
 
