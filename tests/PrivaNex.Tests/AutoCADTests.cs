@@ -38,6 +38,16 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void StoredSettingsNamingAnUnexpectedTypeAreRefused()
+        {
+            Drawing.New();
+            var record = new SettingsDictionary("EVDETIX_SETTINGS", "BINARY");
+            record.Data = Serialization.SerializeXrecordData(new System.Collections.ArrayList { "a" });
+
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => Serialization.DeSerializeXrecordData(record.Data));
+        }
+
+        [Fact]
         public void NewLayerIsListedAndFoundAgainByNameWhileFrozenLayersAreNotListed()
         {
             Document document = Drawing.New();

@@ -53,20 +53,26 @@ namespace PrivaNex.AutoCAD.Dictionary {
 
         /// <summary>
         /// This handles resolution issues when trying to deserialize
-        /// across multiple AppDomains
+        /// across multiple AppDomains. Only the settings types of the PrivaNex assemblies and the
+        /// name mappings they hold are resolved; any other type in the data is refused.
         /// </summary>
         public class DomainBinder : SerializationBinder {
+            static readonly Type[] StoredTypes = { typeof( Dictionary<string, string> ), typeof( KeyValuePair<string, string> ), EqualityComparer<string>.Default.GetType( ) };
+
             public override Type BindToType(string assemblyName, string typeName) {
                 String AssemblyName = assemblyName.Split( new char[] { ',' } )[0];
 
                 Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies( );
                 for (int i = 0; i < assemblies.Length; i++) {
                     if (AssemblyName == assemblies[i].FullName.Split( new char[] { ',' } )[0]) {
-                        return assemblies[i].GetType( typeName );
+                        Type type = assemblies[i].GetType( typeName );
+                        if (type != null && (AssemblyName.StartsWith( "PrivaNex." ) || Array.IndexOf( StoredTypes, type ) >= 0))
+                            return type;
+                        break;
                     }
                 }
 
-                return null;
+                throw new SerializationException( "Unexpected type in the settings data: " + typeName );
             }
         }
 
