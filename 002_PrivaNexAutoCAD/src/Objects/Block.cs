@@ -27,7 +27,7 @@ namespace PrivaNex.AutoCAD.Objects
         /// Gets the name.
         /// </summary>
         /// <value>The name.</value>
-        public string Name { get { return BlockTableRecord.Name; } }
+        public string Name { get; protected set; }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="Block" /> class.
@@ -38,6 +38,8 @@ namespace PrivaNex.AutoCAD.Objects
         {
             Document = document;
             BlockTableRecord = blockReference;
+            // Read while the record is open: the list sorts after its transaction has ended.
+            Name = blockReference.Name;
         }
 
         /// <summary>

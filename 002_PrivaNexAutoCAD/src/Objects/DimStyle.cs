@@ -10,12 +10,14 @@ namespace PrivaNex.AutoCAD.Objects
     {
         public Document Document { get; protected set; }
         public DimStyleTableRecord DimStyleTableRecord { get; protected set; }
-        public string Name { get { return DimStyleTableRecord.Name; } }
+        public string Name { get; protected set; }
 
         public DimStyle(Document document, DimStyleTableRecord dimStyleTableRecord)
         {
             Document = document;
             DimStyleTableRecord = dimStyleTableRecord;
+            // Read while the record is open: the list sorts after its transaction has ended.
+            Name = dimStyleTableRecord.Name;
         }
 
         /// <summary>

@@ -10,15 +10,18 @@ namespace PrivaNex.AutoCAD.Objects {
     public class Layer : IEquatable<Layer>, IComparable<Layer> {
 
         public Document Document { get; protected set; }
-        public LayerTableRecord LayerTableRecord { get; protected set; }
+        // Each record is set while it is open, so its name is read then: the list sorts and the
+        // callers name the layer after the transaction has ended.
+        public LayerTableRecord LayerTableRecord { get { return layerTableRecord; } protected set { layerTableRecord = value; Name = value?.Name; } }
+        LayerTableRecord layerTableRecord;
 
         #region Properties
 
-        public string Name => LayerTableRecord.Name;
+        public string Name { get; protected set; }
 
         public LinetypeTableRecord LineTypeTableRecord {
             get {
-                TransactionManager tm = Document.Database.TransactionManager;
+                Autodesk.AutoCAD.DatabaseServices.TransactionManager tm = Document.Database.TransactionManager;
                 using (DocumentLock docLock = Document.LockDocument( )) {
                     using (Transaction tr = tm.StartTransaction( )) {
                         using (LayerTable layerTable = (LayerTable) tm.GetObject( Document.Database.LayerTableId, OpenMode.ForWrite )) {
@@ -51,7 +54,7 @@ namespace PrivaNex.AutoCAD.Objects {
         private void create(string layerName) {
             Editor ed = Document.Editor;
             Database db = Document.Database;
-            TransactionManager tm = db.TransactionManager;
+            Autodesk.AutoCAD.DatabaseServices.TransactionManager tm = db.TransactionManager;
 
             using (DocumentLock docLock = Document.LockDocument( )) {
                 using (Transaction tr = tm.StartTransaction( )) {

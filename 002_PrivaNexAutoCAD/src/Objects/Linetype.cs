@@ -10,12 +10,14 @@ namespace PrivaNex.AutoCAD.Objects
     {
         public Document Document { get; protected set; }
         public LinetypeTableRecord LinetypeTableRecord { get; protected set; }
-        public string Name { get { return LinetypeTableRecord.Name; } }
+        public string Name { get; protected set; }
 
         public Linetype(Document document, LinetypeTableRecord linetypeTableRecord)
         {
             Document = document;
             LinetypeTableRecord = linetypeTableRecord;
+            // Read while the record is open: the list sorts after its transaction has ended.
+            Name = linetypeTableRecord.Name;
         }
 
         public static void Clone(string linetypeName, Document fromDoc, Document toDoc, DuplicateRecordCloning drc)

@@ -16,7 +16,7 @@ namespace PrivaNex.AutoCAD.Objects {
         #region Properties
 
         public ObjectId TableStyleId { get; protected set; }
-        public string Name => TableStyleRecord.Name;
+        public string Name { get; protected set; }
 
         #endregion
 
@@ -26,6 +26,8 @@ namespace PrivaNex.AutoCAD.Objects {
             Document = document;
             TableStyleRecord = tableStyleRecord;
             TableStyleId = tableStyleRecord.Id;
+            // Read while the record is open: the list sorts after its transaction has ended.
+            Name = tableStyleRecord.Name;
         }
 
         public TableStyle(Document document, string name) {
@@ -35,7 +37,7 @@ namespace PrivaNex.AutoCAD.Objects {
         private void create(string tableStyleName) {
             Editor ed = Document.Editor;
             Database db = Document.Database;
-            TransactionManager tm = db.TransactionManager;
+            Autodesk.AutoCAD.DatabaseServices.TransactionManager tm = db.TransactionManager;
 
             using (DocumentLock docLock = Document.LockDocument( )) {
                 using (Transaction tr = tm.StartTransaction( )) {
@@ -44,9 +46,11 @@ namespace PrivaNex.AutoCAD.Objects {
                             if (tableStyleName == "*Current*") {
                                 TableStyleId = db.Tablestyle;
                                 TableStyleRecord =(Autodesk.AutoCAD.DatabaseServices.TableStyle) tr.GetObject(db.Tablestyle, OpenMode.ForRead);
+                                Name = TableStyleRecord.Name;
                             } else if ( tableStyleDictionary.Contains(tableStyleName )) {
                                 TableStyleId = tableStyleDictionary.GetAt(tableStyleName);
                                 TableStyleRecord = ( Autodesk.AutoCAD.DatabaseServices.TableStyle ) tr.GetObject( TableStyleId, OpenMode.ForRead );
+                                Name = TableStyleRecord.Name;
                             } else {
                                 TableStyleRecord = new Autodesk.AutoCAD.DatabaseServices.TableStyle( );
                                 tableStyleDictionary.UpgradeOpen( );
@@ -54,6 +58,7 @@ namespace PrivaNex.AutoCAD.Objects {
                                 TableStyleId = tableStyleDictionary.SetAt( tableStyleName, TableStyleRecord );
                                 tr.AddNewlyCreatedDBObject( TableStyleRecord, true );
                                 tableStyleDictionary.DowngradeOpen( );
+                                Name = TableStyleRecord.Name;
                                 tr.Commit( );
                             }
                         } catch (Autodesk.AutoCAD.Runtime.Exception e) {

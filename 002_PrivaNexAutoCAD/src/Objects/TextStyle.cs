@@ -15,7 +15,7 @@ namespace PrivaNex.AutoCAD.Objects {
 
         #region Properties
 
-        public string Name => TextStyleTableRecord.Name;
+        public string Name { get; protected set; }
 
         #endregion
 
@@ -23,7 +23,9 @@ namespace PrivaNex.AutoCAD.Objects {
 
         public TextStyle(Document document, TextStyleTableRecord textStyleTableRecord) {
             Document = document;
-            TextStyleTableRecord = textStyleTableRecord; }
+            TextStyleTableRecord = textStyleTableRecord;
+            // Read while the record is open: the list sorts after its transaction has ended.
+            Name = textStyleTableRecord.Name; }
 
         #endregion
 
@@ -65,7 +67,7 @@ namespace PrivaNex.AutoCAD.Objects {
 
             Editor ed = AcApp.DocumentManager.MdiActiveDocument.Editor;
             Database db = AcApp.DocumentManager.MdiActiveDocument.Database;
-            TransactionManager tm = db.TransactionManager;
+            Autodesk.AutoCAD.DatabaseServices.TransactionManager tm = db.TransactionManager;
 
             using (AcApp.DocumentManager.MdiActiveDocument.LockDocument( )) {
                 using (Transaction tr = tm.StartTransaction( )) {
@@ -93,7 +95,7 @@ namespace PrivaNex.AutoCAD.Objects {
 
             Editor ed = AcApp.DocumentManager.MdiActiveDocument.Editor;
             Database db = AcApp.DocumentManager.MdiActiveDocument.Database;
-            TransactionManager tm = db.TransactionManager;
+            Autodesk.AutoCAD.DatabaseServices.TransactionManager tm = db.TransactionManager;
 
             using (AcApp.DocumentManager.MdiActiveDocument.LockDocument( )) {
                 using (Transaction tr = tm.StartTransaction( )) {

@@ -19,7 +19,7 @@ namespace PrivaNex.AutoCAD.Objects {
         private void populateList( ) {
             Database db = Document.Database;
             Editor ed = Document.Editor;
-            TransactionManager tm = db.TransactionManager;
+            Autodesk.AutoCAD.DatabaseServices.TransactionManager tm = db.TransactionManager;
 
             using (DocumentLock docLock = Document.LockDocument( )) {
                 using (Transaction tr = tm.StartTransaction( )) {
