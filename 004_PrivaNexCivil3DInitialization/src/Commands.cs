@@ -6,10 +6,9 @@ namespace PrivaNex.Civil3D.Initialization
     public class Commands
     {
         /// <summary>
-        /// The editor is captured once, when the class is first used, so messages go to whichever
-        /// drawing was active at that moment.
+        /// The editor of the drawing active when the message is written.
         /// </summary>
-        private static readonly Autodesk.AutoCAD.EditorInput.Editor _editor = 
+        private static Autodesk.AutoCAD.EditorInput.Editor _editor =>
             Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace PrivaNex.Civil3D.COM
                 // object to reach the land interface.
                 C3D_Doc = (IAeccDocument)(object)C3D_App.ActiveDocument;
             }
-            catch (Autodesk.AutoCAD.Runtime.Exception ex)
+            catch (System.Exception ex)
             {
                 WinForms.MessageBox.Show(ex.ToString(), "\nProblem in trying to load Civil 3D COM.");
                 return false;
@@ -47,7 +47,7 @@ namespace PrivaNex.Civil3D.COM
                 C3D_App_Survey = (AeccSurveyApplication)Activator.CreateInstance(type);
                 C3D_Doc_Survey = (AeccSurveyDocument)(object)C3D_App_Survey.ActiveDocument;
             }
-            catch (Autodesk.AutoCAD.Runtime.Exception ex)
+            catch (System.Exception ex)
             {
                 WinForms.MessageBox.Show(ex.ToString(), "\nProblem in trying to load Survey Module.");
                 return false;
