@@ -274,7 +274,7 @@ namespace PrivaNex.Civil3D.Styles.Data
             addCategory("ViewFrame", "ViewFrameLabelStyles", "Label Styles");
             addCategory("ViewFrame", "ViewFrameLabelStyles", "ViewFrameLabelStylesAgain", "View Frame", labelStylesRoot.ViewFrameLabelStyles.LabelStyles);
 
-            addCategory("MatchLine", " Match Line");
+            addCategory("MatchLine", "Match Line");
             addCategory("MatchLine", "MatchLineStyles", "Match Line Styles", stylesRoot.MatchLineStyles);
             addCategory("MatchLine", "MatchLineLabelStyles", "Label Styles");
             addCategory("MatchLine", "MatchLineLabelStyles", "MatchLineLeftLabelStyles", "Match Line Left", labelStylesRoot.MatchLineLabelStyles.LeftLabelStyles);

@@ -139,9 +139,8 @@ namespace PrivaNex.Civil3D.LabelMultiple.Settings
                 {
                     try
                     {
-                        // A cast failure returns null without throwing, and null is not replaced
-                        // by the defaults.
-                        XRecord = Serialization.DeSerializeXrecordData(rb) as XRecord;
+                        // A stored object of another type also gets the defaults.
+                        XRecord = Serialization.DeSerializeXrecordData(rb) as XRecord ?? new XRecord();
                     }
                     catch
                     {
