@@ -47,7 +47,7 @@ namespace PrivaNex.Civil3D.Objects
         /// <summary>
         /// AlignmentBase Handle
         /// </summary>
-        public Handle Handle => Alignment.Handle;
+        public Handle Handle => ObjectId.Handle;
 
         /// <summary>
         /// AlignmentBase

@@ -4,6 +4,7 @@ using System.Linq;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.DatabaseServices;
 using Autodesk.Civil.Settings;
+using PrivaNex.AutoCAD;
 
 namespace PrivaNex.Civil3D.Objects
 {
@@ -18,32 +19,42 @@ namespace PrivaNex.Civil3D.Objects
         /// </summary>
         public AlignmentEntities(AlignmentBase alignmentBase)
         {
-            foreach (Autodesk.Civil.DatabaseServices.AlignmentEntity ent in alignmentBase.Alignment.Entities)
+            // The entities are read in a transaction of their own, while the alignment is open.
+            using (Active.Document.LockDocument())
             {
-                if (ent.SubEntityCount > 0)
+                using (var tr = Active.Database.TransactionManager.StartTransaction())
                 {
-                    for (int subEntIndex = 0; subEntIndex < ent.SubEntityCount; subEntIndex++)
+                    var alignment = (Alignment)tr.GetObject(alignmentBase.ObjectId, OpenMode.ForRead);
+                    foreach (Autodesk.Civil.DatabaseServices.AlignmentEntity ent in alignment.Entities)
                     {
-                        // Add AlignmentSubEntities
-                        Add(new AlignmentEntity(ent[subEntIndex]));
+                        if (ent.SubEntityCount > 0)
+                        {
+                            for (int subEntIndex = 0; subEntIndex < ent.SubEntityCount; subEntIndex++)
+                            {
+                                // Add AlignmentSubEntities
+                                Add(new AlignmentEntity(ent[subEntIndex]));
+                            }
+                        }
+                        else
+                        {
+                            // Add AlignmentCurve
+                            Add(new AlignmentEntity(ent as AlignmentCurve));
+                        }
                     }
-                }
-                else
-                {
-                    // Add AlignmentCurve
-                    Add(new AlignmentEntity(ent as AlignmentCurve));
-                }
-            }
 
-            // Sorting by start station must come before linking neighbours, since geometry point
-            // codes depend on which piece precedes and follows.
-            Sort();
-            for (var i = 0; i < Count; i++)
-            {
-                // The first piece has no predecessor and the last none after it; these nulls mark
-                // the alignment beginning and end.
-                if (i == 0) this[i].EntityBefore = null; else this[i].EntityBefore = this[i - 1];
-                if (i == Count - 1) this[i].EntityAfter = null; else this[i].EntityAfter = this[i + 1];
+                    // Sorting by start station must come before linking neighbours, since geometry point
+                    // codes depend on which piece precedes and follows.
+                    Sort();
+                    for (var i = 0; i < Count; i++)
+                    {
+                        // The first piece has no predecessor and the last none after it; these nulls mark
+                        // the alignment beginning and end.
+                        if (i == 0) this[i].EntityBefore = null; else this[i].EntityBefore = this[i - 1];
+                        if (i == Count - 1) this[i].EntityAfter = null; else this[i].EntityAfter = this[i + 1];
+                    }
+
+                    tr.Commit();
+                }
             }
         }
 

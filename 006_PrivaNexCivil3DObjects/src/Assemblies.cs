@@ -80,11 +80,10 @@ namespace PrivaNex.Civil3D.Objects
         /// <returns></returns>
         public static bool DrawingContainsAssemblies()
         {
-            // Reading Count only tests whether the collection is reachable; a drawing with zero
-            // assemblies still returns true.
+            // False when the collection is unreachable or holds no assemblies.
             try
             {
-                var count = CivilApplication.ActiveDocument.AssemblyCollection.Count;
+                if (CivilApplication.ActiveDocument.AssemblyCollection.Count == 0) return false;
             }
             catch (Exception)
             {

@@ -100,9 +100,7 @@ namespace PrivaNex.Civil3D.Objects
             {
                 using (var tr = db.TransactionManager.StartTransaction())
                 {
-                    // Opened for write although only the name is read, so this fails on an
-                    // assembly on a locked layer.
-                    if (tr.GetObject(ObjectId, OpenMode.ForWrite) is Autodesk.Civil.DatabaseServices.Assembly assembly)
+                    if (tr.GetObject(ObjectId, OpenMode.ForRead) is Autodesk.Civil.DatabaseServices.Assembly assembly)
                     {
                         Name = assembly.Name;
                     }

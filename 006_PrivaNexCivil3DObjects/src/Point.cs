@@ -207,13 +207,17 @@ namespace PrivaNex.Civil3D.Objects
             double station = 0;
             try
             {
-                // A point off the alignment throws PointNotOnEntityException; it is swallowed and
-                // the previous Station and Offset stay.
+                // A point off the alignment throws PointNotOnEntityException; Station and Offset
+                // are then zero, as for a point with no alignment yet.
                 _alignmentBase.Alignment.StationOffset(Easting, Northing, ref station, ref offset);
                 Station = station;
                 Offset = offset;
             }
-            catch (PointNotOnEntityException){}
+            catch (PointNotOnEntityException)
+            {
+                Station = 0;
+                Offset = 0;
+            }
         }
 
         /// <summary>

@@ -42,14 +42,19 @@ namespace PrivaNex.Civil3D.Objects
         public ProfileType ProfileType { get; protected set; }
 
         /// <summary>
+        /// The alignment's ObjectId, read while the profile is open
+        /// </summary>
+        private ObjectId _alignmentId;
+
+        /// <summary>
         /// ProfileBase Handle
         /// </summary>
-        public Handle Handle => Profile.Handle;
+        public Handle Handle => ObjectId.Handle;
 
         /// <summary>
         /// The alignment associated with this profile
         /// </summary>
-        public AlignmentBase AlignmentBase => new AlignmentBase(Profile.AlignmentId);
+        public AlignmentBase AlignmentBase => new AlignmentBase(_alignmentId);
 
         /// <summary>
         /// ProfileBase
@@ -91,6 +96,7 @@ namespace PrivaNex.Civil3D.Objects
                         Name = profile.Name;
                         Description = profile.Description;
                         ProfileType = profile.ProfileType;
+                        _alignmentId = profile.AlignmentId;
                     }
                     tr.Commit();
                 }
@@ -115,6 +121,7 @@ namespace PrivaNex.Civil3D.Objects
                         Name = profile.Name;
                         Description = profile.Description;
                         ProfileType = profile.ProfileType;
+                        _alignmentId = profile.AlignmentId;
                     }
 
                     tr.Commit();

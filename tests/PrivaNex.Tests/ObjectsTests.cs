@@ -56,6 +56,12 @@ namespace PrivaNex.Tests
             Assert.Equal(new double[] { 20, 5, 102 }, new[] { beside.Station, beside.Offset, beside.ProfileElevation }.Select(v => Math.Round(v, 6)));
             Assert.Equal("0+20.00", beside.StationFormatted);
             Assert.Equal(new double[] { 0, 0 }, new[] { off.Station, off.Offset });
+
+            var far = new Alignment("Far", new[] { new Point2d(500, 0), new Point2d(600, 0) }, new double[2]);
+            Drawing.Add(far);
+            var moved = new Point(cogoPoint(20, -5), alignment) { AlignmentBase = new AlignmentBase(far.ObjectId) };
+            Assert.Equal("Far", moved.Alignment);
+            Assert.Equal(new double[] { 0, 0 }, new[] { moved.Station, moved.Offset });
         }
 
         [Fact]
@@ -72,6 +78,16 @@ namespace PrivaNex.Tests
             Subassemblies subassemblies = unused[0].Subassemblies;
             Assert.True(subassemblies.NameExists(subassemblies[0], "Lane R"));
             Assert.False(subassemblies.NameExists(subassemblies[1], "Lane R"));
+        }
+
+        [Fact]
+        public void DrawingContainsAssembliesOnlyOnceOneIsMade()
+        {
+            Drawing.New();
+            Assert.False(Assemblies.DrawingContainsAssemblies());
+
+            assembly("Road");
+            Assert.True(Assemblies.DrawingContainsAssemblies());
         }
 
         /// <summary>East from (0,0), a left quarter turn of radius 50 about (50,50), then north: stations 0, 50, 128.54, 178.54.</summary>

@@ -51,11 +51,11 @@ namespace PrivaNex.Civil3D.Objects.GetAlignment
             getAlignmentView.DataContext = viewModel;
             Application.ShowModalWindow(getAlignmentView);
             bool? isOk = getAlignmentView.DialogResult;
-            if (isOk == true)
+            // The view model preselects the first alignment, but the user can still clear it; OK
+            // with no selection counts as none selected.
+            if (isOk == true && viewModel.AlignmentBase != null)
             {
                 AlignmentBase = viewModel.AlignmentBase;
-                // Assumes a selection exists after OK. The view model preselects the first
-                // alignment, but the user can still clear it.
                 Active.WriteMessage("\nAlignment Name = " + AlignmentBase.Name);
             }
             else
