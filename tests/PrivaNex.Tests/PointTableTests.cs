@@ -73,6 +73,25 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void UpdateWithTheAlignmentFromATableWithNoAlignmentColumnStillUpdates()
+        {
+            CogoPoint[] points = drawing("10,20");
+            var settings = new SettingsModel();
+            settings.Columns.RemoveAt(7);
+            settings.WriteSettings();
+            var model = new Model();
+            model.PointGroups[0].IsSelected = true;
+            new ViewModel(model) { NoAlignment = true }.OKCommand.Execute(null);
+            Table table = tables().Single();
+            points[1].Easting = 25;
+            Drawing.Answer(table.Handle.ToString());
+
+            new PrivaNex.Civil3D.PointTable.Update.ViewModel(new UpdateTable()) { TableAlignment = true }.OKCommand.Execute(null);
+
+            Assert.Equal("25.00", table.Cells[3, 2].TextString);
+        }
+
+        [Fact]
         public void SettingsKeepAColumnMovedUp()
         {
             Drawing.New();
@@ -93,9 +112,13 @@ namespace PrivaNex.Tests
             var model = new Model();
             model.PointGroups[0].IsSelected = true;
 
-            new ViewModel(model) { SingleAlignment = true }.OKCommand.Execute(null);
+            var viewModel = new ViewModel(model) { SingleAlignment = true };
 
+            viewModel.OKCommand.Execute(null);
             Assert.Empty(tables());
+
+            Drawing.Answer("*Cancel*");
+            Assert.Equal(0, Drawing.ClosingForms(() => viewModel.ExportToExcel.Execute(null)));
         }
 
         [Fact]

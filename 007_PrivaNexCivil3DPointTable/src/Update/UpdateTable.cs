@@ -277,9 +277,9 @@ namespace PrivaNex.Civil3D.PointTable.Update
                     point.AlignmentBase = Civil3D.PointTable.Objects.Points.FindClosestAlignment(point);
                     break;
                 case 2: // Column within Table
-                    // Relies on the table having an Alignment column; without one, columnSetting
-                    // is null and the next line throws.
+                    // A table without an Alignment column leaves the point with no alignment.
                     Settings.ColumnSetting columnSetting = _columnSettings.Find(c => c.Contents == "Alignment");
+                    if (columnSetting == null) break;
                     Cell cell = _table.Cells[rowNumber, columnSetting.ColumnNumber];
                     string alignmentName = cell.TextString;
 
