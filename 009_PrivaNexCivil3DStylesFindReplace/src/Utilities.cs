@@ -107,8 +107,9 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 		}
 
 		/// <summary>
-		/// Returns ObjectId.Null when the table has no such name. If the indexer returns an erased
-		/// record, the live records are searched case-insensitively for one with the same name.
+		/// Returns ObjectId.Null when the table has no live record of that name. If the indexer
+		/// returns an erased record, the live records are searched case-insensitively for one with
+		/// the same name.
 		/// </summary>
 		private static ObjectId GetTableRecordId(ObjectId TableId, string Name)
 		{
@@ -141,12 +142,12 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 				}
 			}
 
-			return id;
+			return ObjectId.Null;
 		}
 
 		/// <summary>
-		/// The style is opened for write under a document lock. The returned object is still used
-		/// after its transaction has committed.
+		/// The style is opened for write under a document lock, in the caller's transaction, so the
+		/// returned object stays open until that transaction ends.
 		/// </summary>
 		internal static LabelStyle GetLabelStyle(ObjectId labelStyleId)
 		{
@@ -154,14 +155,9 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 
 			using (PrivaNex.AutoCAD.Active.Document.LockDocument())
 			{
-				using (Autodesk.AutoCAD.DatabaseServices.Transaction tr = PrivaNex.AutoCAD.Active.Database.TransactionManager.StartTransaction())
-				{
-					LabelStyle ls = tr.GetObject(labelStyleId, OpenMode.ForWrite) as LabelStyle;
+				LabelStyle ls = PrivaNex.AutoCAD.Active.Database.TransactionManager.GetObject(labelStyleId, OpenMode.ForWrite) as LabelStyle;
 
-					labelStyle = ls;
-
-					tr.Commit();
-				}
+				labelStyle = ls;
 			}
 
 			return labelStyle;
@@ -176,14 +172,9 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 
 			using (PrivaNex.AutoCAD.Active.Document.LockDocument())
 			{
-				using (Autodesk.AutoCAD.DatabaseServices.Transaction tr = PrivaNex.AutoCAD.Active.Database.TransactionManager.StartTransaction())
-				{
-					MarkerStyle ms = tr.GetObject(markerStyleId, OpenMode.ForWrite) as MarkerStyle;
+				MarkerStyle ms = PrivaNex.AutoCAD.Active.Database.TransactionManager.GetObject(markerStyleId, OpenMode.ForWrite) as MarkerStyle;
 
-					markerStyle = ms;
-
-					tr.Commit();
-				}
+				markerStyle = ms;
 			}
 
 			return markerStyle;
