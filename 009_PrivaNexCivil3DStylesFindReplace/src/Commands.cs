@@ -241,9 +241,8 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                         }
                         catch (Autodesk.AutoCAD.Runtime.Exception ex)
                         {
-                            // InnerException may be null here, in which case ToString throws
-                            // before the rethrow.
-                            System.Windows.MessageBox.Show(ex.InnerException.ToString());
+                            // Shows the inner exception, or the exception itself when it has none.
+                            System.Windows.MessageBox.Show((ex.InnerException ?? ex).ToString());
                             throw;
                         }
                     }

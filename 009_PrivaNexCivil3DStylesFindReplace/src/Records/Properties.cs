@@ -195,7 +195,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
             // Blank and whitespace-only filters are rejected.
             if (filter == null || filter.Trim() == "")
             {
-                throw new ArgumentException("Filter cannot be null.", filter);
+                throw new ArgumentException("Filter cannot be null.", "filter");
             }
             else
             {

@@ -224,9 +224,9 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
                     nestedData.GetType().InvokeMember("Overridden", BindingFlags.SetProperty, null, nestedData, new object[]{false});
                 }
                 object oldValue = nestedData.GetType().InvokeMember("Value", BindingFlags.GetProperty, null, nestedData, null); 
-                // Skips the write when the value already matches; throws when the stored value is
-                // null, which aborts the whole batch in the caller.
-                if (!oldValue.Equals(newValue))
+                // Skips the write when the value already matches; a null stored value is written
+                // over.
+                if (!Equals(oldValue, newValue))
                 {
                     nestedData.GetType().InvokeMember("Value", BindingFlags.SetProperty, null, nestedData, new object[]{newValue});
                 }
