@@ -66,7 +66,7 @@ namespace PrivaNex.Civil3D.Template
 
                 prog.Stop();
                 prog.Dispose();
-                _workSheet.AutoFit("A1","A6");
+                _workSheet.AutoFit("A1","F" + (rowNumber - 1));
                 _excelApplication.Visible = true;
 
             }

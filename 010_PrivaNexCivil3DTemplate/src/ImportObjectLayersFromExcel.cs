@@ -111,14 +111,19 @@ namespace PrivaNex.Civil3D.Template
             //Begin Progress Bar
             prog.Start("Importing Object Layers");
              
-            foreach (SettingsObjectLayerType settingsLayerType in settingsLayerTypes)
+            try
             {
-                SetObjectLayer(settingsLayerType);
-                prog.MeterProgress();
+                foreach (SettingsObjectLayerType settingsLayerType in settingsLayerTypes)
+                {
+                    SetObjectLayer(settingsLayerType);
+                    prog.MeterProgress();
+                }
             }
-
-            prog.Stop();
-            prog.Dispose();
+            finally
+            {
+                prog.Stop();
+                prog.Dispose();
+            }
         }
 
         private void SetObjectLayer(SettingsObjectLayerType settingsObjectLayerType)

@@ -143,16 +143,17 @@ namespace PrivaNex.Civil3D.Template
                                     ObjectId btrId = Blocks.GetTableRecordId(bt.Id, blockName);
                                     if (btrId.IsNull)
                                     {
-                                        Database dbNew = new Database(false, false);
-                                        dbNew.ReadDwgFile(filename, FileShare.Read, true, "");
-                                        // Insert gets the full path as the block name, so the
-                                        // record is renamed to the bare file name.
-                                        btrId = db.Insert(filename, dbNew, false);
-                                        BlockTableRecord btr =
-                                            (BlockTableRecord)tr.GetObject(btrId, OpenMode.ForWrite);
-                                        btr.Name = blockName;
-                                        dbNew.Dispose();
-                                        btr.Dispose();
+                                        using (Database dbNew = new Database(false, false))
+                                        {
+                                            dbNew.ReadDwgFile(filename, FileShare.Read, true, "");
+                                            // Insert gets the full path as the block name, so the
+                                            // record is renamed to the bare file name.
+                                            btrId = db.Insert(filename, dbNew, false);
+                                            BlockTableRecord btr =
+                                                (BlockTableRecord)tr.GetObject(btrId, OpenMode.ForWrite);
+                                            btr.Name = blockName;
+                                            btr.Dispose();
+                                        }
                                     }
 
                                 }
@@ -409,7 +410,7 @@ namespace PrivaNex.Civil3D.Template
                             figurePrefix = figureDatabase.Create(prefixString);
                         
                         // A flag is on only when its cell is 1. An empty cell converts to 0.
-                        // Non-numeric text throws, and the row is silently left unsaved.
+                        // Non-numeric text throws, and the row is reported and left unsaved.
                         int isBreakline = Convert.ToInt32(WorkSheet.GetCellValue(rowNumber, 10));
                         int isLotline = Convert.ToInt32(WorkSheet.GetCellValue(rowNumber, 11));
 
@@ -418,7 +419,10 @@ namespace PrivaNex.Civil3D.Template
                         figurePrefix.Layer = Convert.ToString(WorkSheet.GetCellValue(rowNumber, 12));
                         figurePrefix.Save();
                     }
-                    catch{}
+                    catch (System.Exception ex)
+                    {
+                        ed.WriteMessage("\nProblem saving figure prefix " + prefixString + " because " + ex.Message);
+                    }
                     
                 }
             }

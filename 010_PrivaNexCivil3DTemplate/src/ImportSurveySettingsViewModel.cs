@@ -188,16 +188,18 @@ namespace PrivaNex.Civil3D.Template
 
         private void BrowseForFolder()
         {
-            var folderDialog = new WinFrm.FolderBrowserDialog
+            using (var folderDialog = new WinFrm.FolderBrowserDialog
             {
                 Description = "Select folder for Point Style Blocks",
                 RootFolder = System.Environment.SpecialFolder.Desktop,
                 ShowNewFolderButton = true
-            };
-            // On cancel the previous folder is kept.
-            if (folderDialog.ShowDialog() == WinFrm.DialogResult.OK)
+            })
             {
-                BlockFolder = folderDialog.SelectedPath;
+                // On cancel the previous folder is kept.
+                if (folderDialog.ShowDialog() == WinFrm.DialogResult.OK)
+                {
+                    BlockFolder = folderDialog.SelectedPath;
+                }
             }
         }
     }
