@@ -19,8 +19,8 @@ namespace PrivaNex.EvdeTix
     public class Commands
     {
         /// <summary>
-        /// Runs a command whose work happens in the type's constructor. Exceptions here are
-        /// swallowed, so such commands show no error message.
+        /// Runs a command whose work happens in the type's constructor. An exception the
+        /// constructor throws is reported by its own message, not the reflection wrapper's.
         /// </summary>
         public static void ExecuteCommand(System.Type type)
         {
@@ -31,8 +31,9 @@ namespace PrivaNex.EvdeTix
                     return;
                 System.Activator.CreateInstance(type);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Active.WriteMessage("\nCALTANOR Tools Error: " + (ex is System.Reflection.TargetInvocationException ? ex.InnerException : ex).Message);
             }
         }
 
@@ -292,8 +293,7 @@ namespace PrivaNex.EvdeTix
         [CommandMethod("caltanor_soes")]
         public static void SOESettings()
         {
-            // Constructor-run command. Errors are swallowed by ExecuteCommand rather than
-            // reported.
+            // Constructor-run command; ExecuteCommand reports its errors.
             ExecuteCommand(typeof(PrivaNex.EvdeTix.AlignmentUtilities.Labeling.Settings));
         }
 
@@ -586,9 +586,15 @@ namespace PrivaNex.EvdeTix
         [CommandMethod("caltanor_setlaydesc", CommandFlags.Session)]
         public static void RunAssignLayerDescription()
         {
-            // Unlike the other commands this one has no Conditions check and no exception
-            // handling.
-            new PrivaNex.Civil3D.Template.AssignLayerDescription();
+            // Unlike the other commands this one has no Conditions check.
+            try
+            {
+                new PrivaNex.Civil3D.Template.AssignLayerDescription();
+            }
+            catch (System.Exception ex)
+            {
+                Active.WriteMessage("\nCALTANOR Tools Error: " + ex.Message);
+            }
         }
 
         [CommandMethod("caltanor_rensubs")]

@@ -68,9 +68,9 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptDoubleOptions(string message) : base(message) { }
         public bool AllowNegative { get; set; } = true;
         public bool AllowZero { get; set; } = true;
-        // Enter where AllowNone, once a default is set, answers the default.
-        public double DefaultValue { get => defaultValue ?? 0; set => defaultValue = value; }
-        internal double? defaultValue;
+        // Enter where AllowNone answers the default when UseDefaultValue is set.
+        public double DefaultValue { get; set; }
+        public bool UseDefaultValue { get; set; }
     }
 
     public partial class PromptEntityOptions : PromptOptions
@@ -201,7 +201,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 : !options.AllowNegative && value < 0 ? fail("\nValue must be positive.")
                 : !options.AllowZero && value == 0 ? fail("\nValue must be nonzero.")
                 : true, out string answer);
-            if (status == PromptStatus.None && options.defaultValue != null) { status = PromptStatus.OK; value = options.DefaultValue; }
+            if (status == PromptStatus.None && options.UseDefaultValue) { status = PromptStatus.OK; value = options.DefaultValue; }
             return new PromptDoubleResult { Status = status, StringResult = answer, Value = value };
         }
 

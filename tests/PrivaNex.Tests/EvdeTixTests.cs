@@ -1,12 +1,16 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
 using Autodesk.Civil.DatabaseServices;
 using PrivaNex.AutoCAD.Dictionary;
 using PrivaNex.Civil3D.COM;
 using PrivaNex.EvdeTix;
+using PrivaNex.EvdeTix.General.Objects.UserControls.AlignmentProfileSelector;
 using PrivaNex.EvdeTix.PointUtilities;
 using PrivaNex.EvdeTix.SurfaceUtilities;
 using Xunit;
@@ -17,11 +21,14 @@ namespace PrivaNex.Tests
     public class EvdeTixTests
     {
         [Fact]
-        public void LoadingTheAddInSaysSoAndACheckedCommandStopsAtTheLicence()
+        public void LoadingTheAddInSaysSoInAnOpenDrawingAndACheckedCommandStopsAtTheLicence()
         {
-            Drawing.New();
+            Document document = Drawing.New();
             point(1, 0, 0);
             Type application = typeof(Commands).Assembly.GetCustomAttribute<ExtensionApplicationAttribute>().Type;
+            Application.DocumentManager.MdiActiveDocument = null;
+            ((IExtensionApplication)Activator.CreateInstance(application)).Initialize();
+            Application.DocumentManager.MdiActiveDocument = document;
             ((IExtensionApplication)Activator.CreateInstance(application)).Initialize();
 
             Commands.AvailablePoints();
@@ -56,6 +63,21 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void AlignmentProfileSelectorHoldsNoneWhereThereAreNoAlignmentsOrProfiles()
+        {
+            Drawing.New();
+            var selector = new ViewModel();
+            Assert.Null(selector.Alignment);
+            Assert.Null(selector.Profile);
+
+            Drawing.Answer(Drawing.Add(new Alignment("Road", new[] { new Point2d(0, 0), new Point2d(100, 0) }, new double[] { 0, 0 })));
+            selector.PickAlignmentCommand.Execute(null);
+            Assert.Equal("Road", selector.Alignment.Name);
+            Assert.Empty(selector.Profiles);
+            Assert.Null(selector.Profile);
+        }
+
+        [Fact]
         public void RotatePointsTurnsTheSelectedPointsAndTheirLabels()
         {
             Drawing.New();
@@ -83,15 +105,20 @@ namespace PrivaNex.Tests
             Assert.Equal(50.0, Application.GetSystemVariable("VIEWSIZE"));
         }
 
-        [Fact]
-        public void ExportSurfaceWritesEachVertexAsXYZ()
+        [Theory]
+        [InlineData("")]
+        [InlineData("de-DE")]
+        public void ExportSurfaceWritesEachVertexAsXYZ(string culture)
         {
             string file = Path.GetTempFileName();
             Drawing.New();
             var surface = new TinSurface("Ground", new[] { new Point3d(0, 0, 100), new Point3d(10, 0, 101.5), new Point3d(10, 10, 102), new Point3d(0, 10, 99.25) });
             Drawing.Answer(Drawing.Add(surface) + "\n" + file);
 
-            new ExportSurfaceXYZ().ExportSurfaceToXYZ();
+            CultureInfo before = CultureInfo.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+            try { new ExportSurfaceXYZ().ExportSurfaceToXYZ(); }
+            finally { Thread.CurrentThread.CurrentCulture = before; }
 
             Assert.Equal(new[] { "0,0,100", "10,0,101.5", "10,10,102", "0,10,99.25" }, File.ReadAllLines(file));
         }

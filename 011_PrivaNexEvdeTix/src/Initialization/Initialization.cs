@@ -17,12 +17,12 @@ namespace PrivaNex.EvdeTix.Initialization
         #region IExtensionApplication members
         
         /// <summary>
-        /// Uses the active document's editor; assumes a document is open when the add-in loads.
+        /// Uses the active document's editor; with no document open the message is skipped.
         /// </summary>
         public void Initialize()
         {
-            Editor ed = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
-            ed.WriteMessage($"\nCALTANOR Tools Initialized.");
+            Editor ed = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument?.Editor;
+            ed?.WriteMessage($"\nCALTANOR Tools Initialized.");
         }
 
         public void Terminate()

@@ -76,6 +76,7 @@ namespace PrivaNex.EvdeTix.PointUtilities
             var pdo = new PromptDoubleOptions("\nEnter Zoom Scale Factor :")
             {
                 DefaultValue = defaultValue,
+                UseDefaultValue = true,
                 AllowNone = true,
                 AllowNegative = false,
                 AllowZero = false

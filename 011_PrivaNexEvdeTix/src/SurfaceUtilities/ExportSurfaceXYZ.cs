@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -81,9 +82,9 @@ namespace PrivaNex.EvdeTix.SurfaceUtilities
                     {
                         foreach (var point in points)
                         {
-                            // Uses the current culture, so a locale that writes decimal commas
-                            // would make the fields ambiguous.
-                            string toCsv = string.Format("{0},{1},{2}", point.X, point.Y, point.Z);
+                            // Uses the invariant culture, so a locale that writes decimal commas
+                            // cannot make the fields ambiguous.
+                            string toCsv = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", point.X, point.Y, point.Z);
                             sw.WriteLine(toCsv);
                         }
                     }

@@ -29,9 +29,9 @@ namespace PrivaNex.EvdeTix.General.Objects.UserControls.AlignmentProfileSelector
 
                 // Cascade the profiles
                 Profiles = new Profiles(_alignment);
-                // Selects the first profile of the new alignment, so the profile combo box never
-                // keeps a profile from the previous alignment.
-                Profile = Profiles[0];
+                // Selects the first profile of the new alignment, or none when it has none, so the
+                // profile combo box never keeps a profile from the previous alignment.
+                Profile = Profiles.Count > 0 ? Profiles[0] : null;
 
                 // Notify the view
                 base.OnPropertyChanged("Alignment");
@@ -97,12 +97,12 @@ namespace PrivaNex.EvdeTix.General.Objects.UserControls.AlignmentProfileSelector
         {
             // Get alignments and current alignment
             _alignments = new Alignments(true);
-            // Starts on the first alignment in the drawing.
-            _alignment  = _alignments[0];
+            // Starts on the first alignment in the drawing, or none when the drawing has none.
+            _alignment  = _alignments.Count > 0 ? _alignments[0] : null;
 
             // Get profiles and current profile
             Profiles = new Profiles(Alignment);
-            Profile  = Profiles[0];
+            Profile  = Profiles.Count > 0 ? Profiles[0] : null;
 
             // Create commands
             PickAlignmentCommand = new RelayCommand(param => this.PickAlignment());
