@@ -948,17 +948,17 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                     if ((myStream = SaveFileDialogue.OpenFile()) != null)
                     {
                         // Code to write the stream goes here.
-                        StreamWriter wr = new StreamWriter(myStream);
-                        wr.WriteLine(SettingsTitle);
-                        foreach (string tmpstring in Settings)
+                        using (StreamWriter wr = new StreamWriter(myStream))
                         {
-                            wr.WriteLine(tmpstring);
+                            wr.WriteLine(SettingsTitle);
+                            foreach (string tmpstring in Settings)
+                            {
+                                wr.WriteLine(tmpstring);
+                            }
                         }
-                        wr.Close();
-                        myStream.Close();
                     }
                 }
-                catch (Autodesk.AutoCAD.Runtime.Exception ex)
+                catch (System.Exception ex)
                 {
                     objEd.WriteMessage("\nProblem occured because " + ex.Message);
                 }
@@ -987,16 +987,16 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                     myStream = Dlg.OpenFile();
                     if (myStream != null)
                     {
-                        StreamReader strtemp = new StreamReader(myStream);
-                        while (strtemp.Peek() >= 0)
+                        using (StreamReader strtemp = new StreamReader(myStream))
                         {
-                            Settings.Add(strtemp.ReadLine());
+                            while (strtemp.Peek() >= 0)
+                            {
+                                Settings.Add(strtemp.ReadLine());
+                            }
                         }
-                        strtemp.Close();
-                        myStream.Close();
                     }
                 }
-                catch (Autodesk.AutoCAD.Runtime.Exception ex)
+                catch (System.Exception ex)
                 {
                     objEd.WriteMessage("Problem occured because " + ex.Message);
                 }

@@ -235,14 +235,17 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
             if (!EvdeTixUtil.CheckforXrecord("STATION_LABEL_SETTINGS")) { return; }
             if (!getAlignment()) { return; }
             getProfile();
-            Transaction tr = tm.StartTransaction();
-            var nod = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
-            var ToolsNamedObjectsDictionary = (DBDictionary)tr.GetObject(nod.GetAt("EVDETIX_SETTINGS"), OpenMode.ForRead);
-            var GeneralSettings = (Xrecord)tr.GetObject(ToolsNamedObjectsDictionary.GetAt("STATION_LABEL_SETTINGS"), OpenMode.ForRead);            
-            TypedValue[] Settings = GeneralSettings.Data.AsArray();
-            // The settings array stays valid after the commit. Only the Xrecord object belongs to
-            // the transaction.
-            tr.Commit();
+            TypedValue[] Settings;
+            using (Transaction tr = tm.StartTransaction())
+            {
+                var nod = (DBDictionary)tr.GetObject(db.NamedObjectsDictionaryId, OpenMode.ForRead);
+                var ToolsNamedObjectsDictionary = (DBDictionary)tr.GetObject(nod.GetAt("EVDETIX_SETTINGS"), OpenMode.ForRead);
+                var GeneralSettings = (Xrecord)tr.GetObject(ToolsNamedObjectsDictionary.GetAt("STATION_LABEL_SETTINGS"), OpenMode.ForRead);            
+                Settings = GeneralSettings.Data.AsArray();
+                // The settings array stays valid after the commit. Only the Xrecord object belongs to
+                // the transaction.
+                tr.Commit();
+            }
             //get lines
             if(!GetLines()) { return; }
 

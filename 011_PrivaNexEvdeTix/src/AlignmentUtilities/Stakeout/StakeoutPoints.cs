@@ -468,9 +468,9 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Stakeout {
                 temp = temp.Replace( "{R/L}", "" );
             }
 
-            // Only an empty feature removes the placeholder; increment points pass null, which
-            // goes to Replace and throws, and that exception is not one SetPoints catches.
-            temp = feature == "" ? temp.Replace( "{FEATURE} ", "" ) : temp.Replace( "{FEATURE}", feature );
+            // An empty feature removes the placeholder with the space after it, if any; increment
+            // points pass null, which Replace treats as empty.
+            temp = feature == "" ? temp.Replace( "{FEATURE} ", "" ).Replace( "{FEATURE}", "" ) : temp.Replace( "{FEATURE}", feature );
 
             temp = temp.Trim( );
 
