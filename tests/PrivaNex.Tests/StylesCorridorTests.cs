@@ -96,6 +96,22 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void EditStylesTableKeepsItsTemporaryTableStyleWhileOpenAndRemovesItWhenClosed()
+        {
+            Drawing.New();
+            TableStyleCollection styles = CivilApplication.ActiveDocument.Styles.TableStyles.PointTableStyles;
+            style(styles["Standard"]).Erase();
+
+            working<EditStylesTable>(EditCommands.RunEditStylesTable, form =>
+            {
+                Assert.Equal("evdetix_temptablestyle", style(Assert.Single(styles)).Name);
+                click(form, "btnCancel");
+            });
+
+            Assert.Empty(styles);
+        }
+
+        [Fact]
         public void RenameSubassembliesNamesThemBySideNumbersAClashAndStoresTheAbbreviations()
         {
             Drawing.New("\n");

@@ -297,6 +297,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
 
                     StyleBase styleBase = transaction.GetObject(pointTableStyles[0], OpenMode.ForWrite) as StyleBase;
                     tableStyle = styleBase as TableStyle;
+                    transaction.Commit();
                 }
             }
 
@@ -314,14 +315,15 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             {
                 using (Transaction transaction = database.TransactionManager.StartTransaction())
                 {
-                    for (int i = 1; i < pointTableStyles.Count; i++)
+                    for (int i = 0; i < pointTableStyles.Count; i++)
                     {
                         StyleBase styleBase = transaction.GetObject(pointTableStyles[i], OpenMode.ForWrite) as StyleBase;
                         if (styleBase.Name == "evdetix_temptablestyle")
                         {
                             pointTableStyles.Remove(i);
                             break;
-                        }
+                            transaction.Commit();
+                }
                     }
                 }
             }
