@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -96,6 +97,38 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void EditStylesTableKeepsTheScalesAndHeightsItShowsInACommaDecimalCulture()
+        {
+            Drawing.New();
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                working<EditStylesTable>(EditCommands.RunEditStylesTable, form =>
+                {
+                    var height = find<TextBox>(form, "tbDataStyleHeight");
+                    call(height, "OnLeave", EventArgs.Empty); // left as shown
+                    Assert.Equal("1,2000\"", height.Text);
+
+                    DataGridView grid = componentGrid(form);
+                    int scale = grid.Columns["LTScale"].Index;
+                    grid.Rows[0].Cells[scale].Value = "2,5";
+                    call(grid, "OnCellEndEdit", new DataGridViewCellEventArgs(scale, 0));
+                    call(grid, "OnCellEndEdit", new DataGridViewCellEventArgs(scale, 0)); // edited again, as shown
+                    Assert.Equal("2,5000", grid.Rows[0].Cells[scale].Value);
+
+                    grid.Rows[1].Selected = true;
+                    ComponentDisplay display = find<ComponentDisplay>(form, "componentDisplay");
+                    rightClick(grid, scale, 1);
+                    call(display, "gvTextBox_KeyPress", null, new KeyPressEventArgs('\r')); // Enter on the default text
+                    Assert.Equal("1,0000", grid.Rows[1].Cells[scale].Value);
+                    click(form, "btnCancel");
+                });
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void EditStylesTableKeepsItsTemporaryTableStyleWhileOpenAndRemovesItWhenClosed()
         {
             Drawing.New();
@@ -164,6 +197,21 @@ namespace PrivaNex.Tests
 
         private static object call(object target, string method, params object[] arguments) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, arguments);
+
+        /// <summary>The component display's grid, its tab shown and "Modify display" ticked.</summary>
+        private static DataGridView componentGrid(Form form)
+        {
+            find<TabControl>(form, "tcEditTableStyles").SelectedTab = find<TabPage>(form, "Display");
+            find<CheckBox>(form, "cbModifyDisplay").Checked = true;
+            return find<DataGridView>(form, "gvComponentDisplay");
+        }
+
+        /// <summary>A right-click on the grid's cell, which opens the column's menu.</summary>
+        private static void rightClick(DataGridView grid, int column, int row)
+        {
+            System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
+        }
 
         private static void set(object target, string field, object value) => target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 

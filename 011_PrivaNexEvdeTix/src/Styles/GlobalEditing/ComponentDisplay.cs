@@ -274,9 +274,9 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             }
         }
         /// <summary>
-        /// Accepts only strictly positive numbers, parsed with the invariant culture so a dot is
-        /// always the decimal separator. One trailing inch mark is dropped first, so "2.5\"" gives
-        /// 2.5, while "0" and "-1" are rejected.
+        /// Accepts only strictly positive numbers, parsed with the current culture in which the
+        /// cells and the menu box show them. One trailing inch mark is dropped first, so "2.5\""
+        /// gives 2.5 where a dot is the decimal separator, while "0" and "-1" are rejected.
         /// </summary>
         bool IsValidNumber(string numberAsString, out double result)
         {
@@ -285,7 +285,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
                 numberToCheck = numberAsString.Substring(0, numberAsString.Length - 1);
             else
                 numberToCheck = numberAsString;
-            NumberFormatInfo numberFormatInfo = NumberFormatInfo.InvariantInfo;
+            NumberFormatInfo numberFormatInfo = NumberFormatInfo.CurrentInfo;
             // NumberStyles.Any also allows thousands separators, currency symbols and exponents,
             // for example "1e2" gives 100.
             if (double.TryParse(numberToCheck, NumberStyles.Any, numberFormatInfo, out result))

@@ -225,7 +225,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             else
                 numberAsStringWithoutUnits = numberAsString;
 
-            System.Globalization.NumberFormatInfo numberFormatInfo = System.Globalization.NumberFormatInfo.InvariantInfo;
+            System.Globalization.NumberFormatInfo numberFormatInfo = System.Globalization.NumberFormatInfo.CurrentInfo;
 
             if (double.TryParse(numberAsStringWithoutUnits, System.Globalization.NumberStyles.Any, numberFormatInfo, out result))
                 return result > 0;
@@ -322,9 +322,9 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
                         {
                             pointTableStyles.Remove(i);
                             break;
-                            transaction.Commit();
-                }
+                        }
                     }
+                    transaction.Commit();
                 }
             }
         }
