@@ -129,6 +129,28 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void EditStylesTableLinetypeScaleMenuLeftByEscapeOrAClickElsewhereChangesNoRow()
+        {
+            Drawing.New();
+
+            working<EditStylesTable>(EditCommands.RunEditStylesTable, form =>
+            {
+                DataGridView grid = componentGrid(form);
+                int scale = grid.Columns["LTScale"].Index;
+                grid.Rows[0].Cells[scale].Value = "2.5000";
+                grid.Rows[0].Selected = true;
+                var menu = (ContextMenuStrip)field(find<ComponentDisplay>(form, "componentDisplay"), "gvContextMenuTextBox");
+                foreach (var reason in new[] { ToolStripDropDownCloseReason.Keyboard, ToolStripDropDownCloseReason.AppClicked })
+                {
+                    rightClick(grid, scale, 0);
+                    menu.Close(reason);
+                    Assert.Equal("2.5000", grid.Rows[0].Cells[scale].Value);
+                }
+                click(form, "btnCancel");
+            });
+        }
+
+        [Fact]
         public void EditStylesTableKeepsItsTemporaryTableStyleWhileOpenAndRemovesItWhenClosed()
         {
             Drawing.New();
@@ -197,6 +219,8 @@ namespace PrivaNex.Tests
 
         private static object call(object target, string method, params object[] arguments) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, arguments);
+
+        private static object field(object target, string name) => target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
         /// <summary>The component display's grid, its tab shown and "Modify display" ticked.</summary>
         private static DataGridView componentGrid(Form form)

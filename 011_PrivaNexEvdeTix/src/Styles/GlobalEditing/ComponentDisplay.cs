@@ -232,8 +232,9 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
         }
         private void gvContextMenuTextBox_Closed(object sender, ToolStripDropDownClosedEventArgs e)
         {
-            // Runs on every close, including Escape or a click elsewhere, so the text shown at
-            // that moment is applied to all selected rows.
+            // Escape, a click elsewhere or a switch to another window cancels; only Enter, which
+            // closes the menu through gvTextBox_KeyPress, applies the text to all selected rows.
+            if (e.CloseReason == ToolStripDropDownCloseReason.Keyboard || e.CloseReason == ToolStripDropDownCloseReason.AppClicked || e.CloseReason == ToolStripDropDownCloseReason.AppFocusChange) { return; }
             if (IsValidNumber(gvContextMenuTextBox.Items[0].Text, out double result))
             {
                 foreach (DataGridViewRow dgvrLTScale in gvComponentDisplay.SelectedRows)
