@@ -185,7 +185,7 @@ namespace PrivaNex.EvdeTix
 
         }
         /// <summary>
-        /// Returns ObjectId.Null when the name is absent. If the direct lookup gives an erased
+        /// Returns ObjectId.Null when no live record has the name. If the direct lookup gives an erased
         /// record, it scans for a live record with the same name, ignoring case.
         /// </summary>
         public static ObjectId GetTableRecordId(ObjectId TableId, string Name)
@@ -214,7 +214,7 @@ namespace PrivaNex.EvdeTix
                     }
                 }
 			}
-            return id;
+            return ObjectId.Null;
         }
         // returns point from base using angle/distance
         public static Point3d PolarPoint(Point3d basepoint, double angle, double distance)

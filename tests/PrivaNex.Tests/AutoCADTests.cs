@@ -60,6 +60,23 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void BlockLookupPassesOverAnErasedBlockOfThatName()
+        {
+            Database db = Drawing.New().Database;
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                var table = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForWrite);
+                var record = new BlockTableRecord { Name = "Marker" };
+                table.Add(record);
+                tr.AddNewlyCreatedDBObject(record, true);
+                record.Erase();
+                tr.Commit();
+            }
+
+            Assert.True(Blocks.GetTableRecordId(db.BlockTableId, "Marker").IsNull);
+        }
+
+        [Fact]
         public void CloneCopiesALayerIntoAnotherDrawingAndReportsAMissingOne()
         {
             Document from = Drawing.New();

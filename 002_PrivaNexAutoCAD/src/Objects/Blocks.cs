@@ -117,9 +117,8 @@ namespace PrivaNex.AutoCAD.Objects
                     }
                 }
             }
-            // Returns ObjectId.Null when the name is absent, or the erased id when no live match
-            // exists.
-            return protoId;
+            // Returns ObjectId.Null when no live record has the name.
+            return ObjectId.Null;
         }
     }
 }
