@@ -34,9 +34,8 @@ namespace PrivaNex.Civil3D.PointTable
         }
 
         /// <summary>
-        /// Missing data or data that fails to deserialize both fall back to default settings, so
-        /// CommandSettings is non-null after a plain read. A stored object of another type would
-        /// still give null through the cast.
+        /// Missing data, data that fails to deserialize and a stored object of another type all
+        /// fall back to default settings, so CommandSettings is non-null after a read.
         /// </summary>
         private void readSettings()
         {
@@ -48,7 +47,7 @@ namespace PrivaNex.Civil3D.PointTable
             {
                 try
                 {
-                    CommandSettings = AutoCAD.Dictionary.Serialization.DeSerializeXrecordData(resultBuffer) as Settings.CommandSettings;
+                    CommandSettings = AutoCAD.Dictionary.Serialization.DeSerializeXrecordData(resultBuffer) as Settings.CommandSettings ?? new Settings.CommandSettings();
                 }
                 catch
                 {

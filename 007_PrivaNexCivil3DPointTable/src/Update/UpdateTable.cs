@@ -57,7 +57,7 @@ namespace PrivaNex.Civil3D.PointTable.Update
             {
                 try
                 {
-                    UpdateSettings = AutoCAD.Dictionary.Serialization.DeSerializeXrecordData(resultBuffer) as Settings.UpdateSettings;
+                    UpdateSettings = AutoCAD.Dictionary.Serialization.DeSerializeXrecordData(resultBuffer) as Settings.UpdateSettings ?? new Settings.UpdateSettings();
                 }
                 catch
                 {

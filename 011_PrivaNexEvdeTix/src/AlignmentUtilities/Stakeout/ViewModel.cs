@@ -37,7 +37,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Stakeout
             {
                 try
                 {
-                    settings = Serialization.DeSerializeXrecordData(resultBuffer) as Settings;
+                    settings = Serialization.DeSerializeXrecordData(resultBuffer) as Settings ?? new Settings();
                 }
                 catch
                 {
