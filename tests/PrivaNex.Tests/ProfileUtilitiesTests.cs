@@ -144,6 +144,53 @@ namespace PrivaNex.Tests
         }
 
         [Fact]
+        public void StationRangeShowsTheRangeMessageForAClearedStation()
+        {
+            Drawing.New();
+            Alignment road = alignment("Road", 0, 0, 178.544, 0);
+            var (al, pr) = (new AlignmentBase(road.ObjectId), new ProfileBase(profile(road, "FG", 0, 100, 170, 103).ObjectId));
+            var shown = new List<string>();
+            int ticks = 0;
+            double[] range;
+            using (var timer = new Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Forms.Form dialog = Forms.Application.OpenForms.OfType<SelectStationRange>().SingleOrDefault();
+                    Forms.Form other = Forms.Application.OpenForms.Cast<Forms.Form>().FirstOrDefault(f => f != dialog);
+                    if (other != null)
+                    {
+                        shown.Add(other.GetType().Name);
+                        other.Close();
+                    }
+                    else if (dialog != null)
+                    {
+                        // Clicked after the tick, so that the tick closes the message box it shows.
+                        if (ticks++ == 0) control<Forms.TextBox>(dialog, "BeginningStation").Text = "";
+                        dialog.BeginInvoke((Action)control<Forms.Button>(dialog, ticks < 3 ? "OkayButton" : "Cancel").PerformClick);
+                    }
+                };
+                timer.Start();
+                range = SelectStationRange.GetStationRange(al, pr);
+            }
+
+            Assert.Equal(new[] { "MessageBoxForm" }, shown);
+            Assert.Equal(new[] { 0, 178.54 }, range);
+        }
+
+        [Fact]
+        public void ShiftFindsNoPviInARangeBesideTheProfile()
+        {
+            Drawing.New();
+            Alignment road = alignment("Road", 0, 0, 200, 0);
+            var pr = new ProfileBase(profile(road, "FG", 20, 100, 60, 104, 120, 100, 160, 103).ObjectId);
+
+            Assert.Equal(new[] { 4, 3 }, shift("FindBoundingPVIs", 170.0, 200.0, pr));
+            Assert.Equal(new[] { 0, -1 }, shift("FindBoundingPVIs", 0.0, 10.0, pr));
+            Assert.Equal(new[] { 0, 0 }, shift("FindBoundingPVIs", 0.0, 30.0, pr));
+        }
+
+        [Fact]
         public void ALinkIsWrittenAndMovesTheLinkedPviWhenTheMasterChanges()
         {
             Drawing.New();
@@ -179,6 +226,76 @@ namespace PrivaNex.Tests
             Assert.Equal(110.5, linked.PVIs[1].Elevation, 6);
         }
 
+        [Fact]
+        public void LinksThatFormACycleAreEachAppliedOnceWhenAMasterChanges()
+        {
+            Drawing.New();
+            Profile[] fg = new[] { 0, 10, 20 }.Select(y => profile(alignment("Road" + y, 0, y, 200, y), "FG", 0, 100, 100, 101, 200, 102)).ToArray();
+            for (int i = 0; i < 3; i++)
+            {
+                Profile master = fg[i], linked = fg[(i + 1) % 3];
+                link(master, linked, 100, true);
+                master.Modified += Links.Events.Callback_ProfileModified;
+            }
+
+            using (Transaction tr = fg[0].Database.TransactionManager.StartTransaction())
+            {
+                ((Profile)tr.GetObject(fg[0].ObjectId, OpenMode.ForWrite)).PVIs[1].Elevation = 110;
+                tr.Commit();
+            }
+
+            Assert.Equal(new[] { 111.5, 110.5, 111 }, fg.Select(p => Math.Round(p.PVIs[1].Elevation, 6)));
+        }
+
+        [Fact]
+        public void ALinkWrittenAgainAtItsStationReplacesTheEntryAndErasesItsRecord()
+        {
+            Drawing.New();
+            Profile linked = profile(alignment("Avenue", 0, 0, 200, 0), "FG", 0, 100, 50, 101, 200, 104);
+            Profile master = profile(alignment("Cross", 50, -100, 50, 100), "Main", 0, 90, 200, 110);
+            link(master, linked, 50, true);
+            link(master, linked, 50, false);
+
+            Assert.False(ProfileLinksDict.GetProfileLinks().Single().Link);
+            Xrecord record = master.Database.Objects.OfType<Xrecord>().Single(x => !x.IsErased);
+            Assert.Equal(1, record.Data.AsArray()[4].TypeCode);
+        }
+
+        [Fact]
+        public void DeletedAndStaleLinksEraseTheirRecords()
+        {
+            Drawing.New();
+            Profile linked = profile(alignment("Avenue", 0, 0, 200, 0), "FG", 0, 100, 50, 101, 150, 103, 200, 104);
+            Profile master = profile(alignment("Cross", 50, -100, 150, 100), "Main", 0, 90, 200, 110);
+            Profile gone = profile(alignment("Lane", 0, 10, 200, 10), "Lane", 0, 100, 200, 104);
+            link(master, linked, 50, true);
+            link(master, linked, 150, true);
+            ProfileLinksDict.DeleteProfileLinks(linked.AlignmentId.Object.Handle, linked.Handle);
+            Assert.DoesNotContain(master.Database.Objects.OfType<Xrecord>(), x => !x.IsErased);
+
+            link(gone, linked, 50, true);
+            link(gone, linked, 150, true);
+            link(master, linked, 200, true);
+            erase(gone);
+            ProfileLinksDict.VerifyLinks();
+            Assert.Equal(200, ProfileLinksDict.GetProfileLinks().Single().PVIStation);
+            Assert.Single(master.Database.Objects.OfType<Xrecord>(), x => !x.IsErased);
+        }
+
+        [Fact]
+        public void DeletingEveryLinkGoesPastAMasterProfileNoLongerInTheDrawing()
+        {
+            Drawing.New();
+            Profile linked = profile(alignment("Avenue", 0, 0, 200, 0), "FG", 0, 100, 50, 101, 200, 104);
+            Profile master = profile(alignment("Cross", 50, -100, 50, 100), "Main", 0, 90, 200, 110);
+            link(master, linked, 50, true);
+            erase(master);
+
+            Links.Commands.DeleteProfileLinks();
+
+            Assert.False(ProfileLinksDict.Exists());
+        }
+
         /// <summary>Runs the job up to its name window (WPF, which cannot open here), then makes the profile from the PVIs it kept, named as the window's model names it.</summary>
         private static string createdBy<T>(Alignment alignment, string field, string suffix)
         {
@@ -199,6 +316,21 @@ namespace PrivaNex.Tests
 
         private static object shift(string method, params object[] arguments) =>
             typeof(ShiftProfile).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, arguments);
+
+        private static void link(Profile master, Profile linked, double station, bool on)
+        {
+            ProfileLinksDict.CreateDictionary();
+            ProfileLinksDict.AddProfileLink(master.AlignmentId.Object.Handle, master.Handle, linked.AlignmentId.Object.Handle, linked.Handle, on, station, 0, 0.5);
+        }
+
+        private static void erase(DBObject obj)
+        {
+            using (Transaction tr = obj.Database.TransactionManager.StartTransaction())
+            {
+                tr.GetObject(obj.ObjectId, OpenMode.ForWrite).Erase();
+                tr.Commit();
+            }
+        }
 
         private static Alignment alignment(string name, params double[] xy)
         {

@@ -186,7 +186,7 @@ namespace PrivaNex.EvdeTix.Dictionary
                     new TypedValue(321, masterProfileHandle),
                     new TypedValue(322, linkedAlignmentHandle),
                     new TypedValue(323, linkedProfileHandle),
-                    new TypedValue((int)DxfCode.Start, link.ToString()),
+                    new TypedValue((int)DxfCode.Text, link.ToString()),
                     new TypedValue((int)DxfCode.Elevation, pviStation),
                     new TypedValue((int)DxfCode.Thickness, grade),
                     new TypedValue((int)DxfCode.Real, elevation)
@@ -274,7 +274,9 @@ namespace PrivaNex.EvdeTix.Dictionary
                             // Handle equality compares values, so entries match by handle value.
                             if (linkedAlignmentHandle == (Handle)values[2].Value && linkedProfileHandle == (Handle)(values[3].Value))
                             {
-                                caltanorDict.Remove(entIterator.Current.Key);
+                                // Erased, not removed: the enumeration goes on undisturbed and
+                                // the Xrecord leaves the drawing.
+                                dictObj.Erase();
                             }
                         }
                         tx.Commit();
@@ -328,7 +330,7 @@ namespace PrivaNex.EvdeTix.Dictionary
                                 pviStation == (double)(values[5].Value)
                                )
                             {
-                                caltanorDict.Remove(entIterator.Current.Key);
+                                dictObj.Erase();
                             }
                         }
                         tx.Commit();
@@ -338,8 +340,8 @@ namespace PrivaNex.EvdeTix.Dictionary
         }
 
         /// <summary>
-        /// Opens every master profile for write under a document lock to detach the handler. An
-        /// unresolvable handle gives ObjectId.Null, which GetObject does not accept.
+        /// Opens every master profile for write under a document lock to detach the handler. A
+        /// master profile that is no longer in the drawing has no handler left and is skipped.
         /// </summary>
         private static void RemoveProfileEvents()
         {
@@ -353,7 +355,8 @@ namespace PrivaNex.EvdeTix.Dictionary
                     foreach (ProfileLink profLink in profLinks)
                     {
                         ObjectId oId;
-                        db.TryGetObjectId(profLink.MasterProfileHandle, out oId);
+                        if (!db.TryGetObjectId(profLink.MasterProfileHandle, out oId) || oId.IsErased)
+                            continue;
                         Profile prof = tx.GetObject(oId, OpenMode.ForWrite) as Profile;
                         prof.Modified -= Events.Callback_ProfileModified;
                     }
@@ -439,7 +442,7 @@ namespace PrivaNex.EvdeTix.Dictionary
                             }
 
                             // Any one missing object among the four removes the whole entry.
-                            if (eraseDictEntry) caltanorDict.Remove(entIterator.Current.Key);
+                            if (eraseDictEntry) dictObj.Erase();
                         }
                         tx.Commit();
                     }

@@ -62,8 +62,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal string KeyOf(ObjectId id) => entries.FirstOrDefault(e => e.Value == id).Key;
 
-        /// <summary>Enumerates the entries as they were when it began, so that entries can be removed meanwhile.</summary>
-        public DbDictionaryEnumerator GetEnumerator() => new DbDictionaryEnumerator(entries.Select(e => new DBDictionaryEntry(e.Key, e.Value)).ToList());
+        /// <summary>Enumerates the entries as they were when it began, so that entries can be removed meanwhile; an erased entry is left out.</summary>
+        public DbDictionaryEnumerator GetEnumerator() => new DbDictionaryEnumerator(entries.Where(e => !e.Value.IsErased).Select(e => new DBDictionaryEntry(e.Key, e.Value)).ToList());
         IEnumerator<DBDictionaryEntry> IEnumerable<DBDictionaryEntry>.GetEnumerator() => GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.Civil.DatabaseServices;
@@ -14,16 +15,33 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.ProfileLinks
         /// </summary>
         public static void Callback_ProfileModified(object senderObj, EventArgs e)
         {
+            // The linked profiles changed here raise Modified in turn; modifyProfile already
+            // follows their links, so those calls return at once.
+            if (modifying)
+                return;
             var doc = Application.DocumentManager.MdiActiveDocument;
             var db = doc.Database;
-            using (var trx = db.TransactionManager.StartTransaction())
+            modifying = true;
+            try
             {
-                modifyProfile(senderObj, trx);
-                trx.Commit();
+                using (var trx = db.TransactionManager.StartTransaction())
+                {
+                    modifyProfile(senderObj, trx, new HashSet<ObjectId> { ((Profile)senderObj).ObjectId });
+                    trx.Commit();
+                }
+            }
+            finally
+            {
+                modifying = false;
             }
         }
 
-        private static void modifyProfile(object senderObj, Transaction tr)
+        private static bool modifying;
+
+        /// <summary>
+        /// chain holds the profiles being modified further up, so links that form a cycle end there.
+        /// </summary>
+        private static void modifyProfile(object senderObj, Transaction tr, HashSet<ObjectId> chain)
         {
             var profileLinks = ProfileLinksDict.GetProfileLinks();
             foreach (var profileLink in profileLinks)
@@ -80,7 +98,11 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.ProfileLinks
                     {
                         pvi.Elevation = elevation + adjustment;
                         //go through again and recursively check for profile linked to this profile
-                        modifyProfile(linkedProfile, tr);
+                        if (chain.Add(linkedProfile.ObjectId))
+                        {
+                            modifyProfile(linkedProfile, tr, chain);
+                            chain.Remove(linkedProfile.ObjectId);
+                        }
                         break;
                     }
                 }
