@@ -37,7 +37,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
 
         /// <summary>
         /// Shows the form modally and returns the chosen start and end station, or null if the user
-        /// cancels with the Cancel button.
+        /// cancels or closes the form.
         /// </summary>
         public static double[] GetStationRange( PrivaNex.Civil3D.Objects.AlignmentBase al,
                                                 PrivaNex.Civil3D.Objects.ProfileBase  pr ) {
@@ -60,11 +60,11 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
             InitEndStation = al.Alignment.EndingStation;
             obj.EndingStation.Text = Math.Round( al.Alignment.EndingStation, param1 ).ToString( );
 
-            // Closing with the title-bar button skips both handlers, so the preset two-element
-            // array (both zero) comes back, not null.
-            obj.ShowDialog( );
+            // Closing with the title-bar button skips both handlers; only OK sets the OK result.
+            DialogResult result = obj.ShowDialog( );
+            obj.Dispose( );
 
-            return StationRange;
+            return result == DialogResult.OK ? StationRange : null;
         }
 
         private void BeginningStation_TextChanged( object sender, EventArgs e ) {
@@ -85,10 +85,12 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
             int param2 = (int)Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Station.Precision.Value;
 
             if( BeginningStation.Text.Contains( " " )
+             || !double.TryParse( BeginningStation.Text, out _ )
              || Math.Round( Convert.ToDouble( BeginningStation.Text ),
                             param2 ) < Math.Round( InitStartStation,
                                                    param2 )
              || EndingStation.Text.Contains( " " )
+             || !double.TryParse( EndingStation.Text, out _ )
              || Math.Round( Convert.ToDouble( EndingStation.Text ),
                             param2 ) > Math.Round( InitEndStation,
                                                    param2 ) ) {
@@ -105,6 +107,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
                 // typed.
                 StationRange[ 0 ] = Convert.ToDouble( BeginningStation.Text );
                 StationRange[ 1 ] = Convert.ToDouble( EndingStation.Text );
+                DialogResult = DialogResult.OK;
                 Close( );
             }
         }

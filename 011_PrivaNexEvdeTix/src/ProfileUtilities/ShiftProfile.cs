@@ -50,8 +50,10 @@ namespace PrivaNex.EvdeTix.ProfileUtilities
                         }
                         // Both indices must be found before checking or moving. The range must
                         // contain at least one PVI, or the lower bound ends up above the upper
-                        // bound and the loops below move nothing.
+                        // bound and nothing is moved.
                         int[] boundingPVIs = FindBoundingPVIs(boundingStations[0], boundingStations[1], getProfile.ProfileBase);
+                        if (boundingPVIs[0] > boundingPVIs[1])
+                            return;
 
                         // Only the PVIs at the two ends of the range are checked against their
                         // outside neighbours. PVIs inside the range keep their spacing because
@@ -96,12 +98,13 @@ namespace PrivaNex.EvdeTix.ProfileUtilities
 
         /// <summary>
         /// Returns the index of the first PVI at or after startingStation and of the last PVI at or
-        /// before endingStation. Either bound stays 0 when no PVI matches.
+        /// before endingStation. When no PVI matches, the lower bound stays past the last PVI and
+        /// the upper bound before the first.
         /// </summary>
         private static int[] FindBoundingPVIs(double startingStation,
             double endingStation, ProfileBase profile)
         {
-            int[] bounds = new int[2];
+            int[] bounds = { profile.Profile.PVIs.Count, -1 };
             int i = 0;
             foreach (ProfilePVI pvi in profile.Profile.PVIs)
             {
@@ -113,9 +116,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities
                 i++;
             }
             i = profile.Profile.PVIs.Count - 1;
-            // The loop stops before index 0, so a range that only reaches the first PVI leaves the
-            // upper bound at its default of 0.
-            while (i > 0)
+            while (i >= 0)
             {
                 if (profile.Profile.PVIs[i].Station <= endingStation)
                 {
@@ -254,7 +255,10 @@ namespace PrivaNex.EvdeTix.ProfileUtilities
                             return true;
                         break;
                     default:
-                        if (profile.Profile.PVIs[lowerPVI].Station + shiftValue >= station2)
+                        // With no curve, the PVI must stay strictly after a previous PVI without
+                        // one, so two PVIs never share a station.
+                        if (profile.Profile.PVIs[lowerPVI].Station + shiftValue >= station2
+                            && profile.Profile.PVIs[lowerPVI].Station + shiftValue > profile.Profile.PVIs[lowerPVI - 1].Station)
                             return true;
                         break;
                 }
