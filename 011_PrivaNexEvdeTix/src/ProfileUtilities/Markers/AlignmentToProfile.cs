@@ -427,6 +427,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
                                 {
                                     tr.Abort();
                                     Active.WriteMessage("\nProblem occured because " + ex.Message);
+                                    return;
                                 }
 
                                 tr.Commit();

@@ -250,7 +250,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
 				MessageLabel.Text = "Circle Diameter MUST be a numeric value";
 				return;
 			}
-			else if (System.Convert.ToDouble(CircleDia.Text) < 0)
+			else if (System.Convert.ToDouble(CircleDia.Text) <= 0)
 			{
 				MessageLabel.Text = "Circle Diameter MUST be a positive value greater than 0";
 				return;
@@ -261,7 +261,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
 				MessageLabel.Text = "Grade Line Length MUST be a numeric value";
 				return;
 			}
-			else if (System.Convert.ToDouble(GradeLineLength.Text) < 0)
+			else if (System.Convert.ToDouble(GradeLineLength.Text) <= 0)
 			{
 				MessageLabel.Text = "Grade Line Length MUST be a positive value greater than 0";
 				return;

@@ -142,8 +142,10 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
                 // exception here resets the elevation to the sentinel.
                 Elevation = profile2.ElevationAt(Station2)+lengthDiff;
                 Grade = profile2.GradeAt(Station2);
-                System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalDigits = 3;
-                Active.WriteMessage(string.Format("\nThe instantaneous grade is {0,3:F}%.", Grade*100));         
+                // A copy, as the current culture's own format may be read-only.
+                var format = (System.Globalization.NumberFormatInfo)System.Globalization.NumberFormatInfo.CurrentInfo.Clone();
+                format.NumberDecimalDigits = 3;
+                Active.WriteMessage(string.Format(format, "\nThe instantaneous grade is {0,3:F}%.", Grade*100));         
             }
             catch
             {
