@@ -35,7 +35,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
             {
                 try
                 {
-                    Settings = Serialization.DeSerializeXrecordData(resBuffer) as Settings;
+                    Settings = Serialization.DeSerializeXrecordData(resBuffer) as Settings ?? new Settings();
                 }
                 catch
                 {

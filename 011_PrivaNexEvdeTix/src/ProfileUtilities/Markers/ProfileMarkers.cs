@@ -211,7 +211,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
 				{
 					// Any exception while reading the record falls back to defaults instead of
 					// stopping the dialog.
-					settings = Serialization.DeSerializeXrecordData(data) as Settings;
+					settings = Serialization.DeSerializeXrecordData(data) as Settings ?? new Settings();
 				}
 				catch
 				{
