@@ -61,8 +61,8 @@ namespace PrivaNex.Excel
         {
             // This uses the same A1 address as SetCellValue, so row and col are 1-based. An empty
             // cell comes back as whatever the COM object returns for Value.
-            var nominalCheckCell = Wrappers.GetProperty(Worksheet, "Range", getExcelColumnName(col) + row, Missing.Value);
-            return Wrappers.GetProperty(nominalCheckCell, "Value");
+            var excelCell = Wrappers.GetProperty(Worksheet, "Range", getExcelColumnName(col) + row, Missing.Value);
+            return Wrappers.GetProperty(excelCell, "Value");
         }
 
         /// <summary>
