@@ -27,9 +27,9 @@ namespace PrivaNex.Civil3D.COM
                 // Init must run before ActiveDocument is read, passing the running AutoCAD
                 // application object.
                 C3D_App.Init((Acad.AcadApplication)Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication);
-                // The document comes back typed as an AutoCAD document, so it is cast through
-                // object to reach the land interface.
-                C3D_Doc = (IAeccDocument)(object)C3D_App.ActiveDocument;
+                // The document comes back typed as an AutoCAD document, so it is cast to the
+                // land interface.
+                C3D_Doc = (IAeccDocument)C3D_App.ActiveDocument;
             }
             catch (System.Exception ex)
             {
@@ -45,7 +45,7 @@ namespace PrivaNex.Civil3D.COM
             {
                 var type = Marshal.GetTypeFromCLSID(new Guid("E9390005-0086-4186-8DF9-3D5372B7DC57"));
                 C3D_App_Survey = (AeccSurveyApplication)Activator.CreateInstance(type);
-                C3D_Doc_Survey = (AeccSurveyDocument)(object)C3D_App_Survey.ActiveDocument;
+                C3D_Doc_Survey = (AeccSurveyDocument)C3D_App_Survey.ActiveDocument;
             }
             catch (System.Exception ex)
             {
