@@ -166,11 +166,11 @@ namespace PrivaNex.Civil3D.LabelMultiple
                 //Get rotation angle
                 if (_settings.RotateLabels)
                 {
-                    var plotRotationDialog = new PromptAngleOptions("\nLabel Rotation: ");
-                    plotRotationDialog.BasePoint = pointResult.Value;
-                    plotRotationDialog.UseBasePoint = true;
-                    plotRotationDialog.UseDashedLine = true;
-                    var result = Active.Editor.GetAngle(plotRotationDialog);
+                    var rotationOptions = new PromptAngleOptions("\nLabel Rotation: ");
+                    rotationOptions.BasePoint = pointResult.Value;
+                    rotationOptions.UseBasePoint = true;
+                    rotationOptions.UseDashedLine = true;
+                    var result = Active.Editor.GetAngle(rotationOptions);
                     if (result.Status != PromptStatus.OK) return;
                     angle = result.Value;
                 }
