@@ -193,7 +193,7 @@ namespace PrivaNex.Civil3D.LabelMultiple
         {
             _linestoLabel.Clear();
             //Get current selection
-            TypedValue[] tVsingle =
+            TypedValue[] filterValues =
                 {
                     new TypedValue(-4, "<or"),
                     new TypedValue((int)DxfCode.Start, "LINE"),
@@ -201,7 +201,7 @@ namespace PrivaNex.Civil3D.LabelMultiple
                     new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
                     new TypedValue(-4, "or>"),
                 };
-            SelectionFilter filter = new SelectionFilter(tVsingle);
+            SelectionFilter filter = new SelectionFilter(filterValues);
             PromptSelectionOptions options = new PromptSelectionOptions();
             options.AllowDuplicates = false;
 
