@@ -81,11 +81,11 @@ namespace PrivaNex.Civil3D.LabelMultiple
                     {
                         using (var trans = AutoCAD.Active.Database.TransactionManager.StartTransaction())
                         {
-                            foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId surface in surfaces)
+                            foreach (Autodesk.AutoCAD.DatabaseServices.ObjectId surfaceId in surfaces)
                             {
-                                using (var surface2 = (Autodesk.Civil.DatabaseServices.Surface)trans.GetObject(surface, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
+                                using (var surface = (Autodesk.Civil.DatabaseServices.Surface)trans.GetObject(surfaceId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
                                 {
-                                    Objects.Add(surface2.Name);
+                                    Objects.Add(surface.Name);
                                 }
                             }
                             trans.Commit();
