@@ -44,17 +44,17 @@ namespace PrivaNex.Civil3D.LabelMultiple
         /// </summary>
         private void getLabelPoint()
         {
-            double sta = 0;
+            double stationStart = 0;
             double offsetStart = 0;
             bool pt1Adjacent = true;
-            double sta2 = 0;
+            double stationEnd = 0;
             double offsetEnd = 0;
             bool pt2Adjacent = true;
             try
             {
                 //Get end 1 offset
                 _alignmentBase.Alignment.StationOffset(StartPoint.X, StartPoint.Y,
-                    ref sta, ref offsetStart);
+                    ref stationStart, ref offsetStart);
                     // Set before the other end is tried, so a start-only result keeps this offset.
                     Offset = offsetStart;
             }
@@ -67,7 +67,7 @@ namespace PrivaNex.Civil3D.LabelMultiple
             {
                 //Get end 2 offset
                 _alignmentBase.Alignment.StationOffset(EndPoint.X, EndPoint.Y,
-                    ref sta2, ref offsetEnd);
+                    ref stationEnd, ref offsetEnd);
             }
             catch (PointNotOnEntityException)
             {
