@@ -27,7 +27,7 @@ namespace PrivaNex.Civil3D.LabelMultiple
         public Alignments Alignments { get; set; }
         public AlignmentBase Alignment { get; set; }
         public List<ReferenceObject> ReferenceObjects { get; set; }
-        private readonly List<Line> _linestoLabel = new List<Line>();
+        private readonly List<Line> _linesToLabel = new List<Line>();
         public enum LabelingType { Points, Lines, NestedLines }
         private readonly ObjectIdCollection labelIdCollection = new ObjectIdCollection();
 
@@ -191,7 +191,7 @@ namespace PrivaNex.Civil3D.LabelMultiple
 
         private bool getLines()
         {
-            _linestoLabel.Clear();
+            _linesToLabel.Clear();
             //Get current selection
             TypedValue[] filterValues =
                 {
@@ -226,7 +226,7 @@ namespace PrivaNex.Civil3D.LabelMultiple
             {
                 // Every Line works out its label end and offset against the chosen alignment when
                 // built.
-                _linestoLabel.Add(new Line(objectId, Alignment));
+                _linesToLabel.Add(new Line(objectId, Alignment));
             }
 
             return true;
@@ -238,7 +238,7 @@ namespace PrivaNex.Civil3D.LabelMultiple
             {
                 using (var trans = Active.Database.TransactionManager.StartTransaction())
                 {
-                    foreach (var line in _linestoLabel)
+                    foreach (var line in _linesToLabel)
                     {
                         // Lines with neither end on the alignment's station range are skipped
                         // without a message.
@@ -289,9 +289,9 @@ namespace PrivaNex.Civil3D.LabelMultiple
                     continue;
                 }
 
-                _linestoLabel.Add(new Line(nestedObject.ObjectId, Alignment));
+                _linesToLabel.Add(new Line(nestedObject.ObjectId, Alignment));
                 labelLines();
-                _linestoLabel.Clear();
+                _linesToLabel.Clear();
             }
         }
 
