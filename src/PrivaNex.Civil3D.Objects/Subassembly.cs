@@ -91,8 +91,8 @@ namespace PrivaNex.Civil3D.Objects
                     // AssemblyName stays null for a subassembly with no parent assembly.
                     if (subassembly.HasParentAssembly)
                     {
-                        var objects = transaction.GetObject(subassembly.AssemblyId, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Assembly;
-                        AssemblyName = objects.Name;
+                        var assembly = transaction.GetObject(subassembly.AssemblyId, OpenMode.ForRead) as Autodesk.Civil.DatabaseServices.Assembly;
+                        AssemblyName = assembly.Name;
                     }
 
                     transaction.Commit();
