@@ -60,10 +60,10 @@ namespace PrivaNex.Civil3D.Objects
         {
             get
             {
-                var unitlessNumberPrecision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Coordinate.Precision.Value;
+                var precision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Coordinate.Precision.Value;
                 // Fixed-point with the drawing's coordinate precision, e.g. 1234.5678 with
                 // precision 2 gives "1234.57".
-                return Northing.ToString($"F{unitlessNumberPrecision}");
+                return Northing.ToString($"F{precision}");
             }
         }
 
@@ -79,8 +79,8 @@ namespace PrivaNex.Civil3D.Objects
         {
             get
             {
-                var unitlessNumberPrecision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Coordinate.Precision.Value;
-                return Easting.ToString($"F{unitlessNumberPrecision}");
+                var precision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Coordinate.Precision.Value;
+                return Easting.ToString($"F{precision}");
             }
         }
 
@@ -98,8 +98,8 @@ namespace PrivaNex.Civil3D.Objects
             {
                 // A NaN elevation formats as null rather than "NaN".
                 if (Double.IsNaN(Elevation)) return null;
-                var unitlessNumberPrecision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Elevation.Precision.Value;
-                return Elevation.ToString($"F{unitlessNumberPrecision}");
+                var precision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Elevation.Precision.Value;
+                return Elevation.ToString($"F{precision}");
             }
         }
 
@@ -116,8 +116,8 @@ namespace PrivaNex.Civil3D.Objects
             get
             {
                 if (Double.IsNaN(ProfileElevation)) return null;
-                var unitlessNumberPrecision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Elevation.Precision.Value;
-                return ProfileElevation.ToString($"F{unitlessNumberPrecision}");
+                var precision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Elevation.Precision.Value;
+                return ProfileElevation.ToString($"F{precision}");
             }
         }
 
@@ -150,8 +150,8 @@ namespace PrivaNex.Civil3D.Objects
         {
             get
             {
-                var unitlessNumberPrecision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Distance.Precision.Value;
-                return Offset.ToString($"F{unitlessNumberPrecision}");
+                var precision = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Distance.Precision.Value;
+                return Offset.ToString($"F{precision}");
             }
         }
 
