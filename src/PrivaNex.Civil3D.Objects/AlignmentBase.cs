@@ -244,8 +244,7 @@ namespace PrivaNex.Civil3D.Objects
         public int CompareTo(AlignmentBase other)
         {
             // Ordinal comparison sorts uppercase before lowercase, so "Zeta" comes before "alpha".
-            var compareTo = String.Compare(Name, other.Name, StringComparison.Ordinal);
-            return compareTo;
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
         #endregion
     }

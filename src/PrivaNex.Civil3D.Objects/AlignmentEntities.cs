@@ -253,8 +253,7 @@ namespace PrivaNex.Civil3D.Objects
         public int CompareTo(AlignmentEntity other)
         {
             // Sorts by start station only; two pieces with the same start station compare equal.
-            var compareTo = StartStation.CompareTo(other.StartStation);
-            return compareTo;
+            return StartStation.CompareTo(other.StartStation);
         }
     }
 }

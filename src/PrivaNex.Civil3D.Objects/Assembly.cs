@@ -165,8 +165,7 @@ namespace PrivaNex.Civil3D.Objects
         /// <returns></returns>
         public int CompareTo(Assembly other)
         {
-            var compareTo = String.Compare(Name, other.Name, StringComparison.Ordinal);
-            return compareTo;
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
         #endregion
     }

@@ -237,8 +237,7 @@ namespace PrivaNex.Civil3D.Objects
 
         public int CompareTo(Point other)
         {
-            var compareTo = Number.CompareTo(other.Number);
-            return compareTo;
+            return Number.CompareTo(other.Number);
         }
     }
 }

@@ -161,8 +161,7 @@ namespace PrivaNex.Civil3D.Objects
         public int CompareTo(ProfileBase other)
         {
             // Ordinal sort, so uppercase names come before lowercase.
-            var compareTo = String.Compare(Name, other.Name, StringComparison.Ordinal);
-            return compareTo;
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
         #endregion
     }

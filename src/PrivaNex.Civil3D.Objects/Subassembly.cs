@@ -122,8 +122,7 @@ namespace PrivaNex.Civil3D.Objects
         /// </summary>
         public int CompareTo(Subassembly other)
         {
-            int nameCompare = string.Compare(Name, other.Name, StringComparison.Ordinal);
-            return nameCompare;
+            return string.Compare(Name, other.Name, StringComparison.Ordinal);
         }
         #endregion
     }
