@@ -4,7 +4,7 @@ using Autodesk.AutoCAD.EditorInput;
 using System;
 using System.Windows.Forms;
 
-using A = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace PrivaNex.EvdeTix.Styles.GlobalEditing
 {
@@ -76,14 +76,14 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
                 SetActiveDrawing(drawing.Name);
 
                 // The lock is held for as long as the modal window stays open.
-                using (A.DocumentManager.MdiActiveDocument.LockDocument())
+                using (Application.DocumentManager.MdiActiveDocument.LockDocument())
                 {
                     TreeView.TreeViewView treeView = new TreeView.TreeViewView();
 
                     var viewModel = new TreeView.CategoriesViewModel(drawing);
                     treeView.DataContext = viewModel;
 
-                    A.ShowModalWindow(treeView);
+                    Application.ShowModalWindow(treeView);
                 }
             }
         }
@@ -119,11 +119,11 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
         /// </summary>
         public void SetActiveDrawing(string drawingName)
         {
-            foreach(Document drawing in A.DocumentManager)
+            foreach(Document drawing in Application.DocumentManager)
             {
                 if(drawing.Name == drawingName)
                 {
-                    A.DocumentManager.MdiActiveDocument = drawing;
+                    Application.DocumentManager.MdiActiveDocument = drawing;
                     break;
                 }
             }
