@@ -261,9 +261,9 @@ namespace PrivaNex.EvdeTix.Styles.Import
             using (PrivaNex.AutoCAD.Active.Document.LockDocument())
             {
 
-                foreach (DataGridViewRow rows in gvDrawingStyleSelection.Rows)
+                foreach (DataGridViewRow row in gvDrawingStyleSelection.Rows)
                 {
-                    var drawingNameCell = (DataGridViewTextBoxCell)rows.Cells["DrawingName"];
+                    var drawingNameCell = (DataGridViewTextBoxCell)row.Cells["DrawingName"];
 
                     var drawing = Drawings.Find(c => Path.GetFileName(c.Name) == drawingNameCell.Value.ToString());
 
@@ -271,8 +271,8 @@ namespace PrivaNex.EvdeTix.Styles.Import
                     {
                         if (style.Checked)
                         {
-                            StyleBase st = trans.GetObject(style.ObjectId, OpenMode.ForWrite) as StyleBase;
-                            st.ExportTo(drawing.Document.Database, StyleConflictResolverType);
+                            StyleBase styleBase = trans.GetObject(style.ObjectId, OpenMode.ForWrite) as StyleBase;
+                            styleBase.ExportTo(drawing.Document.Database, StyleConflictResolverType);
                         }
                     }
                 }
