@@ -113,10 +113,10 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
 
         private void gvComponentDisplay_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            DataGridViewColumn clickedColumn = gvComponentDisplay.Columns[e.ColumnIndex];
+            DataGridViewColumn editedColumn = gvComponentDisplay.Columns[e.ColumnIndex];
             // LT Scale is the only editable text column; the rest are read-only and are changed
             // through dialogs.
-            if (clickedColumn.Name == "LTScale")
+            if (editedColumn.Name == "LTScale")
             {
                 DataGridViewTextBoxCell dgvcltScale = (DataGridViewTextBoxCell)gvComponentDisplay.Rows[e.RowIndex].Cells[LTScale.Name];
                 // Value can be null after an empty edit, and ToString on it throws.
