@@ -25,14 +25,14 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
 
         public Table AddTable(string viewDirection, bool primary)
         {
-            Table t = new Table(viewDirection, primary);
-            Tables.Add(t);
+            Table table = new Table(viewDirection, primary);
+            Tables.Add(table);
 
             // Only PrimaryViewDirection is switched here. Tables added earlier keep their own
             // Primary flag.
-            if (t.Primary == true) PrimaryViewDirection = viewDirection;
+            if (table.Primary == true) PrimaryViewDirection = viewDirection;
 
-            return t;
+            return table;
         }
 
         public class Table
@@ -41,20 +41,20 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             {
                 ViewDirection = viewDirection;
 
-                DataTable t = new DataTable(viewDirection);
+                DataTable dataTable = new DataTable(viewDirection);
                 {
                     // Columns without a type hold strings. Rows must supply Color and LineWeight
                     // values for those two columns and a bool for Visible.
-                    t.Columns.Add("ComponentType");
-                    t.Columns.Add("Visible", typeof(bool));
-                    t.Columns.Add("Layer");
-                    t.Columns.Add("Color", typeof(Color));
-                    t.Columns.Add("Linetype");
-                    t.Columns.Add("LTScale");
-                    t.Columns.Add("Lineweight", typeof(LineWeight));
-                    t.Columns.Add("PlotStyle");
+                    dataTable.Columns.Add("ComponentType");
+                    dataTable.Columns.Add("Visible", typeof(bool));
+                    dataTable.Columns.Add("Layer");
+                    dataTable.Columns.Add("Color", typeof(Color));
+                    dataTable.Columns.Add("Linetype");
+                    dataTable.Columns.Add("LTScale");
+                    dataTable.Columns.Add("Lineweight", typeof(LineWeight));
+                    dataTable.Columns.Add("PlotStyle");
                 }
-                DataTable = t;
+                DataTable = dataTable;
                 Primary = primaryTable;
             }
             public string ViewDirection { get; set; }
