@@ -286,10 +286,9 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
                 numberToCheck = numberAsString.Substring(0, numberAsString.Length - 1);
             else
                 numberToCheck = numberAsString;
-            NumberFormatInfo numberFormatInfo = NumberFormatInfo.CurrentInfo;
             // NumberStyles.Any also allows thousands separators, currency symbols and exponents,
             // for example "1e2" gives 100.
-            if (double.TryParse(numberToCheck, NumberStyles.Any, numberFormatInfo, out result))
+            if (double.TryParse(numberToCheck, NumberStyles.Any, NumberFormatInfo.CurrentInfo, out result))
             {
                 return result > 0;
             }
@@ -301,8 +300,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             // The dialog is built against the active document; its LayerTableRecord is what is
             // returned and is treated as a cancel when null.
             LayerDialog layerDialog = new LayerDialog(Application.DocumentManager.MdiActiveDocument);
-            LayerTableRecord result = layerDialog.LayerTableRecord;
-            return result;
+            return layerDialog.LayerTableRecord;
         }
         private Autodesk.AutoCAD.Colors.Color GetColor()
         {
@@ -311,8 +309,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             // ByBlock and ByLayer are offered in every picker, since a style component may inherit
             // these properties.
             colorDialog.IncludeByBlockByLayer = true;
-            DialogResult dialogResult = colorDialog.ShowDialog();
-            if (dialogResult == DialogResult.OK)
+            if (colorDialog.ShowDialog() == DialogResult.OK)
             {
                 result = colorDialog.Color;
             }
@@ -323,13 +320,11 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             linetypeValue = null;
             Autodesk.AutoCAD.Windows.LinetypeDialog linetypeDialog = new Autodesk.AutoCAD.Windows.LinetypeDialog();
             linetypeDialog.IncludeByBlockByLayer = true;
-            DialogResult dialogResult = linetypeDialog.ShowDialog();
-            if (dialogResult == DialogResult.OK)
+            if (linetypeDialog.ShowDialog() == DialogResult.OK)
             {
                 // The transaction is never committed; it is only used to read the record's name,
                 // and disposing it ends it.
-                Database adb = Application.DocumentManager.MdiActiveDocument.Database;
-                using (Transaction transaction = adb.TransactionManager.StartTransaction())
+                using (Transaction transaction = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
                 {
                     if (transaction.GetObject(linetypeDialog.Linetype, OpenMode.ForRead) is LinetypeTableRecord selectedLinetype)
                     {
@@ -348,8 +343,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             lineWeight = LineWeight.ByBlock;
             Autodesk.AutoCAD.Windows.LineWeightDialog lineweightDialog = new Autodesk.AutoCAD.Windows.LineWeightDialog();
             lineweightDialog.IncludeByBlockByLayer = true;
-            DialogResult dialogResult = lineweightDialog.ShowDialog();
-            if (dialogResult == DialogResult.OK)
+            if (lineweightDialog.ShowDialog() == DialogResult.OK)
             {
                 lineWeight = lineweightDialog.LineWeight;
                 return true;
@@ -366,8 +360,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             {
                 Autodesk.AutoCAD.Windows.PlotStyleDialog plotStyleDialog = new Autodesk.AutoCAD.Windows.PlotStyleDialog();
                 plotStyleDialog.IncludeByBlockByLayer = true;
-                DialogResult dialogResult = plotStyleDialog.ShowDialog();
-                if (dialogResult == DialogResult.OK)
+                if (plotStyleDialog.ShowDialog() == DialogResult.OK)
                 {
                     plotStyleValue = plotStyleDialog.PlotStyle;
                     return true;

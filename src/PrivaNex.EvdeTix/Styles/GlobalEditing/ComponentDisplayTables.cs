@@ -17,8 +17,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
 
         public ComponentDisplayTables(string viewDirection)
         {
-            Table t = new Table(viewDirection, true);
-            Tables.Add(t);
+            Tables.Add(new Table(viewDirection, true));
 
             PrimaryViewDirection = viewDirection;
         }
