@@ -225,9 +225,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
             else
                 numberAsStringWithoutUnits = numberAsString;
 
-            System.Globalization.NumberFormatInfo numberFormatInfo = System.Globalization.NumberFormatInfo.CurrentInfo;
-
-            if (double.TryParse(numberAsStringWithoutUnits, System.Globalization.NumberStyles.Any, numberFormatInfo, out result))
+            if (double.TryParse(numberAsStringWithoutUnits, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.CurrentInfo, out result))
                 return result > 0;
             else
                 return false;
@@ -280,8 +278,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
         {
             TableStyle tableStyle;
 
-            CivilDocument civilDocument = CivilApplication.ActiveDocument;
-            TableStyleCollection pointTableStyles = civilDocument.Styles.TableStyles.PointTableStyles;
+            TableStyleCollection pointTableStyles = CivilApplication.ActiveDocument.Styles.TableStyles.PointTableStyles;
             Document document = Application.DocumentManager.MdiActiveDocument;
             Database database = document.Database;
 
@@ -295,8 +292,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
                     if (pointTableStyles.Count == 0)
                         pointTableStyles.Add("evdetix_temptablestyle");
 
-                    StyleBase styleBase = transaction.GetObject(pointTableStyles[0], OpenMode.ForWrite) as StyleBase;
-                    tableStyle = styleBase as TableStyle;
+                    tableStyle = transaction.GetObject(pointTableStyles[0], OpenMode.ForWrite) as TableStyle;
                     transaction.Commit();
                 }
             }
@@ -306,8 +302,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
 
         private void DeleteTemporaryTableStyle()
         {
-            CivilDocument civilDocument = CivilApplication.ActiveDocument;
-            TableStyleCollection pointTableStyles = civilDocument.Styles.TableStyles.PointTableStyles;
+            TableStyleCollection pointTableStyles = CivilApplication.ActiveDocument.Styles.TableStyles.PointTableStyles;
             Document document = Application.DocumentManager.MdiActiveDocument;
             Database database = document.Database;
 
@@ -435,8 +430,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
 
                             if (cbModifyDisplay.Checked)
                             {
-                                ComponentDisplayTables.Table planTable = componentDisplay.ComponentDisplayTables.Tables.Find(foundTable => foundTable.ViewDirection == "Plan");
-                                DataTable planDataTable = planTable.DataTable;
+                                DataTable planDataTable = componentDisplay.ComponentDisplayTables.Tables.Find(foundTable => foundTable.ViewDirection == "Plan").DataTable;
 
                                 EditTableStyleDisplayComponent(planDataTable.Rows[0], tableStyle.GetDisplayStylePlan(TableDisplayStyleType.OverallBorder));
                                 EditTableStyleDisplayComponent(planDataTable.Rows[1], tableStyle.GetDisplayStylePlan(TableDisplayStyleType.TitleSeparator));
@@ -450,8 +444,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
                                 EditTableStyleDisplayComponent(planDataTable.Rows[9], tableStyle.GetDisplayStylePlan(TableDisplayStyleType.TextHeader));
                                 EditTableStyleDisplayComponent(planDataTable.Rows[10], tableStyle.GetDisplayStylePlan(TableDisplayStyleType.TextData));
 
-                                ComponentDisplayTables.Table modelTable = componentDisplay.ComponentDisplayTables.Tables.Find(foundTable => foundTable.ViewDirection == "Model");
-                                DataTable modelDataTable = modelTable.DataTable;
+                                DataTable modelDataTable = componentDisplay.ComponentDisplayTables.Tables.Find(foundTable => foundTable.ViewDirection == "Model").DataTable;
 
                                 try
                                 {
