@@ -25,8 +25,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
         public static void RunEditStylesAll()
         {
 
-            EditStylesAll editStyles = new EditStylesAll();
-            ACTool.ShowModelessDialog(editStyles);
+            ACTool.ShowModelessDialog(new EditStylesAll());
 
         }
 
@@ -34,8 +33,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
         public static void RunEditStylesTable()
         {
 
-            EditStylesTable editStyles = new EditStylesTable();
-            ACTool.ShowModelessDialog(editStyles);
+            ACTool.ShowModelessDialog(new EditStylesTable());
 
         }
     }

@@ -80,8 +80,7 @@ namespace PrivaNex.EvdeTix.Styles.GlobalEditing
                 {
                     TreeView.TreeViewView treeView = new TreeView.TreeViewView();
 
-                    var viewModel = new TreeView.CategoriesViewModel(drawing);
-                    treeView.DataContext = viewModel;
+                    treeView.DataContext = new TreeView.CategoriesViewModel(drawing);
 
                     Application.ShowModalWindow(treeView);
                 }

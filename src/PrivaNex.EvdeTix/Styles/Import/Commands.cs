@@ -13,8 +13,7 @@ namespace PrivaNex.EvdeTix.Styles.Import
         public static void RunImportStyles()
         {
 
-            ImportStyles importStyles = new ImportStyles();
-            ACTool.ShowModalDialog(importStyles);
+            ACTool.ShowModalDialog(new ImportStyles());
 
         }
     }

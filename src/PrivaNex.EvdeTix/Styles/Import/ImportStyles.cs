@@ -208,10 +208,9 @@ namespace PrivaNex.EvdeTix.Styles.Import
             var drawing = Drawings.Find(c => c.Name == ExportDoc.Name);
             using (var dlock = CADApp.DocumentManager.MdiActiveDocument.LockDocument())
             {
-                var TempStyleTreeView = new PrivaNex.EvdeTix.Styles.TreeView.TreeViewView();
-                var TempStyleTreeViewModel = new CategoriesViewModel(drawing);
-                TempStyleTreeView.DataContext = TempStyleTreeViewModel;
-                CADApp.ShowModalWindow(TempStyleTreeView);
+                var treeView = new PrivaNex.EvdeTix.Styles.TreeView.TreeViewView();
+                treeView.DataContext = new CategoriesViewModel(drawing);
+                CADApp.ShowModalWindow(treeView);
             }
         }
 
@@ -309,8 +308,7 @@ namespace PrivaNex.EvdeTix.Styles.Import
 
                 foreach (string filename in openFileDialog.GetFilenames())
                 {
-                    var doc = CADApp.DocumentManager.Open(filename, true);
-                    OpenedDrawings.Add(doc);
+                    OpenedDrawings.Add(CADApp.DocumentManager.Open(filename, true));
                 }
                 OpenDrawingSuccess = true;
             }

@@ -15,8 +15,7 @@ namespace PrivaNex.EvdeTix.Styles.TreeView
 
             TreeViewView treeView = new TreeViewView();
 
-            CategoriesViewModel viewmodel = new CategoriesViewModel(drawing);
-            treeView.DataContext = viewmodel;
+            treeView.DataContext = new CategoriesViewModel(drawing);
 
             Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowModalWindow(treeView);
         }
