@@ -41,7 +41,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
         /// </summary>
         public static double[] GetStationRange( PrivaNex.Civil3D.Objects.AlignmentBase al,
                                                 PrivaNex.Civil3D.Objects.ProfileBase  pr ) {
-            SelectStationRange obj = new SelectStationRange( );
+            SelectStationRange form = new SelectStationRange( );
 
             // A fresh array on each call, because the static field outlives the form and would
             // otherwise keep the previous result.
@@ -49,20 +49,20 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
 
             // Station precision from the drawing's ambient settings; the fields are prefilled
             // rounded to it, so an alignment starting at 0.0004 with precision 2 shows "0".
-            int       param1 = (int)Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Station.Precision.Value;
-            obj.SelectedAlignment.Text = al.Name;
+            int       stationPrecision = (int)Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Station.Precision.Value;
+            form.SelectedAlignment.Text = al.Name;
 
             // The unrounded limits are kept; the OK check rounds them and the typed values to the
             // same precision, so the prefilled text passes.
             InitStartStation = al.Alignment.StartingStation;
-            obj.BeginningStation.Text = Math.Round( al.Alignment.StartingStation, param1 ).ToString( );
+            form.BeginningStation.Text = Math.Round( al.Alignment.StartingStation, stationPrecision ).ToString( );
 
             InitEndStation = al.Alignment.EndingStation;
-            obj.EndingStation.Text = Math.Round( al.Alignment.EndingStation, param1 ).ToString( );
+            form.EndingStation.Text = Math.Round( al.Alignment.EndingStation, stationPrecision ).ToString( );
 
             // Closing with the title-bar button skips both handlers; only OK sets the OK result.
-            DialogResult result = obj.ShowDialog( );
-            obj.Dispose( );
+            DialogResult result = form.ShowDialog( );
+            form.Dispose( );
 
             return result == DialogResult.OK ? StationRange : null;
         }
@@ -82,26 +82,26 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities {
         }
 
         private void OkayButton_Click( object sender, EventArgs e ) {
-            int param2 = (int)Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Station.Precision.Value;
+            int stationPrecision = (int)Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Station.Precision.Value;
 
             if( BeginningStation.Text.Contains( " " )
              || !double.TryParse( BeginningStation.Text, out _ )
              || Math.Round( Convert.ToDouble( BeginningStation.Text ),
-                            param2 ) < Math.Round( InitStartStation,
-                                                   param2 )
+                            stationPrecision ) < Math.Round( InitStartStation,
+                                                             stationPrecision )
              || EndingStation.Text.Contains( " " )
              || !double.TryParse( EndingStation.Text, out _ )
              || Math.Round( Convert.ToDouble( EndingStation.Text ),
-                            param2 ) > Math.Round( InitEndStation,
-                                                   param2 ) ) {
+                            stationPrecision ) > Math.Round( InitEndStation,
+                                                             stationPrecision ) ) {
                 MessageBox.Show( "Please enter a station between "
-                               + Math.Round( InitStartStation, param2 )
+                               + Math.Round( InitStartStation, stationPrecision )
                                + " and "
-                               + Math.Round( InitEndStation,   param2 ) );
+                               + Math.Round( InitEndStation,   stationPrecision ) );
                 // On bad input both fields go back to the full alignment range and the dialog
                 // stays open.
-                BeginningStation.Text = Math.Round( InitStartStation, param2 ).ToString( );
-                EndingStation.Text = Math.Round( InitEndStation,   param2 ).ToString( );
+                BeginningStation.Text = Math.Round( InitStartStation, stationPrecision ).ToString( );
+                EndingStation.Text = Math.Round( InitEndStation,   stationPrecision ).ToString( );
             } else {
                 // No check that the start is below the end, so a reversed range is passed back as
                 // typed.
