@@ -260,23 +260,23 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                 Point3d endPt = Line.EndPoint;
             
             
-                double station2 = 0;
-                double offset2 = 0;
-                double offset3 = 0;
-                double station3 = 0;
+                double startStation = 0;
+                double endOffset = 0;
+                double startOffset = 0;
+                double endStation = 0;
 
                 // Records whether the start point projected onto the alignment. If it did not, the
                 // end point is tried alone. If neither projects, processing of the remaining lines
                 // stops.
                 var firstChosen = false;
-                try { Alignment.Alignment.StationOffset(startPt.X, startPt.Y, 0, ref station2, ref offset3); firstChosen = true; }
+                try { Alignment.Alignment.StationOffset(startPt.X, startPt.Y, 0, ref startStation, ref startOffset); firstChosen = true; }
                 catch (Autodesk.Civil.PointNotOnEntityException)
                 {
                     try
                     {
-                        Alignment.Alignment.StationOffset(endPt.X, endPt.Y, 0, ref station3, ref offset2);
-                        station = station3;
-                        offset = offset2;
+                        Alignment.Alignment.StationOffset(endPt.X, endPt.Y, 0, ref endStation, ref endOffset);
+                        station = endStation;
+                        offset = endOffset;
                         LabelPt = endPt;
                         // The angle runs from the labelled end toward the other end, so the text
                         // extends along the line.
@@ -292,21 +292,21 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                 if (firstChosen) {
                     try
                     {
-                        Alignment.Alignment.StationOffset(endPt.X, endPt.Y, 0, ref station3, ref offset2);
+                        Alignment.Alignment.StationOffset(endPt.X, endPt.Y, 0, ref endStation, ref endOffset);
                         // The end with the smaller absolute offset is labelled, which is the end
                         // closer to the centreline. On a tie the start point wins. For example,
                         // offsets of -3 and 25 label the start point.
-                        if (Math.Abs(offset3) <= Math.Abs(offset2))
+                        if (Math.Abs(startOffset) <= Math.Abs(endOffset))
                         {
-                            station = station2;
-                            offset = offset3;
+                            station = startStation;
+                            offset = startOffset;
                             LabelPt = startPt;
                             TextAngle = EvdeTixUtil.AngleFromX(startPt, endPt);
                         }
                         else
                         {
-                            station = station3;
-                            offset = offset2;
+                            station = endStation;
+                            offset = endOffset;
                             LabelPt = endPt;
                             TextAngle = EvdeTixUtil.AngleFromX(endPt, startPt);
                         }
@@ -314,8 +314,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                     catch (Autodesk.Civil.PointNotOnEntityException)
                     {
                         // The end point did not project, so the start point is used alone.
-                        station = station2;
-                        offset = offset3;
+                        station = startStation;
+                        offset = startOffset;
                         LabelPt = startPt;
                         TextAngle = EvdeTixUtil.AngleFromX(startPt, endPt);
                     }
