@@ -827,8 +827,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
 
                             //create the mtext labels
 
-                            var above1 = 0d;
-                            var below1 = 0d;
+                            var aboveWidth = 0d;
+                            var belowWidth = 0d;
                             // A single text takes whichever part is not empty, on the first layer.
                             // Its width is still measured so the extension below can clear it.
                             if (String.IsNullOrEmpty(above) | String.IsNullOrEmpty(below))
@@ -841,7 +841,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 // The width is measured before Location and Rotation are set. At
                                 // that point it is the unrotated text length that the extension
                                 // needs.
-                                above1 = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
+                                aboveWidth = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
                                 mtx.Location = midPtAbove;
                                 mtx.Attachment = att;
                                 mtx.Rotation = ang;
@@ -857,8 +857,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 mtx.TextStyleId = defaultStyle; mtx2.TextStyleId = defaultStyle;
                                 mtx.Layer = layerTable1.Name; mtx2.Layer = layerTable2.Name;
                                 mtx.TextHeight = txtSize; mtx2.TextHeight = txtSize;
-                                above1 = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
-                                below1 = Math.Abs(mtx2.GetBoundingPoints()[1].X - mtx2.GetBoundingPoints()[0].X);
+                                aboveWidth = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
+                                belowWidth = Math.Abs(mtx2.GetBoundingPoints()[1].X - mtx2.GetBoundingPoints()[0].X);
                                 mtx.Location = midPtAbove;
                                 mtx2.Location = midPtBelow;
                                 mtx.Attachment = att;
@@ -878,15 +878,15 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 double x2;
                                 double y2;
                                 //length is measured in plan view at horz scale of 40 scale.
-                                if (above1 > below1)
+                                if (aboveWidth > belowWidth)
                                 {
-                                    x2 = Math.Cos(TextAngle) * (above1 + off * 2) + LeaderPoints[LeaderPoints.Count - 1].X;
-                                    y2 = Math.Sin(TextAngle) * (above1 + off * 2) + LeaderPoints[LeaderPoints.Count - 1].Y;
+                                    x2 = Math.Cos(TextAngle) * (aboveWidth + off * 2) + LeaderPoints[LeaderPoints.Count - 1].X;
+                                    y2 = Math.Sin(TextAngle) * (aboveWidth + off * 2) + LeaderPoints[LeaderPoints.Count - 1].Y;
                                 }
                                 else
                                 {
-                                    x2 = Math.Cos(TextAngle) * (below1 + off * 2) + LeaderPoints[LeaderPoints.Count - 1].X;
-                                    y2 = Math.Sin(TextAngle) * (below1 + off * 2) + LeaderPoints[LeaderPoints.Count - 1].Y;
+                                    x2 = Math.Cos(TextAngle) * (belowWidth + off * 2) + LeaderPoints[LeaderPoints.Count - 1].X;
+                                    y2 = Math.Sin(TextAngle) * (belowWidth + off * 2) + LeaderPoints[LeaderPoints.Count - 1].Y;
                                 }
 
                                 pline.AddVertexAt(pline.NumberOfVertices, new Point2d(x2, y2), 0, 0, 0);                                
@@ -1087,8 +1087,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             }
 
                             //create the mtext labels
-                            var above1 = 0d;
-                            var below1 = 0d;
+                            var aboveWidth = 0d;
+                            var belowWidth = 0d;
                             // Each part is drawn only when it is not empty. The widths stay 0 for
                             // a missing part, so the line extension uses the other part's width.
                             if (!String.IsNullOrEmpty(above))
@@ -1098,7 +1098,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 mtx.TextStyleId = defaultStyle;
                                 mtx.Layer = layerTable1.Name;
                                 mtx.TextHeight = txtSize;
-                                above1 = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
+                                aboveWidth = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
                                 mtx.Location = midPtAbove;
                                 mtx.Attachment = att;
                                 mtx.Rotation = ang;
@@ -1113,7 +1113,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 mtx.TextStyleId = defaultStyle;
                                 mtx.Layer = layerTable2.Name;
                                 mtx.TextHeight = txtSize;
-                                below1 = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
+                                belowWidth = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
                                 mtx.Location = midPtBelow;
                                 mtx.Attachment = att2;
                                 mtx.Rotation = ang2;
@@ -1132,15 +1132,15 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 //length is measured in plan view at horz scale of 40 scale.
                                 double x2;
                                 double y2;
-                                if (above1 > below1)
+                                if (aboveWidth > belowWidth)
                                 {
-                                    x2 = Math.Cos(rot) * (above1 + off + ofp) + labelPt.X;
-                                    y2 = Math.Sin(rot) * (above1 + off + ofp) + labelPt.Y;
+                                    x2 = Math.Cos(rot) * (aboveWidth + off + ofp) + labelPt.X;
+                                    y2 = Math.Sin(rot) * (aboveWidth + off + ofp) + labelPt.Y;
                                 }
                                 else
                                 {
-                                    x2 = Math.Cos(rot) * (below1 + off + ofp) + labelPt.X;
-                                    y2 = Math.Sin(rot) * (below1 + off + ofp) + labelPt.Y;
+                                    x2 = Math.Cos(rot) * (belowWidth + off + ofp) + labelPt.X;
+                                    y2 = Math.Sin(rot) * (belowWidth + off + ofp) + labelPt.Y;
                                 }
 
                                 var ln = new Line
