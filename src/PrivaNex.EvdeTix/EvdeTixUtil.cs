@@ -230,10 +230,10 @@ namespace PrivaNex.EvdeTix
         public static double AngleFromX(Point3d pt1, Point3d pt2)
         {
             Editor ed = AcadApp.DocumentManager.MdiActiveDocument.Editor;
-            Matrix3d ueC = ed.CurrentUserCoordinateSystem;
-            var ucsWcsMatrix = ueC.CoordinateSystem3d;
+            Matrix3d ucsMatrix = ed.CurrentUserCoordinateSystem;
+            var ucs = ucsMatrix.CoordinateSystem3d;
 
-            Plane xyPlane = new Plane(ucsWcsMatrix.Origin, ucsWcsMatrix.Xaxis, ucsWcsMatrix.Yaxis);
+            Plane xyPlane = new Plane(ucs.Origin, ucs.Xaxis, ucs.Yaxis);
             return (pt2 - pt1).AngleOnPlane(xyPlane);
         }
         /// <summary>

@@ -978,9 +978,9 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
             Dlg.Filter = "caltanor files (*.caltanor)|*.caltanor";
             Dlg.FilterIndex = 2;
             Dlg.RestoreDirectory = true;
-            DialogResult vv = Dlg.ShowDialog();
+            DialogResult result = Dlg.ShowDialog();
 
-            if (vv == DialogResult.OK)
+            if (result == DialogResult.OK)
             {
                 try
                 {
@@ -1003,7 +1003,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
             }
 
             Settings.TrimExcess();
-            return vv;
+            return result;
         }
 
         private void SaveSettingsButton_Click(object sender, EventArgs e)

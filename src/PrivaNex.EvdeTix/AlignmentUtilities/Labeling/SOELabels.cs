@@ -427,10 +427,10 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
         /// </summary>
         private Point3d? GetFirstPoint()
         {
-            var ppo4 = new PromptPointOptions("\nNext Point: ") { AllowNone = true };
-            PromptPointResult ppr1 = ed.GetPoint(ppo4);
-            if (ppr1.Status != PromptStatus.OK) { return null; }
-            return ppr1.Value;
+            var ppo = new PromptPointOptions("\nNext Point: ") { AllowNone = true };
+            PromptPointResult ppr = ed.GetPoint(ppo);
+            if (ppr.Status != PromptStatus.OK) { return null; }
+            return ppr.Value;
         }
         /// <summary>
         /// Returns the base elevation plus an adjustment for the offset. FromProf 0 reads the base
