@@ -49,30 +49,30 @@ namespace PrivaNex.EvdeTix.PointUtilities
                             var vt = Autodesk.AutoCAD.ApplicationServices.Core.Application.GetSystemVariable("ViewTwist").ToString();
 
                             // Prompt user
-                            var opts1 = new PromptAngleOptions("\nEnter new angle <-" + vt + ">:")
+                            var angleOpts = new PromptAngleOptions("\nEnter new angle <-" + vt + ">:")
                             {
                                 AllowNone = true
                             };
                             // Pressing Enter is allowed, and the default is then taken from the
                             // view twist.
-                            var acSSPrompt1 = Active.Editor.GetAngle(opts1);
+                            var angleResult = Active.Editor.GetAngle(angleOpts);
 
                             double angleToRotate;
                             // Any status other than OK falls back to the negated view twist,
                             // because the twist runs opposite to the rotate direction.
-                            if (acSSPrompt1.Status != PromptStatus.OK)
+                            if (angleResult.Status != PromptStatus.OK)
                             {
                                 // If an angle was not choosen, then use the negative view twist (ViewTwist angles are opposite in rotate command)
                                 angleToRotate = -(Convert.ToDouble(vt));
                             }
                             else
                             {
-                                angleToRotate = acSSPrompt1.Value;
+                                angleToRotate = angleResult.Value;
                             }
 
                             // Checked after the fallback, so a cancel returns before any point
                             // changes; the transaction is then disposed without a commit.
-                            if (acSSPrompt1.Status == PromptStatus.Cancel)
+                            if (angleResult.Status == PromptStatus.Cancel)
                             {
                                 return;
                             }

@@ -71,14 +71,14 @@ namespace PrivaNex.EvdeTix.SurfaceUtilities
                 Filter = ".xyz files (*.xyz)|*.xyz",
                 InitialDirectory = Path.GetDirectoryName(db.Filename),
             };
-            var dwgToOpenRes = ed.GetFileNameForSave(pso);
-            if (dwgToOpenRes.Status == PromptStatus.OK)
+            var saveFileResult = ed.GetFileNameForSave(pso);
+            if (saveFileResult.Status == PromptStatus.OK)
             {
                 ed.WriteMessage("\nPlease wait. This may take a while...");
                 try
                 {
                     // Passing false overwrites an existing file rather than appending to it.
-                    using (var sw = new StreamWriter(dwgToOpenRes.StringResult, false))
+                    using (var sw = new StreamWriter(saveFileResult.StringResult, false))
                     {
                         foreach (var point in points)
                         {

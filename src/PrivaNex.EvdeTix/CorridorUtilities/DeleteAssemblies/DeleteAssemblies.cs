@@ -37,10 +37,10 @@ namespace PrivaNex.EvdeTix.CorridorUtilities.DeleteAssemblies {
             return;
          }
          AssemblyViewModels assemblyViewModels = new AssemblyViewModels( _assemblies );
-         DeleteAssembliesViewModel updateAssemblyLabelViewModel = new DeleteAssembliesViewModel( assemblyViewModels );
+         DeleteAssembliesViewModel deleteAssembliesViewModel = new DeleteAssembliesViewModel( assemblyViewModels );
 
          DeleteAssembliesView deleteAssembliesView = new DeleteAssembliesView();
-         deleteAssembliesView.DataContext = updateAssemblyLabelViewModel;
+         deleteAssembliesView.DataContext = deleteAssembliesViewModel;
          Application.ShowModalWindow( deleteAssembliesView );
 
 
