@@ -53,7 +53,7 @@ namespace PrivaNex.EvdeTix.SurfaceUtilities
                 {
                     // The cast throws for anything that is not a TinSurface; the selection helper
                     // is called with the TinSurface type.
-                    var surface = (TinSurface)_surfaceObjectId.GetObject(OpenMode.ForRead) as TinSurface;
+                    var surface = (TinSurface)_surfaceObjectId.GetObject(OpenMode.ForRead);
                     foreach (var vertex in surface.Vertices)
                     {
                         points.Add(new Point3d(vertex.Location.X, vertex.Location.Y, vertex.Location.Z));

@@ -120,7 +120,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
             DimStyleCombo.Items.Add("*Current*");
 
             // Add Layers to Comboboxes
-            foreach (Layer layer in (List<Layer>)(new Layers(AcAp.DocumentManager.MdiActiveDocument)))
+            foreach (Layer layer in new Layers(AcAp.DocumentManager.MdiActiveDocument))
             {
                 PointsLayer.Items.Add(layer);
                 AboveLayer.Items.Add(layer);
@@ -128,13 +128,13 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
             }
 
             // Add Text Styles to combobox
-            foreach (TextStyle style in (List<TextStyle>)(new TextStyles(AcAp.DocumentManager.MdiActiveDocument)))
+            foreach (TextStyle style in new TextStyles(AcAp.DocumentManager.MdiActiveDocument))
             {
                 TextStyleCombo.Items.Add(style);
             }
 
             // Add Dim Styles to combobox
-            foreach (DimStyle style in (List<DimStyle>)(new DimStyles(AcAp.DocumentManager.MdiActiveDocument)))
+            foreach (DimStyle style in new DimStyles(AcAp.DocumentManager.MdiActiveDocument))
             {
                 DimStyleCombo.Items.Add(style);
             }
@@ -200,7 +200,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             Below.Text = Data[7].Value.ToString();
 
                             if (Convert.ToInt32(Data[8].Value) == 0) { FromProfile.Checked = true; } else { EnterManually.Checked = true; }
-                            if (Convert.ToInt32(Convert.ToInt32(Data[9].Value)) == 0) { GradeCheck.Checked = true; } else
+                            if (Convert.ToInt32(Data[9].Value) == 0) { GradeCheck.Checked = true; } else
                                 if (Convert.ToInt32(Data[9].Value) == 1) { DiffCheck.Checked = true; } else { GutterCheck.Checked = true; }
                             Grade.Text = Data[10].Value.ToString();
                             Distance.Text = Data[11].Value.ToString();

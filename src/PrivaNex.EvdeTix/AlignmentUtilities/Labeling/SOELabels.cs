@@ -496,12 +496,12 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             // "*Current*" means the style in the TEXTSTYLE or DIMSTYLE system
                             // variable. A name that does not exist in the table makes the indexer
                             // throw, and the catch below reports the problem and aborts.
-                            if (textStyle == "*Current*") { var curStyle = ((object)ap.GetSystemVariable("TEXTSTYLE")).ToString(); defaultStyle = textTable[curStyle]; }
+                            if (textStyle == "*Current*") { var curStyle = ap.GetSystemVariable("TEXTSTYLE").ToString(); defaultStyle = textTable[curStyle]; }
                             else { defaultStyle = textTable[textStyle]; }
 
                             var dimTable = (DimStyleTable)tm.GetObject(db.DimStyleTableId, OpenMode.ForRead);
                             ObjectId defaultDimStyle;
-                            if (dimStyle == "*Current*") { var curStyle = ((object)ap.GetSystemVariable("DIMSTYLE")).ToString(); defaultDimStyle = dimTable[curStyle]; }
+                            if (dimStyle == "*Current*") { var curStyle = ap.GetSystemVariable("DIMSTYLE").ToString(); defaultDimStyle = dimTable[curStyle]; }
                             else { defaultDimStyle = dimTable[dimStyle]; }
 
                             var DimDefaultEntity = (DimStyleTableRecord)tr.GetObject(defaultDimStyle, OpenMode.ForRead);
@@ -625,7 +625,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             //dimstyle & text
                             var textTable = (TextStyleTable)tm.GetObject(db.TextStyleTableId, OpenMode.ForRead);
                             ObjectId defaultStyle;
-                            if (textStyle == "*Current*") { var curStyle = ((object)ap.GetSystemVariable("TEXTSTYLE")).ToString(); defaultStyle = textTable[curStyle]; }
+                            if (textStyle == "*Current*") { var curStyle = ap.GetSystemVariable("TEXTSTYLE").ToString(); defaultStyle = textTable[curStyle]; }
                             else { defaultStyle = textTable[textStyle]; }
                             var txtSize = TextStyle.GetHeight(defaultStyle);
                             // A variable-height style falls back to the TEXTSIZE system variable.
@@ -948,7 +948,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             //dimstyle & text
                             var textTable = (TextStyleTable)tm.GetObject(db.TextStyleTableId, OpenMode.ForRead);
                             ObjectId defaultStyle;
-                            if (textStyle == "*Current*") { var curStyle = ((object)ap.GetSystemVariable("TEXTSTYLE")).ToString(); defaultStyle = textTable[curStyle]; }
+                            if (textStyle == "*Current*") { var curStyle = ap.GetSystemVariable("TEXTSTYLE").ToString(); defaultStyle = textTable[curStyle]; }
                             else { defaultStyle = textTable[textStyle]; }
                             var txtSize = TextStyle.GetHeight(defaultStyle);
                             if (txtSize < 0.001) txtSize = (double)ap.GetSystemVariable("TEXTSIZE");
@@ -1179,8 +1179,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
             int cuPrec = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Distance.Precision.Value;
             int elPrec = CivilApplication.ActiveDocument.Settings.DrawingSettings.AmbientSettings.Elevation.Precision.Value;
 
-            var offsetText = EvdeTixUtil.FormatNumber(Convert.ToDouble(off), cuPrec);
-            string elevText = EvdeTixUtil.FormatNumber(Convert.ToDouble(elev), elPrec);
+            var offsetText = EvdeTixUtil.FormatNumber(off, cuPrec);
+            string elevText = EvdeTixUtil.FormatNumber(elev, elPrec);
             // The station string follows the alignment's station equations and the drawing's
             // station formatting.
             var statText = Alignment.Alignment.GetStationStringWithEquations(sta);
@@ -1316,7 +1316,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
             if (desc.Status != PromptStatus.OK) { return false; }
             try
             {
-                var newCdPoint = (Autodesk.AECC.Interop.Land.AeccPoint)COM.C3D_Doc.Points.Add(arrayPoints);
+                var newCdPoint = COM.C3D_Doc.Points.Add(arrayPoints);
                 newCdPoint.Elevation = elev;
                 newCdPoint.Layer = new Layer(ap.DocumentManager.MdiActiveDocument, lyr).Name;
                 newCdPoint.RawDescription = desc.StringResult;
@@ -1398,7 +1398,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                         //dimstyle & text
                         var textTable = (TextStyleTable)tm.GetObject(db.TextStyleTableId, OpenMode.ForRead);
                         ObjectId defaultStyle;
-                        if (textStyle == "*Current*") { var curStyle = ((object)ap.GetSystemVariable("TEXTSTYLE")).ToString(); defaultStyle = textTable[curStyle]; }
+                        if (textStyle == "*Current*") { var curStyle = ap.GetSystemVariable("TEXTSTYLE").ToString(); defaultStyle = textTable[curStyle]; }
                         else { defaultStyle = textTable[textStyle]; }
                         var txtSize = TextStyle.GetHeight(defaultStyle);
                         if (txtSize < 0.001) txtSize = (double)ap.GetSystemVariable("TEXTSIZE");
