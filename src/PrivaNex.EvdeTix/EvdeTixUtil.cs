@@ -180,8 +180,7 @@ namespace PrivaNex.EvdeTix
         {
             //test is number input is numeric.
             double result;
-            bool IsNumeric = double.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out result);
-            return IsNumeric;
+            return double.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out result);
 
         }
         /// <summary>

@@ -60,8 +60,7 @@ namespace PrivaNex.EvdeTix.PointUtilities
                             int i = PointNumbers.Count - 1;
                             // The text is built from the highest number downward, prepending each
                             // gap; with points 1, 2, 5, 9 it starts as "10+".
-                            int lhs = PointNumbers[i];
-                            string str = (lhs + 1).ToString() + "+";
+                            string str = (PointNumbers[i] + 1).ToString() + "+";
 
                             //traverse from outside in to reduce if statements
                             i = PointNumbers.Count - 2;

@@ -84,8 +84,7 @@ namespace PrivaNex.EvdeTix.SurfaceUtilities
                         {
                             // Uses the invariant culture, so a locale that writes decimal commas
                             // cannot make the fields ambiguous.
-                            string toCsv = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", point.X, point.Y, point.Z);
-                            sw.WriteLine(toCsv);
+                            sw.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", point.X, point.Y, point.Z));
                         }
                     }
                 }

@@ -145,10 +145,9 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Stakeout {
                     // type.
                     string description = entityType + " Increment";
                     double elevation = ElevationAt( station );
-                    double stationInc = station;
 
                     stakeoutPoints.Add( new StakeoutPoint( AlignmentBase,
-                                                           stationInc,
+                                                           station,
                                                            null,
                                                            description,
                                                            elevation ) );

@@ -107,8 +107,7 @@ namespace PrivaNex.EvdeTix.CorridorUtilities.RenameSubassemblies {
       }
 
       public int CompareTo( NameMapping other ) {
-         int iComp = string.Compare( this.Name, other.Name, StringComparison.Ordinal );
-         return iComp;
+         return string.Compare( this.Name, other.Name, StringComparison.Ordinal );
       }
    }
 
