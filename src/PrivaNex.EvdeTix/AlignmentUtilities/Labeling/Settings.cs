@@ -9,8 +9,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
         public Settings()
         {
             // Creating these settings opens the form modally and blocks until the user closes it.
-            SOEForm tabbedView = new SOEForm();
-            tabbedView.ShowDialog();
+            SOEForm form = new SOEForm();
+            form.ShowDialog();
         }
     }
 }
