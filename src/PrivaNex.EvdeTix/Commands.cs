@@ -82,7 +82,7 @@ namespace PrivaNex.EvdeTix
         }
 
         [CommandMethod("caltanor_ptable")]
-        public static void CreatePointTable2()
+        public static void CreatePointTable()
         {
             try
             {
