@@ -68,10 +68,10 @@ namespace PrivaNex.Civil3D.PointTable.Objects
         // prompt user for Insertion Point
         private bool getInsertionPoint()
         {
-            var insertionPoint = Active.Editor.GetPoint("\nPick Insertion Point for Table: ");
-            if (insertionPoint.Status == PromptStatus.OK)
+            var pointResult = Active.Editor.GetPoint("\nPick Insertion Point for Table: ");
+            if (pointResult.Status == PromptStatus.OK)
             {
-                _insertionPoint = insertionPoint.Value;
+                _insertionPoint = pointResult.Value;
                 return true;
             }
 
@@ -110,9 +110,9 @@ namespace PrivaNex.Civil3D.PointTable.Objects
             }
 
             // variables to loop through cells
-            var rowIndex = 0;
+            var columnIndex = 0;
             // Index of the first data row: 2 with a title (title row 0, header row 1), 1 without.
-            var firstRow = 2;
+            var dataRow = 2;
 
             // title row, or remove it when there is no title
             if (!string.IsNullOrEmpty(_settings.TableTitle))
@@ -122,51 +122,50 @@ namespace PrivaNex.Civil3D.PointTable.Objects
             }
             else
             {
-                // Removing row 0 shifts the header to row 0, so firstRow becomes 1.
+                // Removing row 0 shifts the header to row 0, so dataRow becomes 1.
                 table.DeleteRows(0, 1);
-                firstRow = 1;
+                dataRow = 1;
             }
 
             // create header cells and size
             foreach (var column in _settings.Columns)
             {
-                // rowIndex is used here as the column index.
-                var headerCell = table.Cells[firstRow - 1, rowIndex];
+                var headerCell = table.Cells[dataRow - 1, columnIndex];
                 configureCell(headerCell, column, column.Title, "Header");
 
                 // A positive width in settings is fixed and scaled; zero or less means fit the
                 // header text.
-                if (column.Width > 0.0) table.Columns[rowIndex].Width = column.Width * getC3DScale();
+                if (column.Width > 0.0) table.Columns[columnIndex].Width = column.Width * getC3DScale();
                 else
-                    table.Columns[rowIndex].Width =
+                    table.Columns[columnIndex].Width =
                         getColumnWidth(headerCell);
 
-                rowIndex++;
+                columnIndex++;
             }
 
             // for each point
             foreach (var point in _points.SortedPoints)
             {
-                rowIndex = 0;
+                columnIndex = 0;
 
                 foreach (var column in _settings.Columns)
                 {
-                    var dataCell = table.Cells[firstRow, rowIndex];
+                    var dataCell = table.Cells[dataRow, columnIndex];
                     configureCell(dataCell, column, Points.GetPointProperty(column.Contents, point), "Data");
 
-                    if (column.Width > 0.0) table.Columns[rowIndex].Width = column.Width * getC3DScale();
+                    if (column.Width > 0.0) table.Columns[columnIndex].Width = column.Width * getC3DScale();
                     else
                     {
                         var width = getColumnWidth(dataCell);
                         // Auto widths only grow, so each column ends at the widest of its header
                         // and data cells.
-                        if (width > table.Columns[rowIndex].Width) table.Columns[rowIndex].Width = width;
+                        if (width > table.Columns[columnIndex].Width) table.Columns[columnIndex].Width = width;
                     }
 
-                    rowIndex++;
+                    columnIndex++;
                 }
 
-                firstRow++;
+                dataRow++;
             }
 
             // Layout is generated before the table goes into model space so cell sizes reflect the
