@@ -172,24 +172,24 @@ namespace PrivaNex.Civil3D.PointTable.Objects
             var alignments = new Alignments();
             var closest = double.MaxValue;
 
-            // loop thru alignments, find offsetTolerance
+            // loop thru alignments, find the offset
             foreach (var alignment in alignments)
                 try
                 {
                     double rawStation = 0;
-                    double rawOffsetTolerance = 0;
+                    double offset = 0;
 
                     // Alignments the point does not project onto throw PointNotOnEntityException
                     // and are skipped.
                     alignment.Alignment.StationOffset(point.Easting, point.Northing, ref rawStation,
-                        ref rawOffsetTolerance);
+                        ref offset);
 
                     // The absolute offset is compared, so the nearest alignment wins whichever
                     // side the point is on.
-                    rawOffsetTolerance = System.Math.Abs(rawOffsetTolerance);
-                    if (rawOffsetTolerance < closest)
+                    offset = System.Math.Abs(offset);
+                    if (offset < closest)
                     {
-                        closest = rawOffsetTolerance;
+                        closest = offset;
                         result = alignment;
                     }
                 }
@@ -229,17 +229,17 @@ namespace PrivaNex.Civil3D.PointTable.Objects
 
             if (_alignmentSelection == 0)
             {
-                var profile = new GetProfile(_alignmentBase);
+                var getProfile = new GetProfile(_alignmentBase);
 
-                if (profile.ProfileBase == null) return;
+                if (getProfile.ProfileBase == null) return;
                 // In the given-alignment mode every point gets the same profile, including points
                 // with no alignment when none was given.
-                foreach (var point in this) point.ProfileBase = profile.ProfileBase;
+                foreach (var point in this) point.ProfileBase = getProfile.ProfileBase;
             }
             else if (_alignmentSelection == 1)
             {
-                foreach (var profile in _alignments.Select(alignment => new GetProfile(alignment))
-                    .Where(profile => profile.ProfileBase != null)) _profiles.Add(profile.ProfileBase);
+                foreach (var getProfile in _alignments.Select(alignment => new GetProfile(alignment))
+                    .Where(getProfile => getProfile.ProfileBase != null)) _profiles.Add(getProfile.ProfileBase);
 
                 foreach (var point in this)
                 foreach (var profile in _profiles)
