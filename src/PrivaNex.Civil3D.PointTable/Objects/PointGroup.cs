@@ -51,8 +51,7 @@ namespace PrivaNex.Civil3D.PointTable.Objects
         {
             // Culture-invariant ordering, so the list order does not change with the user's
             // locale.
-            var sortByName = string.Compare(Name, other.Name, StringComparison.InvariantCulture);
-            return sortByName;
+            return string.Compare(Name, other.Name, StringComparison.InvariantCulture);
         }
     }
 }

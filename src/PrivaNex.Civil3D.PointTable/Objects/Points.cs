@@ -35,8 +35,7 @@ namespace PrivaNex.Civil3D.PointTable.Objects
             // add all points
             foreach (Autodesk.AECC.Interop.Land.AeccPoint point in COM.COM.C3D_Doc.Points)
             {
-                var privanexPoint = new Point(point);
-                Add(privanexPoint);
+                Add(new Point(point));
             }
         }
 
@@ -124,8 +123,7 @@ namespace PrivaNex.Civil3D.PointTable.Objects
                 {
                     // The group's member list comes back as point numbers, which are looked up one
                     // at a time.
-                    var morePoints = (int[]) pointGroup.Points;
-                    foreach (var i in morePoints)
+                    foreach (var i in (int[]) pointGroup.Points)
                     {
                         var sourcePoint = COM.COM.C3D_Doc.Points.Find(i);
                         var point = new Point(sourcePoint);

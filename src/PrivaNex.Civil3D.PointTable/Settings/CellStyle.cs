@@ -86,8 +86,7 @@ namespace PrivaNex.Civil3D.PointTable.Settings
 
         public int CompareTo(CellStyle other)
         {
-            int nameComparison = String.Compare(Name, other.Name, StringComparison.Ordinal);
-            return nameComparison;
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
     } // class CellStyle
 }

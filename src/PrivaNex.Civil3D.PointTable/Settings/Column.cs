@@ -114,8 +114,7 @@ namespace PrivaNex.Civil3D.PointTable.Settings
         public int CompareTo(Column other)
         {
             // Throws if other is null.
-            int sequenceNumberComparison = SequenceNumber.CompareTo(other.SequenceNumber);
-            return sequenceNumberComparison;
+            return SequenceNumber.CompareTo(other.SequenceNumber);
         }
         #endregion INTERFACES
     } // class Column

@@ -17,7 +17,7 @@ namespace PrivaNex.Civil3D.PointTable.Support
         /// </summary>
         public static ObservableCollection<string> ContentEntries()
         {
-            var entries = new ObservableCollection<string>
+            return new ObservableCollection<string>
             {
                 "Number",
                 "Name",
@@ -32,17 +32,15 @@ namespace PrivaNex.Civil3D.PointTable.Support
                 "Profile",
                 "ProfileElevation"
             };
-            return entries;
         }
         public static ObservableCollection<string> Justifications()
         {
-            var justifications = new ObservableCollection<string>
+            return new ObservableCollection<string>
             {
                 "Left",
                 "Center",
                 "Right"
             };
-            return justifications;
         }
         /// <summary>
         /// Missing or unreadable stored settings fall back to defaults, so callers always get a
