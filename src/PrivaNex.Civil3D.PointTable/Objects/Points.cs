@@ -123,9 +123,9 @@ namespace PrivaNex.Civil3D.PointTable.Objects
                 {
                     // The group's member list comes back as point numbers, which are looked up one
                     // at a time.
-                    foreach (var i in (int[]) pointGroup.Points)
+                    foreach (var pointNumber in (int[]) pointGroup.Points)
                     {
-                        var sourcePoint = COM.COM.C3D_Doc.Points.Find(i);
+                        var sourcePoint = COM.COM.C3D_Doc.Points.Find(pointNumber);
                         var point = new Point(sourcePoint);
 
                         setAlignment(point);
