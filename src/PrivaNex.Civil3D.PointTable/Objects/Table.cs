@@ -215,7 +215,7 @@ namespace PrivaNex.Civil3D.PointTable.Objects
                 mText.Attachment = AttachmentPoint.MiddleCenter;
                 mText.Width = 0;
                 mText.TextHeight =
-                    (double) cell.TextHeight.Value;
+                    cell.TextHeight.Value;
                 mText.TextStyleId = cell.TextStyleId.Value;
                 var textPoints = mText.GetBoundingPoints();
                 // Width is the X distance between two bounding corners. The margin is added three
