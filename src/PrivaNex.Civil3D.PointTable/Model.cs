@@ -43,7 +43,7 @@ namespace PrivaNex.Civil3D.PointTable
 
             Autodesk.AutoCAD.DatabaseServices.ResultBuffer resultBuffer = _settingsDictionary.Data;
 
-            if (!(resultBuffer == null))
+            if (resultBuffer != null)
             {
                 try
                 {

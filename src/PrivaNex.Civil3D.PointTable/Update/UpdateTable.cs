@@ -53,7 +53,7 @@ namespace PrivaNex.Civil3D.PointTable.Update
 
             ResultBuffer resultBuffer = _settingsDictionary.Data;
             
-            if (!(resultBuffer == null))
+            if (resultBuffer != null)
             {
                 try
                 {
