@@ -312,8 +312,8 @@ namespace PrivaNex.Civil3D.PointTable.Update
         private void setProfile(Civil3D.Objects.Point point, int rowNumber)
         {
             // Search columns for 'Profile' contents. If no 'Profile' columns, then just exit method
-            bool profileColumns = _columnSettings.Any(c => c.Contents != null && c.Contents.Contains("Profile"));
-            if (!profileColumns) return;
+            bool hasProfileColumn = _columnSettings.Any(c => c.Contents != null && c.Contents.Contains("Profile"));
+            if (!hasProfileColumn) return;
 
             switch (UpdateSettings.AlignmentSelection)
             {
