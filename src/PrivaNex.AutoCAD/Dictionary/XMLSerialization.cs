@@ -41,7 +41,7 @@ namespace PrivaNex.AutoCAD.Dictionary
                     {
                         // Group code 310 holds binary data, so each chunk is stored as one binary
                         // entry after the text entry holding the type name.
-                        typedValues.Add(new TypedValue(310, chunks[i]));
+                        typedValues.Add(new TypedValue((int)DxfCode.BinaryChunk, chunks[i]));
                     }
 
                     return new ResultBuffer(typedValues.ToArray());
@@ -66,7 +66,7 @@ namespace PrivaNex.AutoCAD.Dictionary
                 // code is not 310 is ignored.
                 for (int i = 1; i < values.Length; i++)
                 {
-                    if (values[i].TypeCode == 310)
+                    if (values[i].TypeCode == (int)DxfCode.BinaryChunk)
                     {
                         var chunk = (byte[])values[i].Value;
                         int count = chunk.Length;
