@@ -84,7 +84,7 @@ namespace PrivaNex.AutoCAD.Dictionary {
             int index = 0;
             int remaining = ( int ) stream.Length;
             while (remaining > 0) {
-                int length = ( int ) MAX_CHUNK_LENGTH;
+                int length = MAX_CHUNK_LENGTH;
                 if (length > remaining) {
                     length = remaining;
                 }
