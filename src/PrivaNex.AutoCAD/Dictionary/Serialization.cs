@@ -41,8 +41,7 @@ namespace PrivaNex.AutoCAD.Dictionary {
                 for (int i = 1; i < values.Length; i++) {
                     if (values[i].TypeCode == ( int ) DxfCode.BinaryChunk) {
                         Byte[] chunkBytes = ( Byte[] ) values[i].Value;
-                        int chunkLength = chunkBytes.Length;
-                        s.Write( chunkBytes, 0, chunkLength );
+                        s.Write( chunkBytes, 0, chunkBytes.Length );
                     }
                 }
                 s.Position = 0;

@@ -69,10 +69,9 @@ namespace PrivaNex.AutoCAD.Dictionary
                     if (values[i].TypeCode == (int)DxfCode.BinaryChunk)
                     {
                         var chunk = (byte[])values[i].Value;
-                        int count = chunk.Length;
                         // The chunks are appended in stored order, so the XML is rebuilt only if
                         // the record keeps that order.
-                        ms.Write(chunk, 0, count);
+                        ms.Write(chunk, 0, chunk.Length);
                     }
                 }
 

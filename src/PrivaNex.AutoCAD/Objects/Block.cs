@@ -73,8 +73,7 @@ namespace PrivaNex.AutoCAD.Objects
         {
             // Ordinal ordering puts upper-case names before lower-case, so "Zed" sorts ahead of
             // "abc".
-            int value = String.Compare(Name, other.Name, StringComparison.Ordinal);
-            return value;
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
     }
 }

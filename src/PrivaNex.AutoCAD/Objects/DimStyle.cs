@@ -85,8 +85,7 @@ namespace PrivaNex.AutoCAD.Objects
         public int CompareTo(DimStyle other)
         {
             // Ordinal sort, so upper-case names come before lower-case ones.
-            int value = String.Compare(Name, other.Name, StringComparison.Ordinal);
-            return value;
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
 
 

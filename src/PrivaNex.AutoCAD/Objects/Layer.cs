@@ -153,8 +153,7 @@ namespace PrivaNex.AutoCAD.Objects {
             return Name.Equals(other.Name); }
 
         public int CompareTo(Layer other) {
-            int result = string.Compare(Name, other.Name, StringComparison.Ordinal);
-            return result;
+            return string.Compare(Name, other.Name, StringComparison.Ordinal);
         }
 
         #endregion

@@ -80,8 +80,7 @@ namespace PrivaNex.AutoCAD.Objects
         public int CompareTo(Linetype other)
         {
             // Ordinal comparison; a null other throws.
-            int value = String.Compare(Name, other.Name, StringComparison.Ordinal);
-            return value;
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
     }
 }

@@ -87,8 +87,7 @@ namespace PrivaNex.AutoCAD.Objects {
             return Name.Equals( other.Name ); }
 
         public int CompareTo( TableStyle other ) {
-            int result = String.Compare( Name, other.Name, StringComparison.InvariantCulture );
-            return result;
+            return String.Compare( Name, other.Name, StringComparison.InvariantCulture );
         }
 
         #endregion

@@ -132,8 +132,7 @@ namespace PrivaNex.AutoCAD.Objects {
         }
 
         public int CompareTo( TextStyle other ) {
-            int result = string.Compare( Name, other.Name, StringComparison.Ordinal );
-            return result;
+            return string.Compare( Name, other.Name, StringComparison.Ordinal );
         }
 
         #endregion
