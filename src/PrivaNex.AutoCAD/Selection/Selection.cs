@@ -22,7 +22,7 @@ namespace PrivaNex.AutoCAD.Selection
         {
             // Stays null if the editor throws, so callers must check for null as well as the
             // prompt status.
-            PromptEntityResult peo = null;
+            PromptEntityResult per = null;
             // The document is locked so the prompt also works when called from a modeless window
             // or dialog.
             using (Active.Document.LockDocument())
@@ -31,15 +31,15 @@ namespace PrivaNex.AutoCAD.Selection
                 {
                     try
                     {
-                        PromptEntityOptions peo2 = new PromptEntityOptions(prompt);
+                        PromptEntityOptions peo = new PromptEntityOptions(prompt);
                         // AllowNone lets Enter end the prompt with status None instead of
                         // re-prompting.
-                        peo2.AllowNone = true;
-                        peo2.SetRejectMessage(rejectMessage);
+                        peo.AllowNone = true;
+                        peo.SetRejectMessage(rejectMessage);
                         // false means exact class only; subclasses of type are rejected with
                         // rejectMessage.
-                        peo2.AddAllowedClass(type, false);
-                        peo = Active.Editor.GetEntity(peo2);
+                        peo.AddAllowedClass(type, false);
+                        per = Active.Editor.GetEntity(peo);
                         tr.Commit();
                     }
                     catch (Autodesk.AutoCAD.Runtime.Exception e)
@@ -49,7 +49,7 @@ namespace PrivaNex.AutoCAD.Selection
                     }
                 }
             }
-            return peo;
+            return per;
         }
     }
 }
