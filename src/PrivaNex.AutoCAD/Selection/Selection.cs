@@ -36,8 +36,8 @@ namespace PrivaNex.AutoCAD.Selection
                         // re-prompting.
                         peo.AllowNone = true;
                         peo.SetRejectMessage(rejectMessage);
-                        // false means exact class only; subclasses of type are rejected with
-                        // rejectMessage.
+                        // false admits subclasses of type as well; other classes are rejected
+                        // with rejectMessage.
                         peo.AddAllowedClass(type, false);
                         per = Active.Editor.GetEntity(peo);
                         tr.Commit();
