@@ -119,12 +119,12 @@ namespace PrivaNex.AutoCAD.Objects {
                             using (Transaction trInto = toDb.TransactionManager.StartTransaction( )) {
                                 // Get the source table record from the source database
                                 LayerTable lrTableFrom = (LayerTable) trFrom.GetObject( fromDb.LayerTableId, OpenMode.ForRead, false );
-                                LayerTableRecord lrIdFrom = (LayerTableRecord) trFrom.GetObject( lrTableFrom[layerName], OpenMode.ForRead );
+                                LayerTableRecord lrFrom = (LayerTableRecord) trFrom.GetObject( lrTableFrom[layerName], OpenMode.ForRead );
 
                                 LayerTable lrTableInto = (LayerTable) trInto.GetObject( toDb.LayerTableId, OpenMode.ForWrite, false );
 
                                 // Clone the source table record into the destination
-                                ids.Add( lrIdFrom.ObjectId );
+                                ids.Add( lrFrom.ObjectId );
                                 toDb.WblockCloneObjects( ids, lrTableInto.ObjectId, iMap, drc, false );
 
                                 trInto.Commit( );

@@ -44,12 +44,12 @@ namespace PrivaNex.AutoCAD.Objects {
                             using (Transaction trInto = toDb.TransactionManager.StartTransaction( )) {
                                 // Get the source table record from the source database
                                 TextStyleTable tsTableFrom = (TextStyleTable) trFrom.GetObject( fromDb.TextStyleTableId, OpenMode.ForRead, false );
-                                TextStyleTableRecord tsIdFrom = (TextStyleTableRecord) trFrom.GetObject( tsTableFrom[textStyleName], OpenMode.ForRead );
+                                TextStyleTableRecord tsFrom = (TextStyleTableRecord) trFrom.GetObject( tsTableFrom[textStyleName], OpenMode.ForRead );
 
                                 TextStyleTable tsTableInto = (TextStyleTable) trInto.GetObject( toDb.TextStyleTableId, OpenMode.ForWrite, false );
 
                                 // Clone the source table record into the destination
-                                ids.Add( tsIdFrom.ObjectId );
+                                ids.Add( tsFrom.ObjectId );
                                 toDb.WblockCloneObjects( ids, tsTableInto.ObjectId, iMap, drc, false );
 
                                 trInto.Commit( );
