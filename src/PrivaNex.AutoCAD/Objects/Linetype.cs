@@ -40,16 +40,16 @@ namespace PrivaNex.AutoCAD.Objects
                         {
                             using (Transaction toTrans = toDB.TransactionManager.StartTransaction())
                             {
-                                LinetypeTable fromDST = (LinetypeTable)fromTrans.GetObject(fromDB.LinetypeTableId, OpenMode.ForRead, false);
+                                LinetypeTable fromLT = (LinetypeTable)fromTrans.GetObject(fromDB.LinetypeTableId, OpenMode.ForRead, false);
                                 // A missing linetypeName throws here; only the AutoCAD runtime
                                 // exception is caught, so other exceptions reach the caller.
-                                LinetypeTableRecord fromDSTR = (LinetypeTableRecord)fromTrans.GetObject(fromDST[linetypeName], OpenMode.ForRead);
-                                LinetypeTable toDST = (LinetypeTable)toTrans.GetObject(toDB.LinetypeTableId, OpenMode.ForWrite, false);
+                                LinetypeTableRecord fromLTR = (LinetypeTableRecord)fromTrans.GetObject(fromLT[linetypeName], OpenMode.ForRead);
+                                LinetypeTable toLT = (LinetypeTable)toTrans.GetObject(toDB.LinetypeTableId, OpenMode.ForWrite, false);
 
-                                ids.Add(fromDSTR.ObjectId);
+                                ids.Add(fromLTR.ObjectId);
                                 // The source id goes into the destination linetype table, with the
                                 // id mapping filled into map.
-                                toDB.WblockCloneObjects(ids, toDST.ObjectId, map, drc, false);
+                                toDB.WblockCloneObjects(ids, toLT.ObjectId, map, drc, false);
                                 // Only the destination transaction commits; the source one rolls
                                 // back on dispose, so fromDoc is untouched.
                                 toTrans.Commit();

@@ -29,11 +29,11 @@ namespace PrivaNex.AutoCAD.Objects
             {
                 using (Transaction tr = tm.StartTransaction())
                 {
-                    using (LinetypeTable dst = (LinetypeTable)tm.GetObject(db.LinetypeTableId, OpenMode.ForWrite))
+                    using (LinetypeTable lt = (LinetypeTable)tm.GetObject(db.LinetypeTableId, OpenMode.ForWrite))
                     {
                         try
                         {
-                            foreach (ObjectId id in dst)
+                            foreach (ObjectId id in lt)
                             {
                                 if (!id.IsErased)
                                 {
