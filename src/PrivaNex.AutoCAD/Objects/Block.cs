@@ -19,9 +19,9 @@ namespace PrivaNex.AutoCAD.Objects
         /// <value>The document.</value>
         public Document Document { get; protected set; }
         /// <summary>
-        /// Gets the block reference.
+        /// Gets the block table record.
         /// </summary>
-        /// <value>The block reference.</value>
+        /// <value>The block table record.</value>
         public BlockTableRecord BlockTableRecord { get; protected set; }
         /// <summary>
         /// Gets the name.
@@ -33,13 +33,13 @@ namespace PrivaNex.AutoCAD.Objects
         /// Initializes a new instance of the <see cref="Block" /> class.
         /// </summary>
         /// <param name="document">The document.</param>
-        /// <param name="blockReference">The block reference.</param>
-        public Block(Document document, BlockTableRecord blockReference)
+        /// <param name="blockTableRecord">The block table record.</param>
+        public Block(Document document, BlockTableRecord blockTableRecord)
         {
             Document = document;
-            BlockTableRecord = blockReference;
+            BlockTableRecord = blockTableRecord;
             // Read while the record is open: the list sorts after its transaction has ended.
-            Name = blockReference.Name;
+            Name = blockTableRecord.Name;
         }
 
         /// <summary>
