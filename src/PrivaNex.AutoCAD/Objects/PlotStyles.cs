@@ -27,13 +27,13 @@ namespace PrivaNex.AutoCAD.Objects
 
         private void populateList()
         {
-            ObjectId styleTable = Document.Database.PlotStyleNameDictionaryId;
+            ObjectId plotStyleDictionaryId = Document.Database.PlotStyleNameDictionaryId;
 
             using (Document.LockDocument())
             {
                 using (Transaction tr = Document.Database.TransactionManager.StartTransaction())
                 {
-                    using (DBDictionary pstyleTable = tr.GetObject(styleTable, OpenMode.ForRead) as DBDictionary)
+                    using (DBDictionary pstyleTable = tr.GetObject(plotStyleDictionaryId, OpenMode.ForRead) as DBDictionary)
                     {
                         try
                         {
