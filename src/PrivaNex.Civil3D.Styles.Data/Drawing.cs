@@ -58,9 +58,7 @@ namespace PrivaNex.Civil3D.Styles.Data
         /// </summary>
         public int CompareTo(Drawing other)
         {
-            var c = Name.CompareTo(other.Name);
-
-            return c;
+            return Name.CompareTo(other.Name);
         }
 
         #endregion

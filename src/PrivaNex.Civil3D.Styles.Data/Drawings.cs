@@ -32,8 +32,7 @@ namespace PrivaNex.Civil3D.Styles.Data
                 // CivilApplication.ActiveDocument follows the active document, so each drawing is
                 // activated first to get its own CivilDocument.
                 Application.DocumentManager.MdiActiveDocument = doc;
-                var d = new Drawing(doc, CivilApplication.ActiveDocument, styleType);
-                Add(d);
+                Add(new Drawing(doc, CivilApplication.ActiveDocument, styleType));
             }
         }
     }

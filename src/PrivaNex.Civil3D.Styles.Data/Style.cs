@@ -50,16 +50,14 @@ namespace PrivaNex.Civil3D.Styles.Data
 
                 if (labelStyle != null)
                 {
-                    LabelStyle pLabelStyle = labelStyle;
-                    if (pLabelStyle.ChildrenCount > 0)
+                    if (labelStyle.ChildrenCount > 0)
                     {
-                        for (var i = 0; i < pLabelStyle.ChildrenCount; i++)
+                        for (var i = 0; i < labelStyle.ChildrenCount; i++)
                         {
                             // Each sub-style goes through this same constructor, so nested
                             // sub-styles are read recursively while the parent's transaction is
                             // open.
-                            var style = new Style(AcadDocument, pLabelStyle[i], true, this);
-                            Children.Add(style);
+                            Children.Add(new Style(AcadDocument, labelStyle[i], true, this));
                         }
 
                         Children.Sort();
@@ -98,8 +96,7 @@ namespace PrivaNex.Civil3D.Styles.Data
         public int CompareTo(Style other)
         {
             // Ordinal comparison is case-sensitive: "B" sorts before "a".
-            var reval = String.Compare(Name, other.Name, StringComparison.Ordinal);
-            return reval;
+            return String.Compare(Name, other.Name, StringComparison.Ordinal);
         }
     }
 }
