@@ -105,21 +105,21 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
             }
             if (!type.IsClass){return;}
             PropertyInfo[] properties = type.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
-            foreach (PropertyInfo method in properties)
+            foreach (PropertyInfo propertyInfo in properties)
             {
                 // Regular fields
-                if (method.Name == "MarkerSymbolName" || method.Name == "SymbolBlockName" || method.Name == "AutoCADBlockSymbolBlockName" || method.Name == "MultiViewBlockSymbolBlockName")
+                if (propertyInfo.Name == "MarkerSymbolName" || propertyInfo.Name == "SymbolBlockName" || propertyInfo.Name == "AutoCADBlockSymbolBlockName" || propertyInfo.Name == "MultiViewBlockSymbolBlockName")
                 {
                     // These are the member names that hold block names; each match becomes a
                     // record.
-                    Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(style,data,method,path + "." + method.Name, Property.CollectionMethodEnum.Property));
+                    Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(style,data,propertyInfo,path + "." + propertyInfo.Name, Property.CollectionMethodEnum.Property));
                 }
                 else
                 {
                     try
                     {
-                        object childData = method.GetValue(data, null);
-                        LookForBlockProperty(style, childData, path + "." + method.Name);
+                        object childData = propertyInfo.GetValue(data, null);
+                        LookForBlockProperty(style, childData, path + "." + propertyInfo.Name);
                     }
                     catch
                     {
@@ -127,11 +127,11 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
                     }
                 }
                 // ObjectID's
-                if (method.Name.EndsWith("LabelStyleId"))
+                if (propertyInfo.Name.EndsWith("LabelStyleId"))
                 {
                     try
                     {
-                        Autodesk.Civil.DatabaseServices.Styles.LabelStyle labelStyle = Utilities.GetLabelStyle((ObjectId)method.GetValue(data,null));
+                        Autodesk.Civil.DatabaseServices.Styles.LabelStyle labelStyle = Utilities.GetLabelStyle((ObjectId)propertyInfo.GetValue(data,null));
                         LookForComponents(style,labelStyle,"BlockName");
                     }
                     catch
@@ -141,12 +141,12 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
                 }
                 // Matches names like MarkerStyleAtMainBaselineId as well as ones ending in
                 // MarkerStyleId, so linked marker styles are scanned.
-                if (method.Name.EndsWith("MarkerStyleId") || (method.Name.StartsWith("MarkerStyle") && method.Name.EndsWith("Id")))
+                if (propertyInfo.Name.EndsWith("MarkerStyleId") || (propertyInfo.Name.StartsWith("MarkerStyle") && propertyInfo.Name.EndsWith("Id")))
                 {
                     try
                     {
-                        Autodesk.Civil.DatabaseServices.Styles.MarkerStyle markerStyle = Utilities.GetMarkerStyle((ObjectId)method.GetValue(data, null));
-                        LookForBlockProperty(style, markerStyle, path + "." + method.Name);
+                        Autodesk.Civil.DatabaseServices.Styles.MarkerStyle markerStyle = Utilities.GetMarkerStyle((ObjectId)propertyInfo.GetValue(data, null));
+                        LookForBlockProperty(style, markerStyle, path + "." + propertyInfo.Name);
                     }
                     catch
                     {
@@ -170,13 +170,13 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
                 {
                     SlopePatternComponent slopePatternComponent = slopePatternStyle[i];
                     PropertyInfo[] properties = slopePatternComponent.SlopeLineSymbol.GetType().GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
-                    foreach (PropertyInfo method in properties)
+                    foreach (PropertyInfo propertyInfo in properties)
                     {
-                        if (method.Name == "BlockName")
+                        if (propertyInfo.Name == "BlockName")
                         {
                             // The path is fixed, so all components of a style share the same path
                             // text.
-                            Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(style,slopePatternComponent.SlopeLineSymbol,method,"SlopeLineSymbol.BlockName",Property.CollectionMethodEnum.SlopePatternComponent));
+                            Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(style,slopePatternComponent.SlopeLineSymbol,propertyInfo,"SlopeLineSymbol.BlockName",Property.CollectionMethodEnum.SlopePatternComponent));
                         }
                     }
                 }

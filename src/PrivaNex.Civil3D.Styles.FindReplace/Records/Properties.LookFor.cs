@@ -68,18 +68,18 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
             Type type = data.GetType();
             if (!type.IsClass){return;}
             PropertyInfo[] properties = type.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
-            foreach (PropertyInfo method in properties)
+            foreach (PropertyInfo propertyInfo in properties)
             {
-                if (method.Name == propertyName)
+                if (propertyInfo.Name == propertyName)
                 {
-                    Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(null,data,method,path + "." + method.Name, Property.CollectionMethodEnum.LabelStyleDefault));
+                    Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(null,data,propertyInfo,path + "." + propertyInfo.Name, Property.CollectionMethodEnum.LabelStyleDefault));
                 }
                 else
                 {
                     try
                     {
-                        object childData = method.GetValue(data, null);
-                        LookForDefault(childData, path + "." + method.Name, propertyName);
+                        object childData = propertyInfo.GetValue(data, null);
+                        LookForDefault(childData, path + "." + propertyInfo.Name, propertyName);
                     }
                     catch
                     {

@@ -154,20 +154,20 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
             // primitives.
             if (!type.IsClass){return;}
             PropertyInfo[] properties = type.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
-            foreach (PropertyInfo method in properties)
+            foreach (PropertyInfo propertyInfo in properties)
             {
                 // A match is recorded and not walked further; every other property is walked,
                 // which can recurse deeply on object graphs.
-                if (method.Name == propertyName)
+                if (propertyInfo.Name == propertyName)
                 {
-                    Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(style,data,method,path + "." + method.Name, Property.CollectionMethodEnum.Property));
+                    Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(style,data,propertyInfo,path + "." + propertyInfo.Name, Property.CollectionMethodEnum.Property));
                 }
                 else
                 {
                     try
                     {
-                        object childData = method.GetValue(data, null);
-                        LookForProperty(style, childData, path + "." + method.Name, propertyName);
+                        object childData = propertyInfo.GetValue(data, null);
+                        LookForProperty(style, childData, path + "." + propertyInfo.Name, propertyName);
                     }
                     catch
                     {
@@ -176,12 +176,12 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
                 }
                 // Label style ids are followed into the referenced label style, so references held
                 // inside linked styles are found as well.
-                if (method.Name.EndsWith("LabelStyleId"))
+                if (propertyInfo.Name.EndsWith("LabelStyleId"))
                 {
                     try
                     {
-                        Autodesk.Civil.DatabaseServices.Styles.LabelStyle labelStyle = Utilities.GetLabelStyle((ObjectId)method.GetValue(data,null));
-                        LookForProperty(style, labelStyle, path + "." + method.Name, propertyName);
+                        Autodesk.Civil.DatabaseServices.Styles.LabelStyle labelStyle = Utilities.GetLabelStyle((ObjectId)propertyInfo.GetValue(data,null));
+                        LookForProperty(style, labelStyle, path + "." + propertyInfo.Name, propertyName);
                     }
                     catch
                     {

@@ -27,18 +27,18 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
             Type type = data.GetType();
             if (!type.IsClass){return;}
             PropertyInfo[] properties = type.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public);
-            foreach (PropertyInfo method in properties)
+            foreach (PropertyInfo propertyInfo in properties)
             {
-                if (method.Name.EndsWith("TextStyle"))
+                if (propertyInfo.Name.EndsWith("TextStyle"))
                 {
-                    Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(style,data,method,path + "." + method.Name, style.Type.Name.EndsWith("BandStyle") ? Property.CollectionMethodEnum.BandStyleProperty : Property.CollectionMethodEnum.Property));
+                    Add(new PrivaNex.Civil3D.Styles.FindReplace.Records.Property(style,data,propertyInfo,path + "." + propertyInfo.Name, style.Type.Name.EndsWith("BandStyle") ? Property.CollectionMethodEnum.BandStyleProperty : Property.CollectionMethodEnum.Property));
                 }
                 else
                 {
                     try
                     {
-                        object childData = method.GetValue(data, null);
-                        LookForTextStyleProperty(style, childData, path + "." + method.Name);
+                        object childData = propertyInfo.GetValue(data, null);
+                        LookForTextStyleProperty(style, childData, path + "." + propertyInfo.Name);
                     }
                     catch
                     {
