@@ -68,9 +68,9 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                     // Indexing by name requires a style named "Name Only" to exist in the
                     // collection.
                     Acad.DatabaseServices.ObjectId id = Civ.ApplicationServices.CivilApplication.ActiveDocument.Styles.LabelStyles.PipeLabelStyles.PlanProfileLabelStyles["Name Only"];
-                    Civ.DatabaseServices.Styles.LabelStyle prof = tr.GetObject(id, Acad.DatabaseServices.OpenMode.ForRead) as Civ.DatabaseServices.Styles.LabelStyle;
+                    Civ.DatabaseServices.Styles.LabelStyle parent = tr.GetObject(id, Acad.DatabaseServices.OpenMode.ForRead) as Civ.DatabaseServices.Styles.LabelStyle;
 
-                    Acad.DatabaseServices.ObjectId subID = prof["(E) Name Only"];
+                    Acad.DatabaseServices.ObjectId subID = parent["(E) Name Only"];
                     Civ.DatabaseServices.Styles.LabelStyle sub = tr.GetObject(subID, Acad.DatabaseServices.OpenMode.ForRead) as Civ.DatabaseServices.Styles.LabelStyle;
                     Acad.DatabaseServices.ObjectIdCollection oIDs = sub.GetComponents(Civ.DatabaseServices.Styles.LabelStyleComponentType.Text);
                     // Assumes the child style has at least one text component; an empty collection
@@ -80,7 +80,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 
                     try
                     {
-                        string n = textComp.Border.Linetype.Value;
+                        string linetype = textComp.Border.Linetype.Value;
                     }
                     catch (Exception ex)
                     {
@@ -100,20 +100,20 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
         public static void Test()
         {
             Acad.EditorInput.Editor ed = Acad.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
-            var s = new PrivaNex.Civil3D.Styles.FindReplace.Records.TextStyles(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument, Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument);
-            foreach (PrivaNex.Civil3D.Styles.FindReplace.Records.Property r in s)
+            var records = new PrivaNex.Civil3D.Styles.FindReplace.Records.TextStyles(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument, Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument);
+            foreach (PrivaNex.Civil3D.Styles.FindReplace.Records.Property record in records)
             {
                 // A record with no style is reported under a fixed label in place of a style name.
-                if (r.Style == null)
+                if (record.Style == null)
                 {
-                    ed.WriteMessage(string.Format("\n {0}  {1}  {2}", "DefaultLabelStyle", r.Path, r.Value));
+                    ed.WriteMessage(string.Format("\n {0}  {1}  {2}", "DefaultLabelStyle", record.Path, record.Value));
                     continue;
                 }
 
-                ed.WriteMessage(string.Format("\n {0}  {1}  {2}  {3}", r.StyleType, r.Style.Name, r.Path, r.Value));
+                ed.WriteMessage(string.Format("\n {0}  {1}  {2}  {3}", record.StyleType, record.Style.Name, record.Path, record.Value));
             }
 
-            s.Replace("romans");
+            records.Replace("romans");
         }
 
         /// <summary>
@@ -123,49 +123,49 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
         public static void Test2()
         {
             Acad.EditorInput.Editor ed = Acad.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
-            var s = new PrivaNex.Civil3D.Styles.FindReplace.Records.Layers(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument, Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument, "0");
-            foreach (var r in s.RecordsUnfiltered)
+            var records = new PrivaNex.Civil3D.Styles.FindReplace.Records.Layers(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument, Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument, "0");
+            foreach (var record in records.RecordsUnfiltered)
             {
-                // This line reads r.Style.Name before the null check below, so it needs Style set
+                // This line reads record.Style.Name before the null check below, so it needs Style set
                 // whenever Value is null.
-                if (r.Value == null) ed.WriteMessage("\n" + r.Style.Name + " " + r.PropertyInfo.Name + " " + r.PropertyInfo.PropertyType.Name);
-                if (r.Style == null)
+                if (record.Value == null) ed.WriteMessage("\n" + record.Style.Name + " " + record.PropertyInfo.Name + " " + record.PropertyInfo.PropertyType.Name);
+                if (record.Style == null)
                 {
                     continue;
                 }
 
                 try
                 {
-                    string str = (string)r.Value;
+                    string str = (string)record.Value;
                 }
                 catch
                 {
 
-                    ed.WriteMessage("\n" + r.Style.Name + " " + r.PropertyInfo.Name + " " + r.PropertyInfo.PropertyType.Name);
+                    ed.WriteMessage("\n" + record.Style.Name + " " + record.PropertyInfo.Name + " " + record.PropertyInfo.PropertyType.Name);
                 }
             }
 
             // Replaces the matching layer values with "drew".
-            s.Replace("drew");
+            records.Replace("drew");
         }
 
         public static void Test3()
         {
             Acad.EditorInput.Editor ed = Acad.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
             // Blocks records are built without a search value, unlike Layers.
-            var s = new PrivaNex.Civil3D.Styles.FindReplace.Records.Blocks(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument, Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument);
-            foreach (PrivaNex.Civil3D.Styles.FindReplace.Records.Property r in s)
+            var records = new PrivaNex.Civil3D.Styles.FindReplace.Records.Blocks(Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument, Autodesk.Civil.ApplicationServices.CivilApplication.ActiveDocument);
+            foreach (PrivaNex.Civil3D.Styles.FindReplace.Records.Property record in records)
             {
-                if (r.Style == null)
+                if (record.Style == null)
                 {
-                    ed.WriteMessage(string.Format("\n {0}  {1}  {2}", "No Style", r.Path, r.Value));
+                    ed.WriteMessage(string.Format("\n {0}  {1}  {2}", "No Style", record.Path, record.Value));
                     continue;
                 }
 
-                ed.WriteMessage(string.Format("\n {0}  {1}  {2}  {3}", r.StyleType, r.Style.Name, r.Path, r.Value));
+                ed.WriteMessage(string.Format("\n {0}  {1}  {2}  {3}", record.StyleType, record.Style.Name, record.Path, record.Value));
             }
 
-            s.Replace("drew");
+            records.Replace("drew");
         }
 
         /// <summary>
@@ -182,7 +182,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 
                 using (Acad.DatabaseServices.Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    var cas = tr.GetObject(id, Acad.DatabaseServices.OpenMode.ForWrite) as Civ.DatabaseServices.Styles.MassHaulViewStyle;
+                    var style = tr.GetObject(id, Acad.DatabaseServices.OpenMode.ForWrite) as Civ.DatabaseServices.Styles.MassHaulViewStyle;
                     tr.Commit();
                 }
             }
@@ -201,9 +201,9 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                 // needs the caller to hold one.
                 using (Acad.DatabaseServices.Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    var cas = tr.GetObject(id, Acad.DatabaseServices.OpenMode.ForWrite) as Civ.DatabaseServices.Styles.IntersectionStyle;
+                    var style = tr.GetObject(id, Acad.DatabaseServices.OpenMode.ForWrite) as Civ.DatabaseServices.Styles.IntersectionStyle;
 
-                    Civ.DatabaseServices.Styles.DisplayStyle ds = cas.GetDisplayStylePlan();
+                    Civ.DatabaseServices.Styles.DisplayStyle ds = style.GetDisplayStylePlan();
                     ed.WriteMessage("\n" + ds.Layer);
                     ds.Layer = "C-ANNO";
                     tr.Commit();
