@@ -155,9 +155,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 
 			using (PrivaNex.AutoCAD.Active.Document.LockDocument())
 			{
-				LabelStyle ls = PrivaNex.AutoCAD.Active.Database.TransactionManager.GetObject(labelStyleId, OpenMode.ForWrite) as LabelStyle;
-
-				labelStyle = ls;
+				labelStyle = PrivaNex.AutoCAD.Active.Database.TransactionManager.GetObject(labelStyleId, OpenMode.ForWrite) as LabelStyle;
 			}
 
 			return labelStyle;
@@ -172,9 +170,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
 
 			using (PrivaNex.AutoCAD.Active.Document.LockDocument())
 			{
-				MarkerStyle ms = PrivaNex.AutoCAD.Active.Database.TransactionManager.GetObject(markerStyleId, OpenMode.ForWrite) as MarkerStyle;
-
-				markerStyle = ms;
+				markerStyle = PrivaNex.AutoCAD.Active.Database.TransactionManager.GetObject(markerStyleId, OpenMode.ForWrite) as MarkerStyle;
 			}
 
 			return markerStyle;

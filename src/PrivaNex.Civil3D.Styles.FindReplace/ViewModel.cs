@@ -507,8 +507,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                     }
                     else
                     {
-                        LineWeight lineweight = PrivaNex.Civil3D.Styles.FindReplace.Records.Lineweights.GetLineWeight(SelectedSearchItem);
-                        _lineweightRecords.Filter(lineweight);
+                        _lineweightRecords.Filter(PrivaNex.Civil3D.Styles.FindReplace.Records.Lineweights.GetLineWeight(SelectedSearchItem));
                     }
                     
                     PropertyRecords = new List<Records.Property>(_lineweightRecords);

@@ -121,8 +121,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
 				{
 					foreach (System.Reflection.ParameterInfo parameter in method.GetParameters())
 					{
-						Type p = parameter.ParameterType;
-						System.Reflection.FieldInfo[] fields = p.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+						System.Reflection.FieldInfo[] fields = parameter.ParameterType.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
 
 						foreach (System.Reflection.FieldInfo field in fields)
 						{

@@ -250,17 +250,17 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
             {
                 // Linked marker styles are opened for write too, so edits reached through the
                 // intersection style can be saved.
-                MarkerStyle markerStyle = tr.GetObject(((IntersectionStyle)styleBase).MarkerStyleId, OpenMode.ForWrite) as MarkerStyle;
+                tr.GetObject(((IntersectionStyle)styleBase).MarkerStyleId, OpenMode.ForWrite);
             }
             if (styleBase.ToString().EndsWith("AssemblyStyle"))
             {
                 // An assembly style links five marker styles, and all of them are opened for
                 // write.
-                MarkerStyle markerStyle1 = tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtAssemblyOriginId, OpenMode.ForWrite) as MarkerStyle;
-                MarkerStyle markerStyle2 = tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtMainBaselineId, OpenMode.ForWrite) as MarkerStyle;
-                MarkerStyle markerStyle3 = tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtMainBaselineOriginId, OpenMode.ForWrite) as MarkerStyle;
-                MarkerStyle markerStyle4 = tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtOffsetBaselineId, OpenMode.ForWrite) as MarkerStyle;
-                MarkerStyle markerStyle5 = tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtOffsetBaselineOriginId, OpenMode.ForWrite) as MarkerStyle;
+                tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtAssemblyOriginId, OpenMode.ForWrite);
+                tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtMainBaselineId, OpenMode.ForWrite);
+                tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtMainBaselineOriginId, OpenMode.ForWrite);
+                tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtOffsetBaselineId, OpenMode.ForWrite);
+                tr.GetObject(((AssemblyStyle)styleBase).MarkerStyleAtOffsetBaselineOriginId, OpenMode.ForWrite);
             }
         }
         ///<summary>
