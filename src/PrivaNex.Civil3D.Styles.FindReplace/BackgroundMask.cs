@@ -31,7 +31,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
             }
 
             var bm = new PrivaNex.Civil3D.Styles.FindReplace.Records.BackgroundMasks(Active.Document, Civ.ApplicationServices.CivilApplication.ActiveDocument);
-            bm.Replace(pr.StringResult == "On" ? true : false);
+            bm.Replace(pr.StringResult == "On");
         }
     }
 }

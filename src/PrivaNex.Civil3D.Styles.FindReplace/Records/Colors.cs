@@ -87,7 +87,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
 
 			if (result == DialogResult.OK)
 			{
-				color = (Color)cd.Color;
+				color = cd.Color;
 			}
 
 			return color;

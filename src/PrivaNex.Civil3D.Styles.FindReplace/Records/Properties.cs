@@ -200,7 +200,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace.Records
             else
             {
                 // Matching ignores case; property values that are not strings make the cast throw.
-                Wildcard w = new Wildcard(filter.ToString(),System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                Wildcard w = new Wildcard(filter,System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 // Results are rebuilt from RecordsUnfiltered each time, so successive filters
                 // replace each other instead of narrowing.
                 Clear();
