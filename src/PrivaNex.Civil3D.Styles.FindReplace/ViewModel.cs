@@ -448,7 +448,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                     // The value is checked first so a bad string shows an error box instead of
                     // throwing inside Filter below.
                     if (SelectedSearchItem != "*")
-                        if (!getColor(SelectedSearchItem))
+                        if (!isValidColor(SelectedSearchItem))
                             return false;
                     
                     if (_colorRecords == null)
@@ -489,7 +489,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                     break;
                 case "Lineweight":
                     if (SelectedSearchItem != "*")
-                        if (!getLineweight(SelectedSearchItem))
+                        if (!isValidLineweight(SelectedSearchItem))
                             return false;    
                     
                     if (_lineweightRecords == null)
@@ -601,7 +601,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                 case "Color":
                     // The replace string is checked before any record changes, so a bad value
                     // shows an error box instead of leaving the update half done.
-                    if (!getColor(SelectedReplaceItem))
+                    if (!isValidColor(SelectedReplaceItem))
                         return;
                     
                     if (_colorRecords != null)
@@ -618,7 +618,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                     }
                     return;
                 case "Lineweight":
-                    if (!getLineweight(SelectedReplaceItem))
+                    if (!isValidLineweight(SelectedReplaceItem))
                         return;    
                     
                     if (_lineweightRecords != null)
@@ -706,7 +706,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                     }
                     return;
                 case "Color":
-                    if (!getColor(SelectedReplaceItem))
+                    if (!isValidColor(SelectedReplaceItem))
                         return;
                     
                     if (_colorRecords != null)
@@ -723,7 +723,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
                     }
                     return;
                 case "Lineweight":
-                    if (!getLineweight(SelectedReplaceItem))
+                    if (!isValidLineweight(SelectedReplaceItem))
                         return;    
                     
                     if (_lineweightRecords != null)
@@ -762,7 +762,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
         /// Only checks that GetColor can parse the text. Any exception counts as invalid and is
         /// reported to the user; the parsed color is thrown away and parsed again by the caller.
         /// </summary>
-        private bool getColor(string name)
+        private bool isValidColor(string name)
         {
             try
             {
@@ -780,7 +780,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
         /// Same check for lineweight text. It returns false after showing an error box when
         /// GetLineWeight throws.
         /// </summary>
-        private bool getLineweight(string name)
+        private bool isValidLineweight(string name)
         {
             try
             {
