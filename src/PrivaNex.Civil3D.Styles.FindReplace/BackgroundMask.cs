@@ -1,5 +1,4 @@
 using PrivaNex.AutoCAD;
-using AD = Autodesk.AutoCAD;
 using Civ = Autodesk.Civil;
 using Acad = Autodesk.AutoCAD;
 using PrivaNex.Civil3D.Styles.FindReplace.Records;
@@ -14,7 +13,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
     {
         public BackgroundMask()
         {
-            var kwo = new AD.EditorInput.PromptKeywordOptions("");
+            var kwo = new Acad.EditorInput.PromptKeywordOptions("");
             kwo.Message = "\nTurn Background Mask ";
             kwo.Keywords.Add("On");
             kwo.Keywords.Add("Off");
@@ -22,7 +21,7 @@ namespace PrivaNex.Civil3D.Styles.FindReplace
             // With AllowNone, pressing Enter returns OK with the default keyword, so an empty
             // reply turns the mask on.
             kwo.AllowNone = true;
-            AD.EditorInput.PromptResult pr = Active.Editor.GetKeywords(kwo);
+            Acad.EditorInput.PromptResult pr = Active.Editor.GetKeywords(kwo);
 
             // Cancel or any other non-OK status leaves the drawing unchanged.
             if (pr.Status != Acad.EditorInput.PromptStatus.OK)
