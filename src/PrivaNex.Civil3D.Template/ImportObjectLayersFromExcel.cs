@@ -166,10 +166,9 @@ namespace PrivaNex.Civil3D.Template
                         {
                             SettingsObjectLayer objectLayer = objectLayerList.GetObjectLayerSetting(settingsObjectLayerType);
                             Layer layer = new Layer(doc, objectLayerName);
-                            LayerTableRecord x = layer.LayerTableRecord;
                             // The layer name is set only when the Layer wrapper yields a record.
                             // The modifier and lock are applied either way.
-                            if (x != null)
+                            if (layer.LayerTableRecord != null)
                             {
                                 objectLayer.LayerName = objectLayerName;
                             }
