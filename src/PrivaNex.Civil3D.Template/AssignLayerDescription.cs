@@ -56,13 +56,13 @@ namespace PrivaNex.Civil3D.Template
                 string line;
                 while ((line = reader.ReadLine()) != null)
                 {
-                    string[] descriptionAndWord = line.Split(',');
+                    string[] wordAndDescription = line.Split(',');
                     string unused;
                     // The first line for a key wins. Later duplicates are skipped so Add never
                     // throws on them.
-                    if (!_dictionaryLayerDescriptions.TryGetValue(descriptionAndWord[0], out unused))
+                    if (!_dictionaryLayerDescriptions.TryGetValue(wordAndDescription[0], out unused))
                     {
-                        _dictionaryLayerDescriptions.Add(descriptionAndWord[0], descriptionAndWord[1]);
+                        _dictionaryLayerDescriptions.Add(wordAndDescription[0], wordAndDescription[1]);
                     }
                 }
             }
