@@ -83,10 +83,10 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
         /// </summary>
         private double getDirection(AlignmentBase alignmentBase, double station, double offset)
         {
-            double n = 0, e = 0, dir = 0;
+            double easting = 0, northing = 0, dir = 0;
             try
             {
-                alignmentBase.Alignment.PointLocation(station, offset, 0, ref n, ref e, ref dir);
+                alignmentBase.Alignment.PointLocation(station, offset, 0, ref easting, ref northing, ref dir);
             }
             catch (Exception)
             {
@@ -115,13 +115,13 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
             // gives the fixed ElevDiff. Any other value uses gutter mode, where G1 applies beyond
             // the gutter width and G2 across it, plus GutterDiff: offset 5, width 1.5, G1 2, G2 8,
             // diff 0.1 give 0.07 + 0.12 + 0.1 = 0.29.
-            double lengthDiff=0;
+            double elevationDiff=0;
             if (_settings.ByGrade == 0)
-                lengthDiff = _settings.Grade * 0.01 * Math.Abs(Offset2) + _settings.Dist;
+                elevationDiff = _settings.Grade * 0.01 * Math.Abs(Offset2) + _settings.Dist;
             else if (_settings.ByGrade == 1)
-                lengthDiff = _settings.ElevDiff;
+                elevationDiff = _settings.ElevDiff;
             else
-                lengthDiff = _settings.GutterG1 * 0.01 * (Math.Abs(Offset2) - Math.Abs(_settings.GutterOF)) +
+                elevationDiff = _settings.GutterG1 * 0.01 * (Math.Abs(Offset2) - Math.Abs(_settings.GutterOF)) +
                              _settings.GutterG2 * 0.01 * Math.Abs(_settings.GutterOF) + _settings.GutterDiff;
 
 
@@ -140,7 +140,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
             {
                 // GradeAt is a ratio, so it is multiplied by 100 for the percent message. Any
                 // exception here resets the elevation to the sentinel.
-                Elevation = profile2.ElevationAt(Station2)+lengthDiff;
+                Elevation = profile2.ElevationAt(Station2)+elevationDiff;
                 Grade = profile2.GradeAt(Station2);
                 // A copy, as the current culture's own format may be read-only.
                 var format = (System.Globalization.NumberFormatInfo)System.Globalization.NumberFormatInfo.CurrentInfo.Clone();
@@ -167,18 +167,18 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
                 return;
             }
 
-            double lengthDiff = 0;
+            double elevationDiff = 0;
             // Same formula as the neighbour case, but it uses Offset1. Nothing in this class sets
             // Offset1, so it stays 0 until the caller fills it through GetStationOffset.
             if (_settings.ByGrade == 0)
-                lengthDiff = _settings.Grade * 0.01 * Math.Abs(Offset1) + _settings.Dist;
+                elevationDiff = _settings.Grade * 0.01 * Math.Abs(Offset1) + _settings.Dist;
             else if (_settings.ByGrade == 1)
-                lengthDiff = _settings.ElevDiff;
+                elevationDiff = _settings.ElevDiff;
             else
-                lengthDiff = _settings.GutterG1 * 0.01 * (Math.Abs(Offset1) - Math.Abs(_settings.GutterOF)) +
+                elevationDiff = _settings.GutterG1 * 0.01 * (Math.Abs(Offset1) - Math.Abs(_settings.GutterOF)) +
                                   _settings.GutterG2 * 0.01 * Math.Abs(_settings.GutterOF) + _settings.GutterDiff;
 
-            Elevation = elevResult.Value + lengthDiff;
+            Elevation = elevResult.Value + elevationDiff;
         }
 
 
