@@ -111,7 +111,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
                 }
 
                 //Direction of Grade line
-                var sameDirection = 0;
+                var gradeSign = 0;
                 // Direction is only worked out when a grade line is drawn and the elevation came
                 // from the neighbouring profile. Otherwise it stays 0, so any grade line drawn
                 // lies flat.
@@ -122,11 +122,11 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
                         // The marker's grade is negated when SameDirection holds and kept as it is
                         // otherwise. Together with the sign flip in CreateGradeLine, this sets
                         // which way the drawn line slopes.
-                        sameDirection = -1;
+                        gradeSign = -1;
                     }
                     else
                     {
-                        sameDirection = 1;
+                        gradeSign = 1;
                     }
                 }
 
@@ -145,7 +145,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
                             var markerPoint = new Point3d(pointX, pointY, 0);
                             CreateMarker(markerPoint, Settings.MarkerType, Settings.CircleDia, Settings.MarkerLayer);
                             if (Settings.DrawGradeLine == 0)
-                                CreateGradeLine(markerPoint, marker.Grade * sameDirection, Settings.GradeLineLength, Settings.GradeLayer,
+                                CreateGradeLine(markerPoint, marker.Grade * gradeSign, Settings.GradeLineLength, Settings.GradeLayer,
                                     getVerticalScale(profileView));
 
                             pointinrange = true;
@@ -175,7 +175,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
                         var markerPoint = new Point3d(pointX, pointY, 0);
                         CreateMarker(markerPoint, Settings.MarkerType, Settings.CircleDia, Settings.MarkerLayer);
                         if (Settings.DrawGradeLine == 0)
-                            CreateGradeLine(markerPoint, marker.Grade * sameDirection, Settings.GradeLineLength, Settings.GradeLayer,
+                            CreateGradeLine(markerPoint, marker.Grade * gradeSign, Settings.GradeLineLength, Settings.GradeLayer,
                                 getVerticalScale(library.SingleProfileView));
                     }
                     catch
@@ -225,8 +225,8 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
         private void CreateMarker(Point3d insPoint, short markerType, double circleDia, string markerLayer)
         {
             //Check if marker layer exists, else create a new one
-            var markerLayerName = new Layer(Active.Document, markerLayer);
-            var layerTableRecord = markerLayerName.LayerTableRecord;
+            var layer = new Layer(Active.Document, markerLayer);
+            var layerTableRecord = layer.LayerTableRecord;
             // Only 0 and 1 are named types. Every other value inserts the block.
             switch (markerType)
             {
@@ -248,8 +248,8 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
         private void CreateGradeLine(Point3d insPoint, double grade, double lineLength, string gradeLayer, double profileViewScale)
         {
             //Check if Grade layer exists, else create a new one
-            var gradeLayerName = new Layer(Active.Document, gradeLayer);
-            var layerTableRecord = gradeLayerName.LayerTableRecord;
+            var layer = new Layer(Active.Document, gradeLayer);
+            var layerTableRecord = layer.LayerTableRecord;
 
             using (Active.Document.LockDocument())
             {
