@@ -152,7 +152,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.OffsetProfile
       this.AlignmentBase.Alignment.PointLocation(this.Station, 0.0, ref easting, ref northing);
       this.Easting = easting;
       this.Northing = northing;
-      double offset = 0.0;
+      double station = 0.0;
       double alignmentOffset = 0.0;
       double minOffset = 1000000.0;
       foreach (var align in alignments)
@@ -164,7 +164,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.OffsetProfile
         { continue; }
         try
         {
-          align.Alignment.StationOffset(easting, northing, ref offset, ref alignmentOffset);
+          align.Alignment.StationOffset(easting, northing, ref station, ref alignmentOffset);
         }
         catch (Autodesk.Civil.PointNotOnEntityException)
         {

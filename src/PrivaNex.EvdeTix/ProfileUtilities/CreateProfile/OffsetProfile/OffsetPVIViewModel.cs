@@ -83,9 +83,9 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.OffsetProfile
     public string StationWithEquations
     { get { return this.OffsetPVI.StationWithEquations; } }
 
-    public OffsetPVIViewModel(OffsetPVI crossingPVI)
+    public OffsetPVIViewModel(OffsetPVI offsetPVI)
     {
-      this.OffsetPVI = crossingPVI;
+      this.OffsetPVI = offsetPVI;
     }
   }
 }

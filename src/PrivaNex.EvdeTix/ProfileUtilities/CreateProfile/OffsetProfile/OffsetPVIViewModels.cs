@@ -13,9 +13,9 @@ public class OffsetPVIViewModels : ObservableCollection<OffsetPVIViewModel>
     public OffsetPVIViewModels(OffsetPVIs offsetPVIs)
     {
       this.OffsetPVIs = offsetPVIs;
-      foreach (var crossingPVI in offsetPVIs)
+      foreach (var offsetPVI in offsetPVIs)
       {
-        this.Add(new OffsetPVIViewModel(crossingPVI));
+        this.Add(new OffsetPVIViewModel(offsetPVI));
       }
     }
   }

@@ -18,14 +18,14 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.OffsetProfile
       for (int i = 0; i < alignEntities.Count; i++)
       {
         var entity = alignEntities[i];
-        var startStation = entity.StartStation;
-        this.Add(new OffsetPVI(this.AlignmentBase, startStation));
+        var station = entity.StartStation;
+        this.Add(new OffsetPVI(this.AlignmentBase, station));
         // Only the last entity adds its end station; the other end stations match the next
         // entity's start.
         if (i == alignEntities.Count - 1) // last one
         {
-          startStation = entity.EndStation;
-          this.Add(new OffsetPVI(this.AlignmentBase, startStation));
+          station = entity.EndStation;
+          this.Add(new OffsetPVI(this.AlignmentBase, station));
         }
       }
     }
