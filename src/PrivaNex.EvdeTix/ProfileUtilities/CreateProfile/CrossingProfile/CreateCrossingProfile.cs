@@ -16,9 +16,9 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.CrossingProfile
     public CreateCrossingProfile()
     {
       var ed = Application.DocumentManager.MdiActiveDocument.Editor;
-      var alignmentViewModel = new Alignments(false);
+      var alignments = new Alignments(false);
       // A crossing needs the chosen alignment and at least one other.
-      if (alignmentViewModel.Count < 2)
+      if (alignments.Count < 2)
       {
         ed.WriteMessage("\nDrawing must contain at least two alignments.");
         return;

@@ -51,9 +51,9 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.CrossingProfile
 
     #endregion Properties
 
-    public CrossingProfileViewModel(CrossingPVIViewModels crossingPVIs)
+    public CrossingProfileViewModel(CrossingPVIViewModels crossingPVIViewModels)
     {
-      this.CrossingPVIViewModels = crossingPVIs;
+      this.CrossingPVIViewModels = crossingPVIViewModels;
       this.OKCommand = new RelayCommand(param => this.createProfile());
     }
 
