@@ -77,15 +77,15 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.ProfileLinks.ViewModel
             {
                 if (((AlignmentProfileSelectorViewModel)sender).Profile != null)
                 {
-                    bool PVILinksVM = false;
-                    foreach (PVILinks pviLink in PVILinksList)
-                        if (pviLink.LinkProfile.ObjectId == Vm.Profile.ObjectId)
+                    bool found = false;
+                    foreach (PVILinks pviLinks in PVILinksList)
+                        if (pviLinks.LinkProfile.ObjectId == Vm.Profile.ObjectId)
                         {
-                            PVILinks = pviLink;
-                            PVILinksVM = true;
+                            PVILinks = pviLinks;
+                            found = true;
                             break;
                         }
-                    if (!PVILinksVM)
+                    if (!found)
                     {
                         PVILinks = new PVILinks(Vm.Alignment, Vm.Profile);
                         PVILinksList.Add(PVILinks);
