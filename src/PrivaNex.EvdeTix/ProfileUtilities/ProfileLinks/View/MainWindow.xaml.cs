@@ -71,13 +71,13 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.ProfileLinks.View
                 if (tb.Name == "textBlockProfile")
                 {
                     PVILinkViewModel pviLinkVm = (PVILinkViewModel)tb.DataContext;
-                    SelectMasterProfile SelectMasterProfile = new SelectMasterProfile();
+                    SelectMasterProfile selectMasterProfile = new SelectMasterProfile();
                     // The profile list comes from the row's current master alignment, so changing
                     // the alignment first changes which profiles can be picked.
                     MasterProfileViewModel masterProfileVm = new MasterProfileViewModel(pviLinkVm.MasterAlignment, pviLinkVm.MasterProfile);
-                    SelectMasterProfile.DataContext = masterProfileVm;
-                    Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowModalWindow(SelectMasterProfile);
-                    if (SelectMasterProfile.DialogResult == true)
+                    selectMasterProfile.DataContext = masterProfileVm;
+                    Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowModalWindow(selectMasterProfile);
+                    if (selectMasterProfile.DialogResult == true)
                         if (masterProfileVm.MasterProfile != null)
                             pviLinkVm.MasterProfile = masterProfileVm.MasterProfile;
                 }

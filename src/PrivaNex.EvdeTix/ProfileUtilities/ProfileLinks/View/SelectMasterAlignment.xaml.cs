@@ -25,8 +25,8 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.ProfileLinks.View
             var dep = e.OriginalSource as System.Windows.DependencyObject;
 
             if (!(dep is TextBlock)) return;
-            var visible = ((TextBlock)dep).DataContext as MasterAlignment;
-            if (visible == null) return;
+            var masterAlignment = ((TextBlock)dep).DataContext as MasterAlignment;
+            if (masterAlignment == null) return;
             DialogResult = true;
         }
     }

@@ -20,8 +20,8 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.ProfileLinks.View
 
             // The dialog closes only when the clicked text belongs to a profile item.
             if (!(dep is TextBlock)) return;
-            var visible = ((TextBlock)dep).DataContext as ProfileBase;
-            if (visible == null) return;
+            var masterProfile = ((TextBlock)dep).DataContext as ProfileBase;
+            if (masterProfile == null) return;
             DialogResult = true;
         }
 
