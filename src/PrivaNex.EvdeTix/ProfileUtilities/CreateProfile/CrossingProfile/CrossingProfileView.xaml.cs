@@ -47,9 +47,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.CrossingProfile
           var getProfileViewModel = new GetProfileViewModel(viewModel.MasterAlignmentBase, viewModel.MasterProfileBase);
           getProfileView.DataContext = getProfileViewModel;
           Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowModalWindow(getProfileView);
-          var getProfileResult = getProfileView.DialogResult;
-          const bool getProfileExpectedResult = true;
-          if ((getProfileResult == getProfileExpectedResult))
+          if (getProfileView.DialogResult == true)
           {
             if (getProfileViewModel.ProfileBase != null)
             {

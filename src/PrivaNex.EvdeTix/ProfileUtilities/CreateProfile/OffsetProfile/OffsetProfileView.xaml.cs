@@ -61,9 +61,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.OffsetProfile
         var getAlignmentViewModel = new GetAlignmentViewModel(alignments);
         getAlignmentView.DataContext = getAlignmentViewModel;
         Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowModalWindow(getAlignmentView);
-        var getAlignmentResult = getAlignmentView.DialogResult;
-        const bool getAlignmentExpectedResult = true;
-        if ((getAlignmentResult == getAlignmentExpectedResult))
+        if (getAlignmentView.DialogResult == true)
         {
           if (getAlignmentViewModel.AlignmentBase != null)
           {
@@ -87,9 +85,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.OffsetProfile
         var getProfileViewModel = new GetProfileViewModel(viewModel.OffsetAlignmentBase, viewModel.OffsetProfileBase);
         getProfileView.DataContext = getProfileViewModel;
         Autodesk.AutoCAD.ApplicationServices.Core.Application.ShowModalWindow(getProfileView);
-        var getProfileResult = getProfileView.DialogResult;
-        const bool getProfileExpectedResult = true;
-        if ((getProfileResult == getProfileExpectedResult))
+        if (getProfileView.DialogResult == true)
         {
           if (getProfileViewModel.ProfileBase != null)
           {
