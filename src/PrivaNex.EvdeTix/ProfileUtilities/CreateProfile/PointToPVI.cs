@@ -85,8 +85,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile
         /// </summary>
         public int CompareTo(PointToPVI other)
         {
-            var returnValue = Station.CompareTo(other.Station);
-            return returnValue;
+            return Station.CompareTo(other.Station);
         }
     }
 }

@@ -108,8 +108,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile
                     return null;
                 }
 
-                var ss = result.Value;
-                return new ObjectIdCollection(ss.GetObjectIds());
+                return new ObjectIdCollection(result.Value.GetObjectIds());
             }
             catch (Autodesk.AutoCAD.Runtime.Exception exc)
             {

@@ -90,8 +90,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.CrossingProfile
     public int CompareTo(CrossingPVI other)
     {
       // Throws if other is null.
-      int comparison = AlignmentStation.CompareTo(other.AlignmentStation);
-      return comparison;
+      return AlignmentStation.CompareTo(other.AlignmentStation);
     }
 
     #region IEquatable<CrossingPVI> Members

@@ -37,8 +37,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.CrossingProfile {
                continue;
 
             foreach ( Point3d pt3d in pt3dCol ) {
-               CrossingPVI crossingPVI = new CrossingPVI( AlignmentBase, alignment, pt3d );
-               crossingPVIs.Add( crossingPVI );
+               crossingPVIs.Add( new CrossingPVI( AlignmentBase, alignment, pt3d ) );
             }
          }
          // Points are gathered in a list and sorted before any Add, so bound views see the final

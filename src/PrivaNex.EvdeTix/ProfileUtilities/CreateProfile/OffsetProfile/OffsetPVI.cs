@@ -203,8 +203,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile.OffsetProfile
     public int CompareTo(OffsetPVI other)
     {
       // Throws if other is null.
-      int comparison = this.Station.CompareTo(other.Station);
-      return comparison;
+      return this.Station.CompareTo(other.Station);
     }
   }
 }
