@@ -113,7 +113,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities
                     {
                         // Null is returned when opening the object fails, and the caller then
                         // treats the pick as nothing selected.
-                        pv = (ProfileView)result.ObjectId.GetObject(OpenMode.ForRead) as ProfileView;
+                        pv = (ProfileView)result.ObjectId.GetObject(OpenMode.ForRead);
                         tr.Commit();
                     }
                     catch (Autodesk.AutoCAD.Runtime.Exception ex)
