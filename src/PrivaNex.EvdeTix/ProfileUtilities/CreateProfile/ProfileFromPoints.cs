@@ -92,9 +92,7 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.CreateProfile
             try
             {
                 // DXF group code 0 filters by entity type, limiting the selection to COGO points.
-                var filterList = new TypedValue((int)DxfCode.Start, "AECC_COGO_POINT");
-
-                var filter = new SelectionFilter(new[] { filterList });
+                var filter = new SelectionFilter(new[] { new TypedValue((int)DxfCode.Start, "AECC_COGO_POINT") });
 
                 var selOpt = new PromptSelectionOptions();
                 selOpt.MessageForAdding = "\nSelect Points: ";
