@@ -215,11 +215,11 @@ namespace PrivaNex.EvdeTix.ProfileUtilities.Markers
             {
                 AllowNone = true
             };
-            var pickStatus = Active.Editor.GetPoint(options);
+            var pickResult = Active.Editor.GetPoint(options);
 
-            if (pickStatus.Status != PromptStatus.OK)
+            if (pickResult.Status != PromptStatus.OK)
                 return null;
-            return pickStatus.Value;
+            return pickResult.Value;
         }
 
         private void CreateMarker(Point3d insPoint, short markerType, double circleDia, string markerLayer)
