@@ -195,11 +195,11 @@ namespace PrivaNex.Civil3D.LabelMultiple
             //Get current selection
             TypedValue[] filterValues =
                 {
-                    new TypedValue(-4, "<or"),
+                    new TypedValue((int)DxfCode.Operator, "<or"),
                     new TypedValue((int)DxfCode.Start, "LINE"),
                     new TypedValue((int)DxfCode.Start, "AECC_PARCEL_SEGMENT"),
                     new TypedValue((int)DxfCode.Start, "LWPOLYLINE"),
-                    new TypedValue(-4, "or>"),
+                    new TypedValue((int)DxfCode.Operator, "or>"),
                 };
             SelectionFilter filter = new SelectionFilter(filterValues);
             PromptSelectionOptions options = new PromptSelectionOptions();

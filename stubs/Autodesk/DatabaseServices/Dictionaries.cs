@@ -10,7 +10,7 @@ using Exception = Autodesk.AutoCAD.Runtime.Exception;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum DxfCode { Start = 0, Text = 1, Elevation = 38, Thickness = 39, Real = 40, BinaryChunk = 310, ArbitraryHandle = 320 }
+    public enum DxfCode { Operator = -4, Start = 0, Text = 1, Elevation = 38, Thickness = 39, Real = 40, BinaryChunk = 310, ArbitraryHandle = 320 }
 
     public partial struct TypedValue
     {
