@@ -142,7 +142,7 @@ namespace PrivaNex.Civil3D.PointTable.Objects
             try
             {
                 // filter for COGO Points -- no duplicates -- can manually select multiple points
-                var filter = new SelectionFilter(new[] {new TypedValue(0, "AECC_COGO_POINT")});
+                var filter = new SelectionFilter(new[] {new TypedValue((int)DxfCode.Start, "AECC_COGO_POINT")});
                 var options = new PromptSelectionOptions
                 {
                     MessageForAdding = "\nSelect points: ",
