@@ -70,24 +70,24 @@ namespace PrivaNex.EvdeTix.PointUtilities
                             {
                                 // Each loop pass checks two adjacent gaps, at i+1 and at i-1,
                                 // because i also drops by one inside the body.
-                                int left1 = PointNumbers[i];
-                                int right1 = PointNumbers[i+1];
+                                int left = PointNumbers[i];
+                                int right = PointNumbers[i+1];
 
                                 //calc the left and right diff
-                                if ((right1 - left1) != 1)
+                                if ((right - left) != 1)
                                 {
                                     //check for a range otherwise add a single point value
-                                    if((right1 - left1) == 2)
+                                    if((right - left) == 2)
                                     {
                                         // A gap of 2 leaves one free number, which is written on
                                         // its own rather than as a range.
-                                        str = (left1 + 1).ToString() + ", " + str;
+                                        str = (left + 1).ToString() + ", " + str;
                                     }
                                     else
                                     {
                                         // A larger gap is written as a range; with 5 and 9 this
                                         // gives "6-8".
-                                        str = (left1 + 1).ToString() + "-" + (right1 - 1).ToString() + ", " + str;
+                                        str = (left + 1).ToString() + "-" + (right - 1).ToString() + ", " + str;
                                     }
                                 }
                                 // Second step within the same pass, so the loop covers two indices
@@ -95,18 +95,18 @@ namespace PrivaNex.EvdeTix.PointUtilities
                                 i--;
 
                                 //next pair
-                                int lhs1 = PointNumbers[i];
+                                int nextLeft = PointNumbers[i];
                                 //calc the left and right diff
-                                if ((left1 - lhs1) != 1)
+                                if ((left - nextLeft) != 1)
                                 {
                                     //check for a range otherwise add a single point value
-                                    if ((left1 - lhs1) == 2)
+                                    if ((left - nextLeft) == 2)
                                     {
-                                        str = (lhs1 + 1).ToString() + ", " + str;
+                                        str = (nextLeft + 1).ToString() + ", " + str;
                                     }
                                     else
                                     {
-                                        str = (lhs1 + 1).ToString() + "-" + (left1 - 1).ToString() + ", " + str;
+                                        str = (nextLeft + 1).ToString() + "-" + (left - 1).ToString() + ", " + str;
                                     }
                                 }                                
                             }
