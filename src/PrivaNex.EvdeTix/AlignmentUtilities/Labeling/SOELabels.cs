@@ -632,11 +632,11 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             if (txtSize < 0.001) txtSize = (double)ap.GetSystemVariable("TEXTSIZE");
 
                             //layer
-                            var layerTable1 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr1).LayerTableRecord;
-                            var layerTable2 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr2).LayerTableRecord;
+                            var layerRecord1 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr1).LayerTableRecord;
+                            var layerRecord2 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr2).LayerTableRecord;
 
                             //polyline            
-                            var pline = new Polyline { Layer = layerTable1.Name };
+                            var pline = new Polyline { Layer = layerRecord1.Name };
 
                             // When useArrow is 1, the first segment is shortened to arrowSize ×
                             // scale and tapers from width 0 to 0.333 of that length, forming an
@@ -836,7 +836,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 var mtx = new MText();
                                 mtx.Contents = (String.IsNullOrEmpty(above)) ? below : above;
                                 mtx.TextStyleId = defaultStyle;
-                                mtx.Layer = layerTable1.Name;
+                                mtx.Layer = layerRecord1.Name;
                                 mtx.TextHeight = txtSize;
                                 // The width is measured before Location and Rotation are set. At
                                 // that point it is the unrotated text length that the extension
@@ -855,7 +855,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 var mtx2 = new MText();
                                 mtx.Contents = above; mtx2.Contents = below;
                                 mtx.TextStyleId = defaultStyle; mtx2.TextStyleId = defaultStyle;
-                                mtx.Layer = layerTable1.Name; mtx2.Layer = layerTable2.Name;
+                                mtx.Layer = layerRecord1.Name; mtx2.Layer = layerRecord2.Name;
                                 mtx.TextHeight = txtSize; mtx2.TextHeight = txtSize;
                                 aboveWidth = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
                                 belowWidth = Math.Abs(mtx2.GetBoundingPoints()[1].X - mtx2.GetBoundingPoints()[0].X);
@@ -954,8 +954,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             if (txtSize < 0.001) txtSize = (double)ap.GetSystemVariable("TEXTSIZE");
 
                             //layer
-                            var layerTable1 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr1).LayerTableRecord;
-                            var layerTable2 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr2).LayerTableRecord;
+                            var layerRecord1 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr1).LayerTableRecord;
+                            var layerRecord2 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr2).LayerTableRecord;
 
                             Point3d midPtAbove;
                             Point3d midPtBelow;
@@ -1096,7 +1096,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 var mtx = new MText();
                                 mtx.Contents = above;
                                 mtx.TextStyleId = defaultStyle;
-                                mtx.Layer = layerTable1.Name;
+                                mtx.Layer = layerRecord1.Name;
                                 mtx.TextHeight = txtSize;
                                 aboveWidth = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
                                 mtx.Location = midPtAbove;
@@ -1111,7 +1111,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 var mtx = new MText();
                                 mtx.Contents = below;
                                 mtx.TextStyleId = defaultStyle;
-                                mtx.Layer = layerTable2.Name;
+                                mtx.Layer = layerRecord2.Name;
                                 mtx.TextHeight = txtSize;
                                 belowWidth = Math.Abs(mtx.GetBoundingPoints()[1].X - mtx.GetBoundingPoints()[0].X);
                                 mtx.Location = midPtBelow;
@@ -1147,7 +1147,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                                 {
                                     StartPoint = new Point3d(x1, y1, 0),
                                     EndPoint = new Point3d(x2, y2, 0),
-                                    Layer = layerTable1.Name
+                                    Layer = layerRecord1.Name
                                 };
 
                                 curSpace.AppendEntity(ln);
@@ -1404,8 +1404,8 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                         if (txtSize < 0.001) txtSize = (double)ap.GetSystemVariable("TEXTSIZE");
 
                         //layer
-                        var layerTable1 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr1).LayerTableRecord;
-                        var layerTable2 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr2).LayerTableRecord;
+                        var layerRecord1 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr1).LayerTableRecord;
+                        var layerRecord2 = new Layer(ap.DocumentManager.MdiActiveDocument, lyr2).LayerTableRecord;
 
                         Point3d midPtAbove;
                         Point3d midPtBelow;
@@ -1530,7 +1530,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             var mtx = new MText();
                             mtx.Contents = above;
                             mtx.TextStyleId = defaultStyle;
-                            mtx.Layer = layerTable1.Name;
+                            mtx.Layer = layerRecord1.Name;
                             mtx.TextHeight = txtSize;
                             mtx.Location = midPtAbove;
                             mtx.Attachment = att;
@@ -1544,7 +1544,7 @@ namespace PrivaNex.EvdeTix.AlignmentUtilities.Labeling
                             var mtx = new MText();
                             mtx.Contents = below;
                             mtx.TextStyleId = defaultStyle;
-                            mtx.Layer = layerTable2.Name;
+                            mtx.Layer = layerRecord2.Name;
                             mtx.TextHeight = txtSize;
                             mtx.Location = midPtBelow;
                             mtx.Attachment = att2;
