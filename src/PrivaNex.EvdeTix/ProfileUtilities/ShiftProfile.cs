@@ -151,50 +151,50 @@ namespace PrivaNex.EvdeTix.ProfileUtilities
                 }
 
                 int vcType = getVCType(profile.Profile, upperPVI);
-                double station2=0.0;
-                // station2 is where the next PVI's curve begins, measured back from its PVI
+                double limitStation=0.0;
+                // limitStation is where the next PVI's curve begins, measured back from its PVI
                 // station. For example, a symmetric curve of length 200 at station 1000 begins at
                 // 900.
                 switch (getVCType(profile.Profile, upperPVI + 1))
                 {
                     case 3:
-                        station2 = profile.Profile.PVIs[upperPVI + 1].Station - profile.Profile.PVIs[upperPVI + 1].VerticalCurve.Length / 2;
+                        limitStation = profile.Profile.PVIs[upperPVI + 1].Station - profile.Profile.PVIs[upperPVI + 1].VerticalCurve.Length / 2;
                         break;
                     case 4:
-                        var vc1 = profile.Profile.PVIs[upperPVI + 1].VerticalCurve as ProfileParabolaAsymmetric;
-                        station2 = profile.Profile.PVIs[upperPVI + 1].Station- vc1.AsymmetricLength1;
+                        var asymmetricCurve = profile.Profile.PVIs[upperPVI + 1].VerticalCurve as ProfileParabolaAsymmetric;
+                        limitStation = profile.Profile.PVIs[upperPVI + 1].Station- asymmetricCurve.AsymmetricLength1;
                         break;
                     case 2:
-                        station2 = profile.Profile.PVIs[upperPVI + 1].Station - profile.Profile.PVIs[upperPVI + 1].VerticalCurve.Length / 2;
+                        limitStation = profile.Profile.PVIs[upperPVI + 1].Station - profile.Profile.PVIs[upperPVI + 1].VerticalCurve.Length / 2;
                         break;
                     default:
-                        station2 = profile.Profile.PVIs[upperPVI + 1].Station;
+                        limitStation = profile.Profile.PVIs[upperPVI + 1].Station;
                         break;
                 }
 
                 switch (vcType)
                 {
                     case 3:
-                        var vc = profile.Profile.PVIs[upperPVI].VerticalCurve as ProfileParabolaSymmetric;
-                        // The curve's forward end after the move must not pass station2. For
+                        var symmetricCurve = profile.Profile.PVIs[upperPVI].VerticalCurve as ProfileParabolaSymmetric;
+                        // The curve's forward end after the move must not pass limitStation. For
                         // example, a curve of length 100 at 500 moved by 20 ends at 570.
-                        if (vc.Length / 2 + profile.Profile.PVIs[upperPVI].Station + shiftValue <= station2)
+                        if (symmetricCurve.Length / 2 + profile.Profile.PVIs[upperPVI].Station + shiftValue <= limitStation)
                             return true;
                         break;
                     case 4:
-                        var vc2 = profile.Profile.PVIs[upperPVI].VerticalCurve as ProfileParabolaAsymmetric;
-                        if (vc2.AsymmetricLength2 + profile.Profile.PVIs[upperPVI].Station + shiftValue <= station2)
+                        var asymmetricCurve = profile.Profile.PVIs[upperPVI].VerticalCurve as ProfileParabolaAsymmetric;
+                        if (asymmetricCurve.AsymmetricLength2 + profile.Profile.PVIs[upperPVI].Station + shiftValue <= limitStation)
                             return true;
                         break;
                     case 2:
-                        var vc3 = profile.Profile.PVIs[upperPVI].VerticalCurve as ProfileCircular;
-                        if (vc3.Length / 2 + profile.Profile.PVIs[upperPVI].Station + shiftValue <= station2)
+                        var circularCurve = profile.Profile.PVIs[upperPVI].VerticalCurve as ProfileCircular;
+                        if (circularCurve.Length / 2 + profile.Profile.PVIs[upperPVI].Station + shiftValue <= limitStation)
                             return true;
                         break;
                     default:
-                        // With no curve, the PVI must stay strictly before station2, so two PVIs
+                        // With no curve, the PVI must stay strictly before limitStation, so two PVIs
                         // never share a station.
-                        if (profile.Profile.PVIs[upperPVI].Station + shiftValue < station2)
+                        if (profile.Profile.PVIs[upperPVI].Station + shiftValue < limitStation)
                             return true;
                         break;
                 }
@@ -215,49 +215,49 @@ namespace PrivaNex.EvdeTix.ProfileUtilities
                     }
                 }
                 int vcType = getVCType(profile.Profile, lowerPVI);
-                double station2 = 0.0;
-                // station2 is where the previous PVI's curve ends, measured forward from its PVI
+                double limitStation = 0.0;
+                // limitStation is where the previous PVI's curve ends, measured forward from its PVI
                 // station.
                 switch (getVCType(profile.Profile, lowerPVI - 1))
                 {
                     case 3:
-                        var vc = (ProfileParabolaSymmetric)profile.Profile.PVIs[lowerPVI - 1].VerticalCurve;
-                        station2 = profile.Profile.PVIs[lowerPVI - 1].Station + vc.Length / 2;
+                        var symmetricCurve = (ProfileParabolaSymmetric)profile.Profile.PVIs[lowerPVI - 1].VerticalCurve;
+                        limitStation = profile.Profile.PVIs[lowerPVI - 1].Station + symmetricCurve.Length / 2;
                         break;
                     case 4:
-                        var vc1 = (ProfileParabolaAsymmetric)profile.Profile.PVIs[lowerPVI - 1].VerticalCurve;
-                        station2 = profile.Profile.PVIs[lowerPVI - 1].Station + vc1.AsymmetricLength2;
+                        var asymmetricCurve = (ProfileParabolaAsymmetric)profile.Profile.PVIs[lowerPVI - 1].VerticalCurve;
+                        limitStation = profile.Profile.PVIs[lowerPVI - 1].Station + asymmetricCurve.AsymmetricLength2;
                         break;
                     case 2:
-                        var vc2 = (ProfileCircular)profile.Profile.PVIs[lowerPVI - 1].VerticalCurve;
-                        station2 = profile.Profile.PVIs[lowerPVI - 1].Station + vc2.Length / 2;
+                        var circularCurve = (ProfileCircular)profile.Profile.PVIs[lowerPVI - 1].VerticalCurve;
+                        limitStation = profile.Profile.PVIs[lowerPVI - 1].Station + circularCurve.Length / 2;
                         break;
                     default:
-                        station2 = profile.Profile.PVIs[lowerPVI - 1].Station;
+                        limitStation = profile.Profile.PVIs[lowerPVI - 1].Station;
                         break;
                 }
 
                 switch (vcType)
                 {
                     case 3:
-                        var vc = (ProfileParabolaSymmetric)profile.Profile.PVIs[lowerPVI].VerticalCurve;
-                        if (-vc.Length / 2 + profile.Profile.PVIs[lowerPVI].Station + shiftValue >= station2)
+                        var symmetricCurve = (ProfileParabolaSymmetric)profile.Profile.PVIs[lowerPVI].VerticalCurve;
+                        if (-symmetricCurve.Length / 2 + profile.Profile.PVIs[lowerPVI].Station + shiftValue >= limitStation)
                             return true;
                         break;
                     case 4:
-                        var vc2 = (ProfileParabolaAsymmetric)profile.Profile.PVIs[lowerPVI].VerticalCurve;
-                        if (-vc2.AsymmetricLength1 + profile.Profile.PVIs[lowerPVI].Station + shiftValue >= station2)
+                        var asymmetricCurve = (ProfileParabolaAsymmetric)profile.Profile.PVIs[lowerPVI].VerticalCurve;
+                        if (-asymmetricCurve.AsymmetricLength1 + profile.Profile.PVIs[lowerPVI].Station + shiftValue >= limitStation)
                             return true;
                         break;
                     case 2:
-                        var vc3 = (ProfileCircular)profile.Profile.PVIs[lowerPVI].VerticalCurve;
-                        if (-vc3.Length / 2 + profile.Profile.PVIs[lowerPVI].Station + shiftValue >= station2)
+                        var circularCurve = (ProfileCircular)profile.Profile.PVIs[lowerPVI].VerticalCurve;
+                        if (-circularCurve.Length / 2 + profile.Profile.PVIs[lowerPVI].Station + shiftValue >= limitStation)
                             return true;
                         break;
                     default:
                         // With no curve, the PVI must stay strictly after a previous PVI without
                         // one, so two PVIs never share a station.
-                        if (profile.Profile.PVIs[lowerPVI].Station + shiftValue >= station2
+                        if (profile.Profile.PVIs[lowerPVI].Station + shiftValue >= limitStation
                             && profile.Profile.PVIs[lowerPVI].Station + shiftValue > profile.Profile.PVIs[lowerPVI - 1].Station)
                             return true;
                         break;
