@@ -48,7 +48,7 @@ namespace Host
         [STAThread]
         private static void Main(string[] args)
         {
-            // As on the host, the thread's culture can be changed (011 sets a NumberFormat digit count).
+            // As on the host, the thread's culture can be changed (PrivaNex.EvdeTix sets a NumberFormat digit count).
             Thread.CurrentThread.CurrentCulture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
             Application.DocumentManager.MdiActiveDocument = Application.DocumentManager.Add("acad.dwt");
             var script = new Script(args.Length > 0 ? File.OpenText(args[0]) : Console.In);

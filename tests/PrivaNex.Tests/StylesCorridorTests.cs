@@ -32,7 +32,7 @@ using Xrecord = PrivaNex.EvdeTix.CorridorUtilities.RenameSubassemblies.Xrecord;
 
 namespace PrivaNex.Tests
 {
-    /// <summary>011's style and corridor jobs; WinForms forms are worked under Xvfb, WPF windows through their view models.</summary>
+    /// <summary>PrivaNex.EvdeTix's style and corridor jobs; WinForms forms are worked under Xvfb, WPF windows through their view models.</summary>
     public class StylesCorridorTests
     {
         [Fact]

@@ -1,5 +1,5 @@
 // Stands in for the host (Civil 3D): the station and offset of a point with a tolerance at the
-// alignment's ends, which 011 calls.
+// alignment's ends, which PrivaNex.EvdeTix calls.
 using System.Linq;
 using Autodesk.AutoCAD.Geometry;
 

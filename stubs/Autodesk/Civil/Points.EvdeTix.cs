@@ -1,4 +1,4 @@
-// Stands in for the host (Civil 3D): what 011 calls of COGO points through COM: a point's layer and
+// Stands in for the host (Civil 3D): what PrivaNex.EvdeTix calls of COGO points through COM: a point's layer and
 // its label's rotation.
 namespace Autodesk.AECC.Interop.Land
 {

@@ -1,4 +1,4 @@
-// Stands in for the host (Civil 3D): what 011 calls of a profile's vertical curves (the curve of a
+// Stands in for the host (Civil 3D): what PrivaNex.EvdeTix calls of a profile's vertical curves (the curve of a
 // PVI, its ends, length and high or low point) and of a profile view's style.
 using System;
 using System.Linq;

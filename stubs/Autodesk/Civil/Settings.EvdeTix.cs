@@ -1,4 +1,4 @@
-// Stands in for the host (Civil 3D): the drawing settings 011 reads (station and grade precisions,
+// Stands in for the host (Civil 3D): the drawing settings PrivaNex.EvdeTix reads (station and grade precisions,
 // profile abbreviations, profile and profile-layout command settings), as a new drawing has them,
 // with only the members the project calls.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for the host (Civil 3D): what 011 calls of the styles: a style's export to another
+// Stands in for the host (Civil 3D): what PrivaNex.EvdeTix calls of the styles: a style's export to another
 // drawing, table styles with their text, sorting and table settings and display styles, and
 // profile view styles. Their values are kept in the style, as a new style has them.
 using System;

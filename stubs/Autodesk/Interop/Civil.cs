@@ -1,6 +1,6 @@
 // Stands in for the host (Civil 3D): its COM interop interfaces (base, land, survey), with only the
 // members the project calls. The stand-in's own objects implement them (ApplicationServices.cs).
-// IAeccApplication and AeccApplication are not here: 003 embeds them.
+// IAeccApplication and AeccApplication are not here: PrivaNex.Civil3D.COM embeds them.
 namespace Autodesk.AEC.Interop.UIBase
 {
     public partial interface IAecBaseApplication { }
